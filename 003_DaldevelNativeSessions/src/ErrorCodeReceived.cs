@@ -1,0 +1,7 @@
+namespace Daldevel.NativeSessions
+{
+    /// <summary>
+    /// Carries a native session error code.
+    /// </summary>
+    public delegate void ErrorCodeReceived(int code);
+}

@@ -1,0 +1,7 @@
+namespace Daldevel.NativeSessions
+{
+    /// <summary>
+    /// Requests a switch back to the default cursor.
+    /// </summary>
+    public delegate void OnDefaultCursor();
+}

@@ -1,0 +1,7 @@
+namespace Daldevel.NativeSessions
+{
+    /// <summary>
+    /// Receives the server clipboard text, already trimmed to the reported length.
+    /// </summary>
+    public delegate void ServerClipboardChanged(string text);
+}

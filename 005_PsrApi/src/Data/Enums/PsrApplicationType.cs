@@ -1,0 +1,11 @@
+namespace PsrApi.Data.Enums
+{
+    public enum PsrApplicationType
+    {
+        ApplicationSso,
+        ApplicationRdp,
+        ApplicationSsh,
+        ApplicationWeb,
+        ApplicationSaml
+    }
+}

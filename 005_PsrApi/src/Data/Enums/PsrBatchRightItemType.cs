@@ -1,0 +1,15 @@
+namespace PsrApi.Data.Enums
+{
+    public enum PsrBatchRightItemType
+    {
+        AddLegitimateDataRight,
+        UpdateLegitimateDataRightKey,
+        RemoveLegitimateDataRight,
+        UpdateLegitimateSealId,
+        UpdateLegitimateDataRightSecuredData,
+        UpdateLegitimateDataRightOwnerRight,
+        UpdateLegitimateDataRightValidDate,
+        RemoveCurrentOrganisationUnitFromRights,
+        UpdateLegitimateDataRight
+    }
+}

@@ -1,0 +1,15 @@
+namespace PsrApi.Data.Enums
+{
+    public enum PsrContainerInfoFieldType
+    {
+        InfoFieldTypeText,
+        InfoFieldTypeUrl,
+        InfoFieldTypeEmail,
+        InfoFieldTypePhone,
+        InfoFieldTypeRdp,
+        InfoFieldTypeFtp,
+        InfoFieldTypeDate,
+        InfoFieldTypeSsh,
+        InfoFieldTypeSso,
+    }
+}

@@ -1,0 +1,10 @@
+namespace PsrApi.Data.Enums
+{
+    public enum PsrContainerItemDescHighlight
+    {
+        ContainerItemDescHighlightNone,
+        ContainerItemDescHighlightInfo,
+        ContainerItemDescHighlightWarning,
+        ContainerItemDescHighlightError
+    }
+}

@@ -1,0 +1,9 @@
+namespace PsrApi.Data.Enums
+{
+    public enum PsrContainerType
+    {
+        Password,
+        Form,
+        Document
+    }
+}

@@ -1,0 +1,10 @@
+namespace PsrApi.Data.Enums
+{
+    public enum PsrCredentialCheckResult
+    {
+        CredentialCheckResultTrue,
+        CredentialCheckResultFalse,
+        CredentialCheckResultUnknown,
+        CredentialCheckResultError
+    }
+}

@@ -1,0 +1,8 @@
+namespace PsrApi.Data.Enums
+{
+    public enum PsrEventSources
+    {
+        PsrTracing,
+        PsrNotification
+    }
+}

@@ -1,0 +1,9 @@
+namespace PsrApi.Data.Enums
+{
+    public enum PsrForwardingTypes
+    {
+        ForwardToSmtp,
+        ForwardToServerFile,
+        ForwardToEventLog
+    }
+}

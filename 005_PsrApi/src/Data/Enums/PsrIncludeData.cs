@@ -1,0 +1,7 @@
+namespace PsrApi.Data.Enums
+{
+    public enum PsrIncludeData
+    {
+        IncludeData_Container_CredentialCheck
+    }
+}

@@ -1,0 +1,31 @@
+namespace PsrApi.Data.Enums
+{
+    public enum PsrLicenseModule
+    {
+        ModuleLicenseManagementOu,
+        ModuleAuditingAndReports,
+        ModuleNotificationSystem,
+        ModuleRealTimeUpdate,
+        ModuleAdIntegration,
+        ModuleAutomaticReports,
+        ModulePasswortReset,
+        ModuleApi,
+        ModulePki,
+        ModuleTwoFactorAuth,
+        ModuleDatabaseFirewall,
+        ModuleHsm,
+        ModuleSessionRecording,
+        ModuleSessionMonitoring,
+        ModuleOfflineAccess,
+        ModuleClustering,
+        ModuleTempRights,
+        ModuleTaskSystem,
+        ModuleSystemScanForPasswordReset,
+        ModuleManagingPrivilegedAccounts,
+        ModulePasswordLockSso,
+        ModuleSeal,
+        ModuleOfflineMode,
+        ModuleReplication,
+        ModuleDesasterWebAccess
+    }
+}

@@ -1,0 +1,9 @@
+namespace PsrApi.Data.Enums
+{
+    public enum PsrNotifyTriggerType
+    {
+        NotifyTriggerTypeInfo,
+        NotifyTriggerTypeWarning,
+        NotifyTriggerTypeError
+    }
+}

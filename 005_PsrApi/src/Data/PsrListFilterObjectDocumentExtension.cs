@@ -1,0 +1,9 @@
+namespace PsrApi.Data
+{
+    /// <summary>
+    /// Matches by extension through Search alone.
+    /// </summary>
+    public class PsrListFilterObjectDocumentExtension : PsrListFilterObjectByString
+    {
+    }
+}
