@@ -1,0 +1,22 @@
+using Newtonsoft.Json;
+
+namespace Daldevel.RemoteDesktopManager.Managers
+{
+    /// <summary>
+    /// JSON serialization of objects to and from strings.
+    /// </summary>
+    public static class JsonManager
+    {
+        private static readonly JsonSerializerSettings Settings = new JsonSerializerSettings { NullValueHandling = NullValueHandling.Ignore };
+
+        public static T LoadObjectFromString<T>(string json)
+        {
+            return JsonConvert.DeserializeObject<T>(json, Settings);
+        }
+
+        public static string SaveObjectToString(object data, Formatting formatting = Formatting.Indented)
+        {
+            return JsonConvert.SerializeObject(data, formatting, Settings);
+        }
+    }
+}
