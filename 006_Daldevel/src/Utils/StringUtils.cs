@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Linq;
 using System.Runtime.InteropServices;
 using System.Security;
 using System.Text;
@@ -28,17 +30,17 @@ namespace Daldevel.Utils
             return values == null ? string.Empty : string.Join(separator, values);
         }
 
-        public static string EncodeBase64(byte[] bytes)
+        public static string EncodeBase64(this byte[] bytes)
         {
             return bytes == null ? null : Convert.ToBase64String(bytes);
         }
 
-        public static byte[] DecodeBase64(string value)
+        public static byte[] DecodeBase64(this string value)
         {
             return value == null ? null : Convert.FromBase64String(value);
         }
 
-        public static string EnsureTraillingSlash(string value)
+        public static string EnsureTraillingSlash(this string value)
         {
             value = NullToEmpty(value);
             return value.EndsWith("\\") || value.EndsWith("/") ? value : value + "\\";
@@ -64,12 +66,12 @@ namespace Daldevel.Utils
             return string.IsNullOrEmpty(value);
         }
 
-        public static bool IsNullOrEmpty(SecureString value)
+        public static bool IsNullOrEmpty(this SecureString value)
         {
             return value == null || value.Length == 0;
         }
 
-        public static string NullToEmpty(string value)
+        public static string NullToEmpty(this string value)
         {
             return value ?? string.Empty;
         }
@@ -79,7 +81,7 @@ namespace Daldevel.Utils
             return SecurityElement.Escape(NullToEmpty(value));
         }
 
-        public static string FromSecureString(SecureString value)
+        public static string FromSecureString(this SecureString value)
         {
             if (value == null)
                 return null;
@@ -95,12 +97,53 @@ namespace Daldevel.Utils
             }
         }
 
-        public static SecureString ToSecureString(string value)
+        public static SecureString ToSecureString(this string value)
         {
             var result = new SecureString();
             foreach (char c in NullToEmpty(value))
                 result.AppendChar(c);
             return result;
+        }
+
+        public static string FirstLine(this string value)
+        {
+            return value?.SplitLines(StringSplitOptions.None)[0];
+        }
+
+        public static string[] SplitLines(this string value, StringSplitOptions options)
+        {
+            return NullToEmpty(value).Split(new[] { "\r\n", "\n", "\r" }, options);
+        }
+
+        public static byte[] ToBytes(this string value)
+        {
+            return Encoding.UTF8.GetBytes(NullToEmpty(value));
+        }
+
+        /// <summary>
+        /// The text of the embedded resource of that name, from whichever loaded assembly holds it.
+        /// </summary>
+        public static string GetText(this string resourceName)
+        {
+            foreach (var assembly in AppDomain.CurrentDomain.GetAssemblies().Where(a => !a.IsDynamic))
+            {
+                using (var stream = assembly.GetManifestResourceStream(resourceName))
+                {
+                    if (stream != null)
+                        using (var reader = new StreamReader(stream))
+                            return reader.ReadToEnd();
+                }
+            }
+
+            return null;
+        }
+
+        /// <summary>
+        /// Escapes mustaches so the CSS can be registered as a Handlebars partial as is.
+        /// </summary>
+        public static string PrepareCssText(this string css)
+        {
+            return NullToEmpty(css).Replace("{{", "\\{{");
         }
     }
 }
