@@ -221,7 +221,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
 
                     dataSourceEventInfo = new DataSourceEventInfo(eventItem.Type, eventItem.NumberOfConnections, sqlServerInfo);
                 }
-                else if (eventItem.Type == DataSourceType.DPS.ToString())
+                else if (eventItem.Type == DataSourceType.DVLS.ToString())
                 {
                     var dpsInfo = new Daldevel.Analytics.EventInfos.DataSource.DPSEventInfo(eventItem.NumberOfRepositories);
 

@@ -153,12 +153,12 @@ namespace Daldevel.RemoteDesktopManager.Managers
 
             if (type == ConnectionType.SSH || type == ConnectionType.Telnet || type == ConnectionType.RDPConfigured)
             {
-                connection.DisplayMode = ConnectionDisplayMode.Tab;
+                connection.DisplayMode = ConnectionDisplayMode.Tabbed;
             }
             if (type == ConnectionType.HyperV)
             {
                 connection.SubMode = 0;
-                connection.DisplayMode = ConnectionDisplayMode.Tab;
+                connection.DisplayMode = ConnectionDisplayMode.Tabbed;
             }
             connection.DesktopComposition = false;
 

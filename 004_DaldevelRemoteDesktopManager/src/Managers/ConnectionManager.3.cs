@@ -373,7 +373,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
                 return;
 
             connection.PermissionChanged = PermissionHasChanged(connection, originalConnection);
-            SaveConnectionLogResult logResult = SaveConnectionLogResult.None;
+            SaveConnectionLogResult logResult = SaveConnectionLogResult.Nothing;
 
             // A legacy child entry is saved through its legacy parent, so the parent record
             // carries the child's changes.
@@ -386,16 +386,16 @@ namespace Daldevel.RemoteDesktopManager.Managers
                 {
                     if (PasswordHasChanged(connection, originalConnection))
                     {
-                        logResult = SaveConnectionLogResult.Modified;
+                        logResult = SaveConnectionLogResult.All;
                     }
                     else
                     {
-                        logResult = SaveConnectionLogResult.Updated;
+                        logResult = SaveConnectionLogResult.Edit;
                     }
                 }
                 else
                 {
-                    logResult = SaveConnectionLogResult.Created;
+                    logResult = SaveConnectionLogResult.Add;
                 }
             }
 
@@ -522,16 +522,16 @@ namespace Daldevel.RemoteDesktopManager.Managers
                 {
                     if (PasswordHasChanged(item1))
                     {
-                        logResult = SaveConnectionLogResult.Modified;
+                        logResult = SaveConnectionLogResult.All;
                     }
                     else
                     {
-                        logResult = SaveConnectionLogResult.Updated;
+                        logResult = SaveConnectionLogResult.Edit;
                     }
                 }
                 else
                 {
-                    logResult = SaveConnectionLogResult.Created;
+                    logResult = SaveConnectionLogResult.Add;
                 }
                 ProcessSaveResult(logResult, item1);
 

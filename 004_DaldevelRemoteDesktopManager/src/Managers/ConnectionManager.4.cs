@@ -698,7 +698,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
             // mode is let through untouched.
             if (connection.ConnectionType == ConnectionType.Browser)
             {
-                if (connection.WebBrowserApplication != WebBrowserApplication.GoogleChrome)
+                if (connection.WebBrowserApplication != WebBrowserApplication.Chrome)
                 {
                     UIManager.ShowErrorMessage(string.Format(MsgResources.UnableToConnectWithDaldevelGatewayX, MsgResources.WebsiteViaGatewayNeedsChrome));
                     return false;
@@ -734,7 +734,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
                     case ConnectionType.PowerShell:
                         connection.PowerShell.PreConnectionBlob = tokenResponse.Token;
                         break;
-                    case ConnectionType.Ftp:
+                    case ConnectionType.FTP:
                         connection.Ftp.PreConnectionBlob = tokenResponse.Token;
                         break;
                     case ConnectionType.Scp:

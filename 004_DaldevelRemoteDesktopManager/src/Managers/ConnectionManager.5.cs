@@ -462,7 +462,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
             if (EngineCurrencyManager.DataSourceEngine.DataSourceSettings.DisableRdmAgentAndJump) return null;
             if (ArrayUtils.IsNullOrEmpty(connectionList)) return null;
 
-            Connection connection = connectionList.FirstOrDefault(c => c.Jump.JumpType != JumpType.Nothing);
+            Connection connection = connectionList.FirstOrDefault(c => c.Jump.JumpType != JumpType.None);
             if (connection == null)
             {
                 //Favorite with Open Via Jump when Recursively are merged and lot of connection were we are not the owner, and Recursively is not set. 

@@ -245,7 +245,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
                     // A VPN that forces localhost, or one left Unset while the global option is
                     // Yes, redirects the session to the local end. The port is saved and written
                     // back so that changing Host cannot alter it.
-                    if (vpn.ForceLocalhost == DefaultBoolean.Yes || (vpn.ForceLocalhost == DefaultBoolean.Unset && OptionManager.Options.ForceLocalhostWithDynamicPort == DefaultBoolean.Yes))
+                    if (vpn.ForceLocalhost == DefaultBoolean.True || (vpn.ForceLocalhost == DefaultBoolean.Default && OptionManager.Options.ForceLocalhostWithDynamicPort == DefaultBoolean.True))
                     {
                         var port = connection.HostPort;
                         connection.Host = "localhost";
@@ -335,9 +335,9 @@ namespace Daldevel.RemoteDesktopManager.Managers
                     }
 
                     connectionInfo.OpenConnectionMode = parameter.Mode;
-                    // SupportClose is true unless SupportLogClose says No, so an unknown result
-                    // still counts as closable.
-                    connectionInfo.SupportClose = !(SupportLogClose(connection, connectionResult) == SupportLogCloseResult.No);
+                    // SupportClose is true unless SupportLogClose says None, so any other mode
+                    // counts as closable.
+                    connectionInfo.SupportClose = !(SupportLogClose(connection, connectionResult) == ConnectionLogCloseMode.None);
 
                     // The session is logged as embedded when it opens embedded and was not forced
                     // external, or when the mode explicitly asks for Embedded.

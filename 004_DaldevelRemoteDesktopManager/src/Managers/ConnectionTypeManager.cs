@@ -32,7 +32,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
 		}
 
 		/// <summary>
-		/// Credential, ManagedCredential, Contact, Group, SessionTool, Document and VPN entries are
+		/// DataEntry, Credential, Contact, Group, SessionTool, Document and VPN entries are
 		/// answered by their own managers from their own data. All other types go through the
 		/// registered descriptor and SupportService.
 		/// </summary>
@@ -40,13 +40,13 @@ namespace Daldevel.RemoteDesktopManager.Managers
 		{
 			if (connection == null) return false;
 
-			if (connection.ConnectionType == ConnectionType.Credential)
+			if (connection.ConnectionType == ConnectionType.DataEntry)
 			{
 				var credentialConnectionType = DataEntryConnectionTypeManager.IsSupported(connection.DataEntry);
 				return credentialConnectionType;
 			}
 
-			if (connection.ConnectionType == ConnectionType.ManagedCredential)
+			if (connection.ConnectionType == ConnectionType.Credential)
 			{
 				var credentialConnectionType = CredentialTypeManager.IsSupported(connection.Credentials);
 				return credentialConnectionType;
@@ -199,11 +199,11 @@ namespace Daldevel.RemoteDesktopManager.Managers
 				return null;
 			}
 
-			return Find(connection.ConnectionType, connection.ConnectionType == ConnectionType.Credential ? string.Empty : connection.ConnectionSubType);
+			return Find(connection.ConnectionType, connection.ConnectionType == ConnectionType.DataEntry ? string.Empty : connection.ConnectionSubType);
 		}
 
 		/// <summary>
-		/// Credential, ManagedCredential and Group ignore the caller's subtype and always match
+		/// DataEntry, Credential and Group ignore the caller's subtype and always match
 		/// with an empty one. Every other type matches on both type and subtype. A type with no
 		/// registered descriptor gets an empty sequence from the lookup indexer, so the result is
 		/// null rather than an exception.
@@ -212,8 +212,8 @@ namespace Daldevel.RemoteDesktopManager.Managers
 		{
 			switch (connectionType)
 			{
-				case ConnectionType.ManagedCredential:
 				case ConnectionType.Credential:
+				case ConnectionType.DataEntry:
 				case ConnectionType.Group:
 					connectionSubType = string.Empty;
 					break;
@@ -240,8 +240,8 @@ namespace Daldevel.RemoteDesktopManager.Managers
 		{
 			switch (connectionType)
 			{
-				case ConnectionType.ManagedCredential:
 				case ConnectionType.Credential:
+				case ConnectionType.DataEntry:
 				case ConnectionType.Group:
 					connectionSubType = string.Empty;
 					break;
@@ -277,7 +277,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
 			if (connection == null)
 				return ConnectionRootType.None;
 
-			if (connection.ConnectionType == ConnectionType.ManagedCredential)
+			if (connection.ConnectionType == ConnectionType.Credential)
 				return ConnectionRootType.CredentialRepository;
 
 			if (connection.ConnectionType == ConnectionType.SessionTool)
@@ -296,7 +296,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
 				return null;
 			}
 
-			if (connection.ConnectionType == ConnectionType.ManagedCredential)
+			if (connection.ConnectionType == ConnectionType.Credential)
 			{
 				return CredentialTypeManager.GetConnectionString(connection);
 			}
@@ -412,8 +412,8 @@ namespace Daldevel.RemoteDesktopManager.Managers
 
 			switch (connection.ConnectionType)
 			{
-				case ConnectionType.Credential:
-					// A credential entry with no ConnectionTypeInfos has no descriptor; only the
+				case ConnectionType.DataEntry:
+					// A data entry with no ConnectionTypeInfos has no descriptor; only the
 					// first info is used.
 					if (connection.DataEntry.ConnectionTypeInfos.Length == 0)
 					{
@@ -424,7 +424,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
 				case ConnectionType.Group:
 					connectionTypeDescriptor = GroupConnectionTypeManager.Find(connection.GroupDetails.GroupType, connection.GroupDetails.ConnectionSubType);
 					break;
-				case ConnectionType.ManagedCredential:
+				case ConnectionType.Credential:
 					connectionTypeDescriptor = CredentialTypeManager.Find(connection.Credentials.CredentialType, connection.Credentials.ConnectionSubType);
 					break;
 				case ConnectionType.Contact:
@@ -437,7 +437,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
 				case ConnectionType.Document:
 					connectionTypeDescriptor = DocumentTypeManager.Find(connection.Document.DocumentType, connection.Document.ConnectionSubType);
 					break;
-				case ConnectionType.Pam:
+				case ConnectionType.PAM:
 					connectionTypeDescriptor = PamTypeManager.Find(connection.PAM.PamType, connection.PAM.ConnectionSubType);
 					break;
 				default:
@@ -494,7 +494,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
 				return GroupConnectionTypeManager.GetHost(connection);
 			}
 
-			if (connection.ConnectionType == ConnectionType.Credential)
+			if (connection.ConnectionType == ConnectionType.DataEntry)
 			{
 				return DataEntryConnectionTypeManager.GetHost(connection);
 			}
@@ -523,7 +523,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
 				return host;
 			}
 
-			if (connection.ConnectionType == ConnectionType.Credential)
+			if (connection.ConnectionType == ConnectionType.DataEntry)
 			{
 				ActionService.ResolvePasswords(connection);
 
@@ -553,7 +553,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
 				host.Domain = GroupConnectionTypeManager.GetHostDomain(connection);
 				host.Password = GroupConnectionTypeManager.GetHostPassword(connection);
 			}
-			else if (connection.ConnectionType == ConnectionType.ManagedCredential)
+			else if (connection.ConnectionType == ConnectionType.Credential)
 			{
 				CredentialResolver credentialEntry = null;
 
@@ -652,14 +652,14 @@ namespace Daldevel.RemoteDesktopManager.Managers
 				return GroupConnectionTypeManager.GetHostDomain(connection);
 			}
 
-			if (connection.ConnectionType == ConnectionType.Credential)
+			if (connection.ConnectionType == ConnectionType.DataEntry)
 			{
 				return DataEntryConnectionTypeManager.GetHostDomain(connection);
 			}
 
 			// Same resolution rule as GetHostCredentialInfo. Unlike the other branches, this one
 			// returns null, not an empty string, when nothing resolves.
-			if (connection.ConnectionType == ConnectionType.ManagedCredential)
+			if (connection.ConnectionType == ConnectionType.Credential)
 			{
 				CredentialResolver credentialEntry = null;
 				if (resolving)
@@ -698,7 +698,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
 				return GroupConnectionTypeManager.GetHost(connection);
 			}
 
-			if (connection.ConnectionType == ConnectionType.Credential)
+			if (connection.ConnectionType == ConnectionType.DataEntry)
 			{
 				return DataEntryConnectionTypeManager.GetHost(connection);
 			}
@@ -725,7 +725,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
 				return GroupConnectionTypeManager.GetHostWithPort(connection);
 			}
 
-			if (connection.ConnectionType == ConnectionType.Credential)
+			if (connection.ConnectionType == ConnectionType.DataEntry)
 			{
 				return DataEntryConnectionTypeManager.GetHostWithPort(connection);
 			}
@@ -763,7 +763,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
 				return true;
 			}
 
-			if (connection.ConnectionType == ConnectionType.ManagedCredential)
+			if (connection.ConnectionType == ConnectionType.Credential)
 			{
 				var credentialEntry = CredentialTypeManager.GetResolver(connection.Credentials);
 				if (credentialEntry == null)
@@ -774,8 +774,8 @@ namespace Daldevel.RemoteDesktopManager.Managers
 				return credentialEntry.HasPromptForCredentials(connection);
 			}
 
-			var isSimpleCredential = connection.ConnectionType == ConnectionType.Credential;
-			// Simple credential entries keep their linked credential on DataEntry, while other
+			var isSimpleCredential = connection.ConnectionType == ConnectionType.DataEntry;
+			// Data entries keep their linked credential on DataEntry, while other
 			// entries keep it on the connection itself.
 			var credentialID = isSimpleCredential ? connection.DataEntry.CredentialConnectionID : connection.CredentialConnectionID;
 
@@ -816,7 +816,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
 						// the next check treats as "prompt".
 						if (connection.CredentialConnectionID == ConnectionID.Personal)
 						{
-							var privateConnections = PrivateConnectionManager.FindConnectionIDByName(VariableManager.ReplaceVariables(connection.CredentialPrivateVaultSearchString, connection), ConnectionType.ManagedCredential, CredentialResolverConnectionType.Personal);
+							var privateConnections = PrivateConnectionManager.FindConnectionIDByName(VariableManager.ReplaceVariables(connection.CredentialPrivateVaultSearchString, connection), ConnectionType.Credential, CredentialResolverConnectionType.Personal);
 							connection.PersonalConnectionID = privateConnections?.GetConnectionID(false);
 						}
 
@@ -864,7 +864,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
 				return GroupConnectionTypeManager.GetHostPassword(connection);
 			}
 
-			if (connection.ConnectionType == ConnectionType.Credential)
+			if (connection.ConnectionType == ConnectionType.DataEntry)
 			{
 				return DataEntryConnectionTypeManager.GetHostPassword(connection);
 			}
@@ -872,7 +872,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
 			// Resolution depends on resolveMode through IsResolving, not on a bool. A LocalJson
 			// entry with PromptForPassword and no resolving returns null, since there is no stored
 			// password to give.
-			if (connection.ConnectionType == ConnectionType.ManagedCredential)
+			if (connection.ConnectionType == ConnectionType.Credential)
 			{
 				CredentialResolver credentialEntry = null;
 				var isResolving = CredentialTypeManager.IsResolving(resolveMode);
@@ -914,7 +914,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
 				return 0;
 			}
 
-			if (connection.ConnectionType == ConnectionType.Credential)
+			if (connection.ConnectionType == ConnectionType.DataEntry)
 			{
 				return DataEntryConnectionTypeManager.GetHostPort(connection);
 			}
@@ -970,7 +970,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
 				return string.Empty;
 			}
 
-			if (connection.ConnectionType == ConnectionType.Credential)
+			if (connection.ConnectionType == ConnectionType.DataEntry)
 			{
 				return DataEntryConnectionTypeManager.GetHostUserName(connection);
 			}
@@ -982,7 +982,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
 
 			// Same resolution rule as GetHostDomain. It returns null when nothing resolves, and
 			// the stored UserName for a prompting LocalJson entry.
-			if (connection.ConnectionType == ConnectionType.ManagedCredential)
+			if (connection.ConnectionType == ConnectionType.Credential)
 			{
 				CredentialResolver credentialEntry = null;
 				if (resolving)
@@ -1021,7 +1021,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
 				return GroupConnectionTypeManager.GetHostWithPort(connection);
 			}
 
-			if (connection.ConnectionType == ConnectionType.Credential)
+			if (connection.ConnectionType == ConnectionType.DataEntry)
 			{
 				return DataEntryConnectionTypeManager.GetHostWithPort(connection);
 			}
@@ -1071,7 +1071,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
 				return null;
 			}
 
-			if (connection.ConnectionType == ConnectionType.ManagedCredential)
+			if (connection.ConnectionType == ConnectionType.Credential)
 			{
 				return CredentialTypeManager.GetPrivateKey(connection);
 			}
@@ -1124,7 +1124,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
 				return string.Empty;
 			}
 
-			if (connection.ConnectionType == ConnectionType.Credential)
+			if (connection.ConnectionType == ConnectionType.DataEntry)
 			{
 				return connection.DataEntry.UrlMain;
 			}
@@ -1225,7 +1225,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
 				return;
 			}
 
-			if (connection.ConnectionType == ConnectionType.ManagedCredential)
+			if (connection.ConnectionType == ConnectionType.Credential)
 			{
 				CredentialTypeManager.SetConnectionString(connection, connectionString);
 				return;
@@ -1402,7 +1402,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
 				return;
 			}
 
-			if (connection.ConnectionType == ConnectionType.ManagedCredential)
+			if (connection.ConnectionType == ConnectionType.Credential)
 			{
 				CredentialTypeManager.SetPrivateKey(connection, privateKey);
 				return;
@@ -1447,7 +1447,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
 			{
 				return connection.GroupDetails.GroupType == GroupConnectionType.Universal;
 			}
-			else if (connection.ConnectionType == ConnectionType.ManagedCredential)
+			else if (connection.ConnectionType == ConnectionType.Credential)
 			{
 				return connection.Credentials.CredentialType == CredentialResolverConnectionType.CentralDirectory;
 			}
@@ -1736,12 +1736,12 @@ namespace Daldevel.RemoteDesktopManager.Managers
 		}
 
 		/// <summary>
-		/// Credential and Group entries always support user settings. Other types follow
+		/// DataEntry and Group entries always support user settings. Other types follow
 		/// SupportConnectionOverrides.
 		/// </summary>
 		public static bool SupportUserSettings(ConnectionType connectionType, string connectionSubType)
 		{
-			if (connectionType == ConnectionType.Credential)
+			if (connectionType == ConnectionType.DataEntry)
 			{
 				return true;
 			}

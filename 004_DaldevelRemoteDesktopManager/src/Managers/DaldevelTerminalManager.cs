@@ -760,7 +760,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
                 terminal.X11Display = terminalConnection.X11DisplayLocation == string.Empty ? null : terminalConnection.X11DisplayLocation;
                 terminal.X11Forwarding = true;
             }
-            else if (terminalConnection.EnableX11Forwarding == DefaultBoolean.Unset && OptionManager.Options.Terminal.EnableX11Forwarding == DefaultBoolean.True)
+            else if (terminalConnection.EnableX11Forwarding == DefaultBoolean.Default && OptionManager.Options.Terminal.EnableX11Forwarding == DefaultBoolean.True)
             {
                 terminal.X11AuthorityFile = OptionManager.Options.Terminal.X11AuthorityFilePath == string.Empty ? null : OptionManager.Options.Terminal.X11AuthorityFilePath;
                 terminal.X11Display = OptionManager.Options.Terminal.X11DisplayLocation == string.Empty ? null : OptionManager.Options.Terminal.X11DisplayLocation;
@@ -1215,7 +1215,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
         {
             DefaultBoolean defaultBoolean = terminalConnection.InteractiveAuthOnTerminal;
 
-            if (defaultBoolean == DefaultBoolean.Unset)
+            if (defaultBoolean == DefaultBoolean.Default)
             {
                 defaultBoolean = OptionManager.Options.Terminal.InteractiveAuthOnTerminal;
             }
@@ -1382,10 +1382,10 @@ namespace Daldevel.RemoteDesktopManager.Managers
 
             switch (defaultBoolean)
             {
-                case DefaultBoolean.Unset:
+                case DefaultBoolean.Default:
                     switch (OptionManager.Options.Terminal.DisableKeypadMode)
                     {
-                        case DefaultBoolean.Unset:
+                        case DefaultBoolean.Default:
                             return false;
                         case DefaultBoolean.True:
                             return true;
@@ -1426,7 +1426,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
         {
             DefaultBoolean resetScrollOnDisplay = terminalConnection.ResetScrollOnDisplay;
 
-            if (resetScrollOnDisplay == DefaultBoolean.Unset)
+            if (resetScrollOnDisplay == DefaultBoolean.Default)
             {
                 resetScrollOnDisplay = OptionManager.Options.Terminal.ResetScrollOnDisplay;
             }

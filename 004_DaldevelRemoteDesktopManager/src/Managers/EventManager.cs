@@ -389,7 +389,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
 
                     // Without the execute right, a successful temporary access check is required.
                     // Failing both blocks the event and shows a tray notice.
-                    if (!SecurityRoleManager.CanExecute(entry) && TemporaryAccessManager.ValidateTemporaryAccess(entry, AccessRequestAction.Execute, false, true, false) != TemporaryAccessResult.Success)
+                    if (!SecurityRoleManager.CanExecute(entry) && TemporaryAccessManager.ValidateTemporaryAccess(entry, AccessRequestAction.Execute, false, true, false) != TemporaryAccessResult.Granted)
                     {
                         TrayNotifierManager.ShowStatusToolTip(ApplicationManager.Descriptor.ApplicationName, String.Format(MsgResources.UnableToExecuteMacroXYouDoNotHaveTheRequiredRights, entry.NameFormatted), ImageResources.RibbonExecuteMacroLarge);
                         return false;

@@ -150,7 +150,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
             foreach (Connection item in connections)
             {
 
-                if (!string.IsNullOrEmpty(item.GroupMain) && item.ConnectionType == ConnectionType.SessionTools)
+                if (!string.IsNullOrEmpty(item.GroupMain) && item.ConnectionType == ConnectionType.SessionTool)
                 {
                     if (!splittedGroups.ContainsKey(item.GroupMain))
                     {
@@ -525,7 +525,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
                 // upload.
                 if (copy && OfflineManager.IsOffline)
                 {
-                    x.OfflineAction = OfflineAction.Create;
+                    x.OfflineAction = OfflineAction.Insert;
                 }
                 ConnectionManager.SaveConnection(datasource, x, destination: ConnectionDataSourceDestination.None, notifyDatasource: true);
             });

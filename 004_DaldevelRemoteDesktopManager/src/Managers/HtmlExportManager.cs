@@ -803,7 +803,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
 
             // A risky-event warning is shown only when risky events are set to not execute, the
             // entry contains one, and no stored event hash matches this entry's ID.
-            if (EventManager.RiskyEvents == RiskyEvents.DoNotExecute)
+            if (EventManager.RiskyEvents == RiskyEvents.Forbidden)
             {
                 if (EventManager.ContainsRiskyEvent(connection))
                 {

@@ -300,7 +300,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
         /// </summary>
         private static int GetCsvRowCount(Connection connection)
         {
-            if (connection.ConnectionType == ConnectionType.CredentialResolver)
+            if (connection.ConnectionType == ConnectionType.Credential)
             {
                 var credentialTypeDescriptor = CredentialTypeManager.Find(connection);
                 if (credentialTypeDescriptor == null)
@@ -429,7 +429,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
                 // A single non-credential entry under this policy aborts the whole import with
                 // null, not only that entry.
                 if (PrivateConnectionManager.IsCurrent && PolicyManager.Policy.OnlyAllowCredentialsInPrivateVault &&
-                    connection.ConnectionType != ConnectionType.CredentialResolver)
+                    connection.ConnectionType != ConnectionType.Credential)
                 {
                     if (parameters.IsResurrection)
                     {
@@ -898,7 +898,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
                 // As in ProcessRDMFileForImport, one non-credential entry ends the import with
                 // null.
                 if (PrivateConnectionManager.IsCurrent && PolicyManager.Policy.OnlyAllowCredentialsInPrivateVault &&
-                    connection.ConnectionType != ConnectionType.CredentialResolver)
+                    connection.ConnectionType != ConnectionType.Credential)
                 {
                     if (parameters.IsResurrection)
                     {
@@ -2914,7 +2914,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
             {
                 switch (c.ConnectionType)
                 {
-                    case ConnectionType.CredentialResolver:
+                    case ConnectionType.Credential:
                         {
                             var credentialTypeDescriptor = CredentialTypeManager.Find(c);
                             if (credentialTypeDescriptor == null)
@@ -3003,7 +3003,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
 
                     switch (c.ConnectionType)
                     {
-                        case ConnectionType.CredentialResolver:
+                        case ConnectionType.Credential:
                             var credentialTypeDescriptor = CredentialTypeManager.Find(c);
                             if (credentialTypeDescriptor == null)
                             {

@@ -513,7 +513,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
 
         public static void DisconnectDataSource(AutoDisconnectState state)
         {
-            if (EngineCurrencyManager.DataSourceEngine.DataSourceSettings.AutoLockGoOfflineIfAvailable == DefaultBoolean.Yes)
+            if (EngineCurrencyManager.DataSourceEngine.DataSourceSettings.AutoLockGoOfflineIfAvailable == DefaultBoolean.True)
             {
                 OfflineManager.GoOffline(EngineCurrencyManager.CurrentUIEngine, true);
             }

@@ -24,16 +24,16 @@ namespace Daldevel.RemoteDesktopManager.Managers
             }
 
             //Migration rtf and html content without mode.
-            if (string.IsNullOrEmpty(connection.Description) && connection.DescriptionMode == DescriptionMode.PlainText)
+            if (string.IsNullOrEmpty(connection.Description) && connection.DescriptionMode == DescriptionMode.Plain)
             {
                 if (!string.IsNullOrEmpty(connection.DescriptionRtf))
                 {
-                    connection.DescriptionMode = DescriptionMode.Rtf;
+                    connection.DescriptionMode = DescriptionMode.RTF;
                     performSave = true;
                 }
                 else if (!string.IsNullOrEmpty(connection.DescriptionUrl))
                 {
-                    connection.DescriptionMode = DescriptionMode.Html;
+                    connection.DescriptionMode = DescriptionMode.Url;
                     performSave = true;
                 }
             }

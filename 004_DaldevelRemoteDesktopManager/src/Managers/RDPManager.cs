@@ -144,15 +144,15 @@ public static class RDPManager
     {
         switch (color)
         {
-            case ScreenColor.Bit8:
+            case ScreenColor.Color8:
                 return 8;
-            case ScreenColor.Bit15:
+            case ScreenColor.Color15:
                 return 15;
-            case ScreenColor.Bit16:
+            case ScreenColor.Color16:
                 return 16;
-            case ScreenColor.Bit24:
+            case ScreenColor.Color24:
                 return 24;
-            case ScreenColor.Bit32:
+            case ScreenColor.Color32:
                 return 32;
             default:
                 // An unknown colour depth falls back to 24 bits.

@@ -374,10 +374,10 @@ namespace Daldevel.RemoteDesktopManager.Managers
                     if (result.Actions.Any() && result.Actions[0].Source is object)
                     {
                         VPNConnection vpn = result.Actions[0].Source.VPN;
-                        bool shouldVPNClose = !(vpn is null) && (vpn.CloseMode == VPNCloseMode.OnApplicationClose && vpn.Mode != VPNMode.Disabled);
+                        bool shouldVPNClose = !(vpn is null) && (vpn.CloseMode == VPNCloseMode.OnApplicationClose && vpn.Mode != VPNMode.None);
                         bool shouldVPNCloseForceClose = false;
 
-                        if (!(vpn is null) && vpn.CloseMode == VPNCloseMode.AskOnApplicationClose && vpn.Mode != VPNMode.Disabled)
+                        if (!(vpn is null) && vpn.CloseMode == VPNCloseMode.AskOnApplicationClose && vpn.Mode != VPNMode.None)
                         {
                             shouldVPNClose = UIService.ShowConfirmationMessage(string.Format(MsgResources.ConfirmCloseVPN, result.Actions[0].Source.VPN.VPNName), false, MessageBoxIcon.Question);
                             if (shouldVPNClose)
@@ -481,7 +481,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
 
                         // For automatic synchronizers with a VPN, the VPN is opened on the UI
                         // thread before syncing.
-                        if (connection.Sync.AutomaticSync && connection.VPN.Mode != VPNMode.Disabled)
+                        if (connection.Sync.AutomaticSync && connection.VPN.Mode != VPNMode.None)
                         {
                             ThreadManager.Invoke(() =>
                             {

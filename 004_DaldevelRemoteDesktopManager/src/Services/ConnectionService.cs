@@ -406,7 +406,7 @@ namespace Daldevel.RemoteDesktopManager.Services
         /// All optional arguments pass straight through. destination Auto lets the manager choose
         /// where the connection is stored.
         /// </summary>
-        public void SaveConnection(BaseConnectionDataSource connectionDataSource, Connection connection, Connection original = null, ConnectionDataSourceDestination destination = ConnectionDataSourceDestination.Auto, bool refreshTreeWhenOffline = true, bool skipDataSourceDestination = false)
+        public void SaveConnection(BaseConnectionDataSource connectionDataSource, Connection connection, Connection original = null, ConnectionDataSourceDestination destination = ConnectionDataSourceDestination.DefaultSource, bool refreshTreeWhenOffline = true, bool skipDataSourceDestination = false)
         {
             ConnectionManager.SaveConnection(connectionDataSource, connection, original, destination, refreshTreeWhenOffline, skipDataSourceDestination);
         }

@@ -370,7 +370,7 @@ namespace Daldevel.RemoteDesktopManager.Business.Options
             this.RDPApplicationIntegrationMode = ApplicationIntegrationMode.Mstsc;
             this.RDPLoadAddOnsMode = DefaultBoolean.False;
             this.RDPReconnectOnWorkAreaMonitorChange = true;
-            this.FreeRDPGatewayTransport = FreeRDPGatewayTransport.Automatic;
+            this.FreeRDPGatewayTransport = FreeRDPGatewayTransport.Auto;
 
             this.FreeRDPCodecLevel = FreeRDPCodecLevel.InitVideoFromSettings;
             this.RDPSendInputAsUnicode = DefaultBoolean.False;

@@ -744,7 +744,7 @@ namespace Daldevel.RemoteDesktopManager.Business.Options
         [DefaultValue(RemoteEventLog.Application)]
         public RemoteEventLog RemoteEventLog { get; set; }
 
-        [DefaultValue(RemoteEventType.ALL)]
+        [DefaultValue(RemoteEventType.All)]
         public RemoteEventType RemoteEventType { get; set; }
 
         [DefaultValue(true)]

@@ -1,0 +1,7 @@
+namespace RemoteDesktopManager.AddOn
+{
+    public enum SessionAddOnConnectionCategory
+    {
+        Documents
+    }
+}

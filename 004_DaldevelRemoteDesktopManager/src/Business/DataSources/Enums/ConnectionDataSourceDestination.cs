@@ -1,0 +1,11 @@
+namespace Daldevel.RemoteDesktopManager.Business.DataSources
+{
+    public enum ConnectionDataSourceDestination
+    {
+        None,
+        Connection,
+        DefaultSource,
+        Private,
+        Xml
+    }
+}

@@ -1,0 +1,7 @@
+namespace Daldevel.RemoteDesktopManager.Business.DataSources
+{
+    public enum LinuxUITheme
+    {
+        Default
+    }
+}

@@ -1,0 +1,8 @@
+namespace Daldevel.RemoteDesktopManager.Business.DataSources
+{
+    public enum TwoFactorAuthenticationType
+    {
+        None,
+        Duo
+    }
+}

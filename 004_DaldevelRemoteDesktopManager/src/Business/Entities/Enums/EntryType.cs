@@ -1,0 +1,8 @@
+namespace Daldevel.RemoteDesktopManager.Business.Entities
+{
+    public enum EntryType
+    {
+        Group,
+        Session
+    }
+}

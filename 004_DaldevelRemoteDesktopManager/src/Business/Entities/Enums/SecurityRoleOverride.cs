@@ -1,0 +1,9 @@
+namespace Daldevel.RemoteDesktopManager.Business.Entities
+{
+    public enum SecurityRoleOverride
+    {
+        Default,
+        None,
+        Restrict
+    }
+}

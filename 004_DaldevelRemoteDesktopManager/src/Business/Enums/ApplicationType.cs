@@ -1,0 +1,11 @@
+namespace Daldevel.RemoteDesktopManager.Business
+{
+    public enum ApplicationType
+    {
+        Agent,
+        HubImporter,
+        RemoteDesktopManager,
+        RemoteDesktopManagerLauncher,
+        RemoteDesktopManagerXE
+    }
+}

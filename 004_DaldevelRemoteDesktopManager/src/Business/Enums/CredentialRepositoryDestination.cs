@@ -1,0 +1,17 @@
+namespace Daldevel.RemoteDesktopManager.Business
+{
+    public enum CredentialRepositoryDestination
+    {
+        Default,
+        Automatic,
+        DataEntry,
+        DataEntrySendKeys,
+        Gateway,
+        General,
+        Inherited,
+        PrivateVault,
+        RemoteDesktopGateway,
+        SSHGateway,
+        VPN
+    }
+}

@@ -1,0 +1,15 @@
+namespace Daldevel.RemoteDesktopManager.Business
+{
+    public enum CredentialResolverConnectionType
+    {
+        CentralDirectory,
+        CredentialEntry,
+        LocalJson,
+        MultiUserLogin,
+        OTP,
+        Personal,
+        SQLServerAuthentication,
+        TOTP,
+        UserVaultSearch
+    }
+}

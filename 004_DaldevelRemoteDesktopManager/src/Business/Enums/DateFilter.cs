@@ -1,0 +1,11 @@
+namespace Daldevel.RemoteDesktopManager.Business
+{
+    public enum DateFilter
+    {
+        All,
+        Last30Days,
+        Last7Days,
+        Today,
+        Yesterday
+    }
+}

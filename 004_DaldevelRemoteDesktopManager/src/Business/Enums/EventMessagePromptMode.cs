@@ -1,0 +1,10 @@
+namespace Daldevel.RemoteDesktopManager.Business
+{
+    public enum EventMessagePromptMode
+    {
+        IncludeExcludeMessageWindow,
+        AtSessionOpening,
+        Default,
+        Late
+    }
+}

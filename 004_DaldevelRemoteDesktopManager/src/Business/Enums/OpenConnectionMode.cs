@@ -1,0 +1,37 @@
+namespace Daldevel.RemoteDesktopManager.Business
+{
+    public enum OpenConnectionMode
+    {
+        Normal,
+        Automation,
+        Console,
+        ConsoleWithRequestPassword,
+        Custom,
+        Default,
+        Edit,
+        Editor,
+        Embedded,
+        ExecuteMacro,
+        External,
+        FullScreen,
+        GatewayTest,
+        Internal,
+        Jump,
+        NodeSelectView,
+        None,
+        Open,
+        OpenConnectionRequestPassword,
+        OpenDataEntry,
+        OpenInTab,
+        OpenWebLogin,
+        PromptAll,
+        PromptAllWithOpenCredentialsPreset,
+        PromptNone,
+        RdpAdministrativeMode,
+        RdpConsoleMode,
+        RdpPromptCredentials,
+        RdpRestrictedAdministrationMode,
+        ReadOnly,
+        Tabbed
+    }
+}

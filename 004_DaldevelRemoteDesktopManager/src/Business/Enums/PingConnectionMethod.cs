@@ -1,0 +1,11 @@
+namespace Daldevel.RemoteDesktopManager.Business
+{
+    public enum PingConnectionMethod
+    {
+        UDP,
+        ICMP,
+        NetworkInterface,
+        Port,
+        TCPIP
+    }
+}

@@ -1,0 +1,13 @@
+namespace Daldevel.RemoteDesktopManager.Business
+{
+    public enum PrivateKeyType
+    {
+        None,
+        ConnectionFile,
+        ConnectionPrivateKeyFile,
+        ConnectionPrivateVaultFile,
+        Data,
+        Personal,
+        PrivateKeyFile
+    }
+}

@@ -1,0 +1,10 @@
+namespace Daldevel.RemoteDesktopManager.Business
+{
+    public enum ProxyTunnelType
+    {
+        Command,
+        HTTP,
+        SOCKS4,
+        SOCKS5
+    }
+}

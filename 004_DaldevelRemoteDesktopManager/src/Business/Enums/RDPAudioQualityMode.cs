@@ -1,0 +1,10 @@
+namespace Daldevel.RemoteDesktopManager.Business
+{
+    public enum RDPAudioQualityMode
+    {
+        Dynamic,
+        AudioQualityModeGlobal,
+        High,
+        Medium
+    }
+}

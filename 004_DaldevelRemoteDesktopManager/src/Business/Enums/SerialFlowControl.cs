@@ -1,0 +1,10 @@
+namespace Daldevel.RemoteDesktopManager.Business
+{
+    public enum SerialFlowControl
+    {
+        None,
+        DSR,
+        Disable,
+        Handshake
+    }
+}

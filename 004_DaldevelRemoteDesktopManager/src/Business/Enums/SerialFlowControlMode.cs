@@ -1,0 +1,11 @@
+namespace Daldevel.RemoteDesktopManager.Business
+{
+    public enum SerialFlowControlMode
+    {
+        None,
+        Auto,
+        DSR,
+        RequestToSend,
+        XOnXOff
+    }
+}

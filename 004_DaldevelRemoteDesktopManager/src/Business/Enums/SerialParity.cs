@@ -1,0 +1,11 @@
+namespace Daldevel.RemoteDesktopManager.Business
+{
+    public enum SerialParity
+    {
+        None,
+        Even,
+        Mark,
+        Odd,
+        Space
+    }
+}

@@ -1,0 +1,11 @@
+namespace Daldevel.RemoteDesktopManager.Business
+{
+    public enum SshTerminalConnectionEventCode
+    {
+        ErrorEstablishingConnection,
+        ErrorEstablishingTunnelConnection,
+        ErrorKeyFileNotFoundOrDenied,
+        ErrorOccured,
+        ErrorPasswordAuthenticationDenied
+    }
+}

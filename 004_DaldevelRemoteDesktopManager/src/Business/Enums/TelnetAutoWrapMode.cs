@@ -1,0 +1,8 @@
+namespace Daldevel.RemoteDesktopManager.Business
+{
+    public enum TelnetAutoWrapMode
+    {
+        Off,
+        On
+    }
+}

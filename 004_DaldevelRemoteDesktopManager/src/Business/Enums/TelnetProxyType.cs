@@ -1,0 +1,10 @@
+namespace Daldevel.RemoteDesktopManager.Business
+{
+    public enum TelnetProxyType
+    {
+        None,
+        HTTP,
+        SOCKS5,
+        Telnet
+    }
+}

@@ -1,0 +1,11 @@
+namespace Daldevel.RemoteDesktopManager.Business
+{
+    public enum TelnetTerminalProxyType
+    {
+        None,
+        HTTP,
+        SOCKS,
+        System,
+        Telnet
+    }
+}

@@ -1,0 +1,9 @@
+namespace Daldevel.RemoteDesktopManager.Business
+{
+    public enum TerminalBackspaceKeyMode
+    {
+        Default,
+        ControlH,
+        ControlQuestionMark
+    }
+}

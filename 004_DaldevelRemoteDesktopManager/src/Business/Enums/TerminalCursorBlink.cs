@@ -1,0 +1,10 @@
+namespace Daldevel.RemoteDesktopManager.Business
+{
+    public enum TerminalCursorBlink
+    {
+        BlinkingOn,
+        Default,
+        Disable,
+        Enable
+    }
+}

@@ -1,0 +1,11 @@
+namespace Daldevel.RemoteDesktopManager.Business
+{
+    public enum TerminalCursorType
+    {
+        IBeam,
+        Bar,
+        Block,
+        Default,
+        Underline
+    }
+}

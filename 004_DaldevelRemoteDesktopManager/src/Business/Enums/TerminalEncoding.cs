@@ -1,0 +1,43 @@
+namespace Daldevel.RemoteDesktopManager.Business
+{
+    public enum TerminalEncoding
+    {
+        Auto,
+        CP437,
+        CP620__Mazovia_,
+        CP819,
+        CP852,
+        CP878,
+        DEC_MCS,
+        HP_ROMAN8,
+        ISO_8859_10_1998__Latin_6__Nordic,
+        ISO_8859_11_2001__Latin__Thai,
+        ISO_8859_13_1998__Latin_7__Baltic,
+        ISO_8859_14_1998__Latin_8__Celtic,
+        ISO_8859_15_1999__Latin_9___e_u_r_o__,
+        ISO_8859_16_2001__Latin_10__Balkan,
+        ISO_8859_1_1998__Latin_1__West_Europe,
+        ISO_8859_2_1999__Latin_2__East_Europe,
+        ISO_8859_3_1999__Latin_3__South_Europe,
+        ISO_8859_4_1998__Latin_4__North_Europe,
+        ISO_8859_5_1999_Latin__Cyrillic,
+        ISO_8859_6_1999__Latin__Arabic,
+        ISO_8859_7_1987__Latin__Greek,
+        ISO_8859_8_1999__Latin__Hebrew,
+        ISO_8859_9_1999__Latin_5__Turkish,
+        KOI8_R,
+        KOI8_U,
+        UTF8,
+        UseFontEncoding,
+        VSCII,
+        Win1250__Central_European__,
+        Win1251__Cyrillic__,
+        Win1252__Western__,
+        Win1253__Greek__,
+        Win1254__Turkish__,
+        Win1255__Hebrew__,
+        Win1256__Arabic__,
+        Win1257__Baltic__,
+        Win1258__Vietnamese__
+    }
+}

@@ -1,0 +1,10 @@
+namespace Daldevel.RemoteDesktopManager.Business
+{
+    public enum TerminalLocalEcho
+    {
+        Default,
+        AutoServerMode,
+        Disable,
+        Enable
+    }
+}

@@ -1,0 +1,9 @@
+namespace Daldevel.RemoteDesktopManager.Business
+{
+    public enum TriState
+    {
+        Auto,
+        Disabled,
+        Enabled
+    }
+}

@@ -1,0 +1,13 @@
+namespace Daldevel.RemoteDesktopManager.Business
+{
+    public enum WebBrowserExtensionMode
+    {
+        NoExtension,
+        CHT,
+        Disable,
+        DisableRDMExtension,
+        ManifestV3,
+        None,
+        UseDefault
+    }
+}

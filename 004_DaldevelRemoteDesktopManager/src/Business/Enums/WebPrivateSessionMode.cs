@@ -1,0 +1,10 @@
+namespace Daldevel.RemoteDesktopManager.Business
+{
+    public enum WebPrivateSessionMode
+    {
+        Desktop,
+        Default,
+        Off,
+        On
+    }
+}

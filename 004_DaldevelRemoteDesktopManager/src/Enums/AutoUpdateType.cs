@@ -1,0 +1,9 @@
+namespace Daldevel.RemoteDesktopManager
+{
+    public enum AutoUpdateType
+    {
+        AskBeforeInstall,
+        BetaOnly,
+        Stable
+    }
+}

@@ -1,0 +1,12 @@
+namespace Daldevel.RemoteDesktopManager
+{
+    public enum OfflineMode
+    {
+        None,
+        AutoEnabled,
+        CachedSession,
+        On,
+        PreLoadSession,
+        Preload
+    }
+}

@@ -1,0 +1,12 @@
+namespace Daldevel.RemoteDesktopManager
+{
+    public enum WebBrowserApplication
+    {
+        InternetExplorer,
+        Chrome,
+        DefaultBrowser,
+        Embedded,
+        Firefox,
+        Opera
+    }
+}

@@ -1,0 +1,10 @@
+namespace Daldevel.RemoteDesktopManager.Kernel
+{
+    public enum AlternateHostMode
+    {
+        NodeSelectView,
+        PingReverse,
+        PingReverseParallel,
+        Prompt
+    }
+}

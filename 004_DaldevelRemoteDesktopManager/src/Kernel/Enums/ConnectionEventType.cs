@@ -1,0 +1,13 @@
+namespace Daldevel.RemoteDesktopManager.Kernel
+{
+    public enum ConnectionEventType
+    {
+        CommandLine,
+        CopyToClipboard,
+        Macro,
+        MacroScript,
+        Message,
+        NoEvent,
+        ScriptFile
+    }
+}

@@ -1,0 +1,7 @@
+namespace Daldevel.RemoteDesktopManager.Kernel
+{
+    public enum DataSourceSettingsSections
+    {
+        Usage
+    }
+}

@@ -1,0 +1,10 @@
+namespace Daldevel.RemoteDesktopManager.Kernel
+{
+    public enum DocumentDataMode
+    {
+        AsProtectedFile,
+        Attachment,
+        Embedded,
+        FileSystem
+    }
+}

@@ -1,0 +1,10 @@
+namespace Daldevel.RemoteDesktopManager.Kernel
+{
+    public enum DomainOverrideType
+    {
+        None,
+        HostName,
+        Override,
+        Username
+    }
+}

@@ -1,0 +1,13 @@
+namespace Daldevel.RemoteDesktopManager.Kernel
+{
+    public enum DuplicateAction
+    {
+        Apply,
+        ApplyToAll,
+        ApplyToAllNoImports,
+        Cancel,
+        CreateNew,
+        Ignore,
+        Overwrite
+    }
+}

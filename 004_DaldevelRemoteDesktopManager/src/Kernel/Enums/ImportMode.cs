@@ -1,0 +1,8 @@
+namespace Daldevel.RemoteDesktopManager.Kernel
+{
+    public enum ImportMode
+    {
+        Import,
+        Paste
+    }
+}

@@ -1,0 +1,12 @@
+namespace Daldevel.RemoteDesktopManager.Kernel
+{
+    public enum IntelligentCacheAction
+    {
+        None,
+        Delete,
+        Load,
+        New,
+        Remove,
+        Update
+    }
+}

@@ -1,0 +1,9 @@
+namespace Daldevel.RemoteDesktopManager.Kernel
+{
+    public enum JumpType
+    {
+        None,
+        ExistingConnection,
+        Group
+    }
+}

@@ -1,0 +1,11 @@
+namespace Daldevel.RemoteDesktopManager.Kernel
+{
+    public enum LogConnectionExportedFormat
+    {
+        Csv,
+        Html,
+        Json,
+        Unknown,
+        Xml
+    }
+}

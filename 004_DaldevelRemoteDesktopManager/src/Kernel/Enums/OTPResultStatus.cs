@@ -1,0 +1,13 @@
+namespace Daldevel.RemoteDesktopManager.Kernel
+{
+    public enum OTPResultStatus
+    {
+        CredentialEntryNotFound,
+        EmptyKey,
+        InsufficientPermission,
+        OTPDataParsingError,
+        OTPGenerationError,
+        Success,
+        UserCancelled
+    }
+}

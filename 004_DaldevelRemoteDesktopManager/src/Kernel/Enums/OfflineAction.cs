@@ -1,0 +1,9 @@
+namespace Daldevel.RemoteDesktopManager.Kernel
+{
+    public enum OfflineAction
+    {
+        DoNotPreload,
+        Insert,
+        Update
+    }
+}

@@ -1,0 +1,17 @@
+namespace Daldevel.RemoteDesktopManager.Kernel
+{
+    public enum RDMOLoginResult
+    {
+        ApplicationPasswordExpired,
+        ErrorInvalidCredential,
+        NotFound,
+        NotOpened,
+        Success,
+        TryGenerateKeyPair,
+        UserCanceled,
+        UserDisabled,
+        UserLocked,
+        UserNotApproved,
+        UserNotFound
+    }
+}

@@ -1,0 +1,10 @@
+namespace Daldevel.RemoteDesktopManager.Kernel
+{
+    public enum RDPGatewayCredentialsSource
+    {
+        AccessToken,
+        NoPromptSSPSCAPI,
+        Password,
+        SmartCard
+    }
+}

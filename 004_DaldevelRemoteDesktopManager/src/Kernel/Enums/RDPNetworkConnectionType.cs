@@ -1,0 +1,13 @@
+namespace Daldevel.RemoteDesktopManager.Kernel
+{
+    public enum RDPNetworkConnectionType
+    {
+        ConnectionTypeUnknown,
+        HighSpeedBroadband,
+        LAN,
+        LowSpeedBroadband,
+        Modem,
+        Satellite,
+        WAN
+    }
+}

@@ -1,0 +1,11 @@
+namespace Daldevel.RemoteDesktopManager.Kernel
+{
+    public enum SaveConnectionLogResult
+    {
+        Nothing,
+        Add,
+        All,
+        Credential,
+        Edit
+    }
+}

@@ -1,0 +1,9 @@
+namespace Daldevel.RemoteDesktopManager.Kernel
+{
+    public enum SessionRecordingMode
+    {
+        Disabled,
+        Enabled,
+        Mandatory
+    }
+}

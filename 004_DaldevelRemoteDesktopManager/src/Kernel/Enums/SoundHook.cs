@@ -1,0 +1,12 @@
+namespace Daldevel.RemoteDesktopManager.Kernel
+{
+    public enum SoundHook
+    {
+        Local,
+        LocalToRemote,
+        Playback,
+        RemoteClient,
+        RemoteMachine,
+        Unload
+    }
+}

@@ -1,0 +1,10 @@
+namespace Daldevel.RemoteDesktopManager.Kernel
+{
+    public enum VersionManagementConfiguration
+    {
+        AlwaysUseTheLatestVersionAuto,
+        KeepUsingTheClientVersion,
+        ManualUpgrade,
+        UseTheVersionWhenFirstConnected
+    }
+}

@@ -1,0 +1,9 @@
+namespace Daldevel.Protocols
+{
+    public enum InternetProtocol
+    {
+        DualStack,
+        IPv4,
+        IPv6
+    }
+}
