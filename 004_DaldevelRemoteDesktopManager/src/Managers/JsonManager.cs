@@ -7,16 +7,14 @@ namespace Daldevel.RemoteDesktopManager.Managers
     /// </summary>
     public static class JsonManager
     {
-        private static readonly JsonSerializerSettings Settings = new JsonSerializerSettings { NullValueHandling = NullValueHandling.Ignore };
-
         public static T LoadObjectFromString<T>(string json)
         {
-            return JsonConvert.DeserializeObject<T>(json, Settings);
+            return JsonConvert.DeserializeObject<T>(json);
         }
 
         public static string SaveObjectToString(object data, Formatting formatting = Formatting.Indented)
         {
-            return JsonConvert.SerializeObject(data, formatting, Settings);
+            return JsonConvert.SerializeObject(data, formatting);
         }
     }
 }

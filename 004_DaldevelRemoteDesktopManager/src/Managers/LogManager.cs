@@ -94,7 +94,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
 
         public static void LogConnectionPermissionsChanged(Connection connection) => LoggingDataSource?.Log.LogConnectionPermissionsChanged(connection);
 
-        public static void LogConnectionViewed(Connection connection, string message, string prompt, ConnectionLogMessage logMessage) => LoggingDataSource?.Log.LogConnectionViewed(connection, message, prompt, logMessage);
+        public static void LogConnectionViewed(Connection connection, string message, OpenSessionComment prompt, ConnectionLogMessage logMessage) => LoggingDataSource?.Log.LogConnectionViewed(connection, message, prompt, logMessage);
 
         public static void LogDocumentUpdated(Connection connection) => LoggingDataSource?.Log.LogDocumentUpdated(connection);
 
