@@ -151,7 +151,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
 
             connection.VNC.VNCEmbeddedType = VNCEmbeddedType.Client;
 
-            if (type == ConnectionType.SSH || type == ConnectionType.Telnet || type == ConnectionType.RDPConfigured)
+            if (type == ConnectionType.SSH || type == ConnectionType.Telnet || type == ConnectionType.RDP)
             {
                 connection.DisplayMode = ConnectionDisplayMode.Tabbed;
             }
@@ -736,7 +736,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
 
                     // Unless host-handled prompting applies to a configured RDP entry, the
                     // credentials are asked for here and the mode falls back to Normal.
-                    if (connection.ConnectionType != ConnectionType.RDPConfigured || !OptionManager.Options.RDPOpenPromptCredentialHandleByHost)
+                    if (connection.ConnectionType != ConnectionType.RDP || !OptionManager.Options.RDPOpenPromptCredentialHandleByHost)
                     {
                         connection.PromptCredentials = false;
                         openConnectionMode = OpenConnectionMode.Normal;

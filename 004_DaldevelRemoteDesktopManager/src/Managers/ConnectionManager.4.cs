@@ -696,7 +696,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
 
             // Browser entries keep their host and only need Chrome. PowerShell outside embedded
             // mode is let through untouched.
-            if (connection.ConnectionType == ConnectionType.Browser)
+            if (connection.ConnectionType == ConnectionType.WebBrowser)
             {
                 if (connection.WebBrowserApplication != WebBrowserApplication.Chrome)
                 {

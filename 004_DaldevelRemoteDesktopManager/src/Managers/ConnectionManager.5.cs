@@ -489,7 +489,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
 
         private static void PrepareUserNameFormat(Connection connection)
         {
-            if (connection.ConnectionType == ConnectionType.RDPConfigured && connection.RDP.IsAzureADHost)
+            if (connection.ConnectionType == ConnectionType.RDP && connection.RDP.IsAzureADHost)
             {
                 FormatAzureADUsername(connection);
                 return;

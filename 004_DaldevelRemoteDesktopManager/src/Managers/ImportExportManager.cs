@@ -563,7 +563,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
         /// </summary>
         public static Connection BuildRDPConnection(string rdpContent)
         {
-            var connection = ConnectionManager.CreateConnectionInstance(ConnectionType.RemoteDesktop, false);
+            var connection = ConnectionManager.CreateConnectionInstance(ConnectionType.RDP, false);
             bool loadScreenSizes = true;
             int height = 0;
             int width = 0;
@@ -3672,7 +3672,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
                     if (FileManager.IsRDPConfigurationFile(fileName))
                     {
                         connection.RDPFileName = fileName;
-                        connection.ConnectionType = ConnectionType.RemoteDesktop;
+                        connection.ConnectionType = ConnectionType.RDP;
                         connection.SubMode = 1;
                     }
                     else if (FileManager.IsVNCConfigurationFile(fileName))

@@ -3,14 +3,12 @@ namespace Daldevel.RemoteDesktopManager.Business
     public enum ConnectionType
     {
         Default,
-        ARD,
         AWS,
         AddOn,
         AppConfig,
         AppleRemoteDesktop,
         ArdenBrowser,
         AutoDetect,
-        Browser,
         Contact,
         Credential,
         Custom,
@@ -35,8 +33,6 @@ namespace Daldevel.RemoteDesktopManager.Business
         PrivateVault,
         RDGatewayConsole,
         RDP,
-        RDPConfigured,
-        RemoteDesktop,
         RemoteDesktopGateway,
         RemoteOps,
         Remoting,

@@ -1,10 +1,13 @@
 namespace Daldevel.RemoteDesktopManager.Kernel
 {
+    /// <summary>
+    /// In the order of the choices of the version management prompt, which returns the index of the choice.
+    /// </summary>
     public enum VersionManagementConfiguration
     {
-        AlwaysUseTheLatestVersionAuto,
         KeepUsingTheClientVersion,
-        ManualUpgrade,
-        UseTheVersionWhenFirstConnected
+        UseTheVersionWhenFirstConnected,
+        AlwaysUseTheLatestVersionAuto,
+        ManualUpgrade
     }
 }

@@ -63,7 +63,7 @@ namespace Daldevel.RemoteDesktopManager.Services.Managers
                     connection = ConnectionManager.CreateConnectionDynamicInstance(ConnectionType.RDP, true);
                     break;
                 case "ARD":
-                    connection = ConnectionManager.CreateConnectionDynamicInstance(ConnectionType.ARD, true);
+                    connection = ConnectionManager.CreateConnectionDynamicInstance(ConnectionType.AppleRemoteDesktop, true);
                     break;
                 case "VNC":
                     connection = ConnectionManager.CreateConnectionDynamicInstance(ConnectionType.VNC, true);
