@@ -111,6 +111,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
             AddDefinition(ImagePaletteType.BlueDark, string.Empty, Drawing.Color.FromArgb(0, 104, 195));
             AddDefinition(ImagePaletteType.BlueClear, string.Empty, Drawing.Color.FromArgb(58, 163, 255));
             AddDefinition(ImagePaletteType.BlueDalvimex, string.Empty, Drawing.Color.FromArgb(0, 104, 195));
+            AddDefinition(ImagePaletteType.BlueDevo, string.Empty, Drawing.Color.FromArgb(0, 104, 195));
             AddDefinition(ImagePaletteType.Red, string.Empty, Drawing.Color.FromArgb(255, 26, 26));
             AddDefinition(ImagePaletteType.RedDark, string.Empty, Drawing.Color.FromArgb(150, 0, 0));
             AddDefinition(ImagePaletteType.Orange, string.Empty, Drawing.Color.FromArgb(255, 130, 0));
@@ -129,6 +130,8 @@ namespace Daldevel.RemoteDesktopManager.Managers
             AddDefinition(ImagePaletteType.CustomImageRed, string.Empty, Drawing.Color.FromArgb(255, 26, 26));
             AddDefinition(ImagePaletteType.CustomImageRoyal, string.Empty, Drawing.Color.FromArgb(51, 0, 204));
             AddDefinition(ImagePaletteType.CustomImageYellow, string.Empty, Drawing.Color.FromArgb(235, 180, 80));
+            AddDefinition(ImagePaletteType.Big_light_64PX_64x64, string.Empty, Drawing.Color.FromArgb(255, 255, 255));
+            AddDefinition(ImagePaletteType.Big_color_64PX_64x64, string.Empty, DefaultColor);
         }
 
         /// <summary>

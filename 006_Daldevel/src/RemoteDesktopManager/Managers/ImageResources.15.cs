@@ -194,15 +194,16 @@ namespace Daldevel.RemoteDesktopManager.Managers
             }
 
             /// <summary>
-            /// One flag serves both sizes. Only the first placeholder request on a record, large or
-            /// small, gets the NoImage image. Any later placeholder request on the same record
-            /// returns null.
+            /// One flag per size guards against asking for the placeholder again while it is being
+            /// produced.
             /// </summary>
             private bool isInitialized
             {
                 get;
                 set;
             }
+
+            private bool isSmallInitialized { get; set; }
 
             /// <summary>
             /// This is reached only when no image is found under the "Large" name. The record
@@ -218,14 +219,13 @@ namespace Daldevel.RemoteDesktopManager.Managers
             }
 
             /// <summary>
-            /// Small-size counterpart of the large placeholder. It uses the same flag, so a record
-            /// that already took the large placeholder gets null here.
+            /// Small-size counterpart of the large placeholder.
             /// </summary>
             private Image GetInternalNoImageSmall()
             {
-                if (this.isInitialized)
+                if (this.isSmallInitialized)
                     return null;
-                this.isInitialized = true;
+                this.isSmallInitialized = true;
                 return ImageResources.GetSmallImage(SvgNames.NoImage, this);
             }
         }

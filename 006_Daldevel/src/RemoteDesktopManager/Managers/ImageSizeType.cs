@@ -1,0 +1,10 @@
+namespace Daldevel.RemoteDesktopManager.Managers
+{
+    public enum ImageSizeType
+    {
+        Small,
+        Medium,
+        Large,
+        Custom
+    }
+}
