@@ -150,8 +150,8 @@ namespace Daldevel.Hub.Interoperability.Entities.Entries
 						NetOnly = p.BooleanValues.First();
 						break;
 					default:
-						// Returning false here ends the All() scan at this property.
-						return false;
+						// Unknown keys are skipped.
+						break;
 				}
 				// Returning true lets All() move on to the next property.
 				return true;

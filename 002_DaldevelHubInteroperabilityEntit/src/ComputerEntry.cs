@@ -29,8 +29,7 @@ namespace Daldevel.Hub.Interoperability.Entities.Entries
 		}
 
 		/// <summary>
-		/// Reads only "!Hostname". The All() scan stops at the first key the lambda does not
-		/// handle.
+		/// Reads only "!Hostname"; other keys are skipped.
 		/// </summary>
 		public ComputerEntry(AssetEntry assetEntry) : base(assetEntry)
 		{
@@ -43,7 +42,7 @@ namespace Daldevel.Hub.Interoperability.Entities.Entries
 						Computer = p.StringValues.First();
 						break;
 					default:
-						return false;
+						break;
 				}
 				return true;
 			});

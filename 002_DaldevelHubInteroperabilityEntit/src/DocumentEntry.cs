@@ -81,10 +81,11 @@ namespace Daldevel.Hub.Interoperability.Entities.Entries
                 MediaType = assetEntry.DocumentWithContent.MediaType;
                 Filename = assetEntry.DocumentWithContent.Filename;
                 File = assetEntry.DocumentWithContent.Content;
+                Extension = System.IO.Path.GetExtension(Filename);
             }
         }
 
-        public DocumentEntry(AssetDocument assetDocument, AssetServerInformation serverInformation)
+        public DocumentEntry(AssetDocument assetDocument, AssetServerInformation serverInformation) : this()
         {
             MediaType = assetDocument.MediaType;
             Filename = assetDocument.Filename;
@@ -115,15 +116,15 @@ namespace Daldevel.Hub.Interoperability.Entities.Entries
         {
             var assetEntry = base.ToAsset();
 
-            if (MediaType != "")
+            if (string.IsNullOrEmpty(MediaType))
             {
                 MediaType = DocumentHelper.GetMimeType(Extension);
             }
             
             assetEntry.ImageKey = DocumentHelper.GetDocumentImageKey(Extension);
             // The filename is rebuilt from the entry name: Name "Report" with Extension ".pdf"
-            // gives "Report.pdf". A null Extension throws here.
-            Filename = $"{Name}.{Extension.TrimStart('.')}";
+            // gives "Report.pdf", and with no Extension just "Report".
+            Filename = string.IsNullOrEmpty(Extension) ? Name : $"{Name}.{Extension.TrimStart('.')}";
 
             // Servers below major version 2 take raw bytes; version 2 and later take Base64 with a
             // size.
@@ -142,6 +143,7 @@ namespace Daldevel.Hub.Interoperability.Entities.Entries
                 {
                     Filename = Filename,
                     MediaType = MediaType,
+                    Extension = Extension
                 };
 
                 if (File != null)

@@ -225,7 +225,7 @@ namespace Daldevel.Hub.Interoperability.Entities.Entries
             {
                 new AssetProperty("!AccountName", AssetPropertyType.String, AccountName),
                 new AssetProperty("!EmailAddress", AssetPropertyType.String, EmailAddress),
-                new AssetProperty("!SMIME", AssetPropertyType.String, SMIME),
+                new AssetProperty("!SMIME", AssetPropertyType.Boolean, SMIME),
                 new AssetProperty("!POP3HostName", AssetPropertyType.String, POP3HostName),
                 new AssetProperty("!POP3Port", AssetPropertyType.Integer, POP3Port),
                 new AssetProperty("!POP3Username", AssetPropertyType.String, POP3Username),
@@ -239,7 +239,7 @@ namespace Daldevel.Hub.Interoperability.Entities.Entries
                 new AssetProperty("!IMAPSSL3", AssetPropertyType.Boolean, IMAPSSL3),
                 new AssetProperty("!IMAPAuth", AssetPropertyType.Integer, IMAPAuth),
                 new AssetProperty("!SMTPHostName", AssetPropertyType.String, SMTPHostName),
-                new AssetProperty("!SMTPPPort", AssetPropertyType.Boolean, SMTPPPort),
+                new AssetProperty("!SMTPPPort", AssetPropertyType.Integer, SMTPPPort),
                 new AssetProperty("!SMTPUsername", AssetPropertyType.String, SMTPUsername),
                 new AssetProperty("!SMTPPassword", AssetPropertyType.EncryptedString, SMTPPassword),
                 new AssetProperty("!SMTPSSL3", AssetPropertyType.Boolean, SMTPSSL3),

@@ -100,10 +100,9 @@ namespace Daldevel.Hub.Interoperability.Entities.Entries
                     case "!KeybrdHook":
                         this.KeybrdHook = p.IntegerValues.First();
                         break;
-                    // This key fills NwLvlAuth, not EnableNetworkLevelAuthentication, even though
-                    // both properties carry the same attribute key.
+                    // Both properties carry this key; ToAsset writes it from EnableNetworkLevelAuthentication.
                     case "!NwLvlAuth":
-                        this.NwLvlAuth = p.BooleanValues.First();
+                        this.NwLvlAuth = this.EnableNetworkLevelAuthentication = p.BooleanValues.First();
                         break;
                     case "!PersBitmapCache":
                         this.PersBitmapCache = p.BooleanValues.First();

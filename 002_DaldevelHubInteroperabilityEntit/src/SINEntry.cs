@@ -34,8 +34,6 @@ namespace Daldevel.Hub.Interoperability.Entities.Entries
         /// </summary>
         public SINEntry(AssetEntry assetEntry) : base(assetEntry)
         {
-            // All stops at the first false from the lambda. An unknown key therefore ends the
-            // scan, and any later "!SIN" property in the array is not read.
             assetEntry.Properties.All((AssetProperty p) =>
             {
                 switch (p.PropertyDefinitionKey)
@@ -45,9 +43,8 @@ namespace Daldevel.Hub.Interoperability.Entities.Entries
                         break;
                     
                     default:
-                        // Returning false here ends the All loop early. Properties after an
-                        // unknown key are skipped.
-                        return false;
+                        // Unknown keys are skipped.
+                        break;
                 }
 
                 return true;

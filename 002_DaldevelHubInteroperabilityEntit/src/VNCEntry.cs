@@ -181,11 +181,11 @@ namespace Daldevel.Hub.Interoperability.Entities.Entries
 
         /// <summary>
         /// Stores and returns the text used as the entry's description. The port is appended unless
-        /// it is 22 or 0, so Host "srv" with Port 5900 gives "srv:5900", while Port 22 gives "srv".
+        /// it is 5900 or 0, so Host "srv" with Port 5900 gives "srv", while Port 22 gives "srv:22".
         /// </summary>
         public override string UpdateDescription()
         {
-            return Description = Host + ((Port != 22 && Port != 0) ? $":{Port}" : "");
+            return Description = Host + ((Port != 5900 && Port != 0) ? $":{Port}" : "");
         }
 
         /// <summary>
