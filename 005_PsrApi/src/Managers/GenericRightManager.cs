@@ -4,7 +4,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using PsrApi.Data;
 using PsrApi.Data.Enums;
-using PsrApi.Data.Interfaces;
 using PsrApi.Internals;
 
 namespace PsrApi.Managers

@@ -4,6 +4,8 @@ namespace PsrApi.Data.Enums
     {
         Password,
         Form,
-        Document
+        Document,
+        Credential = Password,
+        ContainerTypePassword = Password
     }
 }

@@ -11,6 +11,7 @@ namespace PsrApi.Data.Enums
         Pin = 4,
         NewPinRequired = 8,
         CertificateThumbPrint = 16,
-        SignedDataId = 32
+        SignedDataId = 32,
+        LogonAction = 64
     }
 }

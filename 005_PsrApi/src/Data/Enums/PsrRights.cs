@@ -22,6 +22,8 @@ namespace PsrApi.Data.Enums
         RightPrint = 0x40,
         [EnumMember]
         RightAppend = 0x80,
+        [EnumMember]
+        RightPropagate = 0x100,
 
         RightAll = RightRead | RightWrite | RightDelete | RightRight | RightMove | RightExport | RightPrint
     }

@@ -3,7 +3,7 @@ namespace PsrApi.Internals.ServiceClients
     using System;
     using System.Threading.Tasks;
 
-    using PsrApi.Internals.InternalObjects;
+    using global::PsrApi.Internals.InternalObjects;
 
     internal class PsrWebMaintenanceServiceClient : PsrWebServiceClientBase
     {

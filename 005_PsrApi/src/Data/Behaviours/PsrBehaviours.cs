@@ -1,0 +1,6 @@
+namespace PsrApi.Data.Behaviours
+{
+    public class PsrBehaviours { }
+    public class PsrBehaviour { }
+    public class PsrIncludeBehaviour { }
+}
