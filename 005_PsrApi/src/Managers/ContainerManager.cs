@@ -101,13 +101,6 @@ namespace PsrApi.Managers
 
             if (container.ContainerType == PsrContainerType.ContainerTypePassword)
             {
-                // A password item with no plain text is given an empty string so it is still
-                // encrypted and gets a quality rating, rather than being sent without a value.
-                foreach (var item in container.Items.Where(i => i.IsPasswordItem() && i.PlainTextValue == null))
-                {
-                    item.PlainTextValue = "";
-                }
-
                 // Private keys are kept in memory by item name only until the rights below are
                 // encrypted; they are not returned to the caller.
                 privateKeys = PrepareContainerItems(container.Items);

@@ -79,7 +79,7 @@ namespace PsrApi.Internals.EncryptionHelpers
         /// <summary>
         /// Does nothing if the clear file is missing. The cipher file is opened without truncation
         /// and writing starts at offset, which leaves the first offset bytes, such as a header,
-        /// untouched. Old bytes past the new end also remain.
+        /// untouched. Old bytes past the new end are cut off.
         /// </summary>
         public void FileEncrypt(string clearFileName, string cipherFileName, int offset = 0)
         {
@@ -91,13 +91,14 @@ namespace PsrApi.Internals.EncryptionHelpers
                 // The encrypted data starts at offset. The decrypt methods must be given the same
                 // offset.
                 fsCipher.Seek(offset, SeekOrigin.Begin);
-                using (var cryptoStream = new CryptoStream(fsCipher, _aes.CreateEncryptor(), CryptoStreamMode.Write))
+                using (var cryptoStream = new CryptoStream(fsCipher, _aes.CreateEncryptor(), CryptoStreamMode.Write, true))
                 {
                     using (var fsClear = new FileStream(clearFileName, FileMode.Open, FileAccess.Read, FileShare.Read))
                     {
                         fsClear.CopyTo(cryptoStream);
                     }
                 }
+                fsCipher.SetLength(fsCipher.Position);
             }
         }
 
