@@ -162,6 +162,27 @@ namespace Tests.PsrApi
         }
 
         [Fact]
+        public async Task SaveRightsCompareModeAddsAndRemovesBits()
+        {
+            var alice = await Login("alice");
+            var added = await alice.ContainerManager.AddContainer(NewPassword("Printer", "printer-secret"), Guid.Empty);
+            var data = new List<PsrData> { await alice.ContainerManager.GetContainer(added.Id) };
+            var own = new PsrDataRight { LegitimateId = _f.Alice, Legitimate = alice.CurrentUser, Rights = PsrRights.RightAll, OwnerRight = true };
+            PsrDataRight Bob(PsrRights rights) => new PsrDataRight
+            {
+                LegitimateId = _f.Bob, Legitimate = new PsrOrganisationUnitUser { Id = _f.Bob, PublicKey = _f.Server.PublicKeyOf(_f.Bob) }, Rights = rights
+            };
+            await alice.GenericRightManager.SaveRights(data, new List<PsrDataRight> { own, Bob(PsrRights.RightRead | PsrRights.RightDelete) }, false, false);
+            await alice.GenericRightManager.SaveRights(data, new List<PsrDataRight> { own, Bob(PsrRights.RightRead | PsrRights.RightWrite) }, false, false);
+
+            var bob = await Login("bob");
+            var container = await bob.ContainerManager.GetContainer(added.Id);
+            container.Name = "Printer 2";
+            await bob.ContainerManager.UpdateContainer(container);
+            await Assert.ThrowsAsync<PsrServiceException>(() => bob.ContainerManager.DeleteContainer(container));
+        }
+
+        [Fact]
         public async Task DataBindingsAndForwardingRules()
         {
             var api = await Login("alice");

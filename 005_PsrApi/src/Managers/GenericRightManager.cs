@@ -553,22 +553,21 @@ namespace PsrApi.Managers
 
                 // Bits wanted but not held are added, and bits held but not wanted are removed.
                 // Example: wanted Read|Write, live Read|Delete gives added Write and removed
-                // Delete. The change carries the added bits whenever there are any; otherwise it
-                // carries the removed bits with LegitimateRightsAdd false.
+                // Delete. One change adds the added bits, another removes the removed bits.
                 var rigthsRightInterset = dr.Rights & ~ed.DataRight.Rights;
                 var rigthsRightDifference = ed.DataRight.Rights & ~dr.Rights;
-                if (rigthsRightInterset > 0 || rigthsRightDifference > 0)
+                foreach (var bits in new[] { rigthsRightInterset, rigthsRightDifference }.Where(b => b > 0))
                 {
                     rs.Add(new RightChange()
                     {
                         LegitimateData = dr.Legitimate,
                         LegitimateId = dr.LegitimateId,
-                        LegitimateRights = rigthsRightInterset > 0 ? rigthsRightInterset : rigthsRightDifference,
+                        LegitimateRights = bits,
                         IncludeDataRightKey = dr.IncludeDataRightKey,
                         Seal = dr.Seal,
                         OwnerRight = dr.OwnerRight,
                         SecurdeData = dr.SecuredData,
-                        LegitimateRightsAdd = rigthsRightInterset > 0,
+                        LegitimateRightsAdd = bits == rigthsRightInterset,
                         RightPropertyUpdates = RightPropertyUpdates.LegitimateRightsChanged
                     });
                 }

@@ -68,6 +68,11 @@ namespace PsrServer
                 Directory.CreateDirectory(certificateDirectory);
                 server._certificateFile = Path.Combine(certificateDirectory, $"psr-stand-in-{Guid.NewGuid():N}.pem");
                 File.WriteAllText(server._certificateFile, certificate.ExportCertificatePem());
+                // .NET rereads the trusted roots some seconds after an earlier load in this process.
+                using (var chain = new X509Chain())
+                {
+                    for (var i = 0; i < 40 && !chain.Build(certificate); i++) await Task.Delay(250);
+                }
             }
             var builder = WebApplication.CreateSlimBuilder();
             builder.Logging.ClearProviders();
