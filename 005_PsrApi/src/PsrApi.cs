@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Security.Cryptography;
 using System.Threading.Tasks;
@@ -72,7 +73,7 @@ namespace PsrApi
             while (result == PsrAuthenticationResult.MoreClientDataRequired && multiFactorAuthentication != null)
             {
                 var option = (await _multiFactorClient.GetClientAuthOptions()).First();
-                var fields = new System.Collections.Generic.List<PsrMultiFactorAuthenticationField>();
+                var fields = new List<PsrMultiFactorAuthenticationField>();
                 foreach (var field in option)
                 {
                     if (field != PsrMultiFactorField.LogonAction) fields.Add(new PsrMultiFactorAuthenticationField(field));
