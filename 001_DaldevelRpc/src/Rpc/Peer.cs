@@ -47,7 +47,7 @@ namespace Daldevel.Rpc.Rpc
                     Error.InvalidInterface);
             }
 
-            if (!this.callees.HasProcedure(message.InterfaceID, message.ProcedureID))
+            else if (!this.callees.HasProcedure(message.InterfaceID, message.ProcedureID))
             {
                 resultMessage = new ResultMessage(message.CallID, message.InterfaceID, message.ProcedureID,
                     Error.InvalidProcedure);
@@ -89,6 +89,8 @@ namespace Daldevel.Rpc.Rpc
                     }
 
                     this.HandleError(sb.ToString());
+                    resultMessage = new ResultMessage(message.CallID, message.InterfaceID, message.ProcedureID,
+                        Error.InvocationFailed);
                 }
             }
 
@@ -207,7 +209,7 @@ namespace Daldevel.Rpc.Rpc
             {
                 Assembly generatedAssembly =
                     AppDomain.CurrentDomain.GetAssemblies()
-                            .FirstOrDefault(a => a.FullName.Contains(ProxyGenerator.GeneratedAssemblyName));
+                            .FirstOrDefault(a => a.FullName.Contains(ProxyGenerator.GeneratedAssemblyName) && a.GetType(ktype.FullName + "Impl") != null);
 
                 if (generatedAssembly == null)
                 {

@@ -63,7 +63,7 @@ namespace " + type.Namespace + @"
     }
 }");
 
-            return this.CompileAssembly(sb.ToString());
+            return this.CompileAssembly(sb.ToString(), type.FullName);
         }
 
         private void AppendProxyCallback(StringBuilder sb, string interfaceName, string methodName, List<string> @params)
@@ -81,7 +81,7 @@ namespace " + type.Namespace + @"
 ");
         }
 
-        private Assembly CompileAssembly(string code)
+        private Assembly CompileAssembly(string code, string typeName)
         {
             List<MetadataReference> references = new List<MetadataReference>();
 
@@ -92,7 +92,7 @@ namespace " + type.Namespace + @"
             }
 
             CSharpCompilation compilation = CSharpCompilation
-                .Create(GeneratedAssemblyName)
+                .Create(GeneratedAssemblyName + "." + typeName)
                 .WithOptions(new CSharpCompilationOptions(OutputKind.DynamicallyLinkedLibrary))
                 .AddReferences(references)
                 .AddSyntaxTrees(CSharpSyntaxTree.ParseText(code));
@@ -194,11 +194,10 @@ namespace " + type.Namespace + @"
 
             this.AppendProxyCallback(sb, interfaceName, method.Name, paramStrBuilder);
 
-            int index = 0;
             foreach (var outParameter in outParameters)
             {
                 sb.AppendLine(
-                    $"            {outParameter.Name} = @p1[{index++}] as {this.GetReturnType(outParameter.ParameterType)};");
+                    $"            {outParameter.Name} = @p1[{outParameter.Position}] as {this.GetReturnType(outParameter.ParameterType)};");
             }
 
             if (method.ReturnType.FullName != "System.Void")

@@ -95,6 +95,10 @@ namespace Daldevel.Rpc.Transport
                     }
 
                     uint packetSize = BitConverter.ToUInt32(dataBuffer, 0);
+                    if (packetSize > dataBuffer.Length)
+                    {
+                        Array.Resize(ref dataBuffer, (int)packetSize);
+                    }
 
                     while (dataOffset < packetSize)
                     {

@@ -1,0 +1,11 @@
+namespace Daldevel.Rpc.Enums
+{
+    public enum ClientState
+    {
+        Connecting,
+        Handshake,
+        Connected,
+        Disconnecting,
+        Disconnected
+    }
+}

@@ -1,0 +1,7 @@
+namespace Daldevel.Rpc.Proxy
+{
+    public interface ICalleeManager
+    {
+        void RegisterCallee(object callee);
+    }
+}

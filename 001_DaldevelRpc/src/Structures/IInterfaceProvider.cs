@@ -1,0 +1,7 @@
+namespace Daldevel.Rpc.Structures
+{
+    internal interface IInterfaceProvider
+    {
+        Interface GetInterface();
+    }
+}
