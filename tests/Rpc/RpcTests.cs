@@ -62,32 +62,40 @@ namespace Tests.Rpc
             {
                 string pipe = "rpc-test-" + Guid.NewGuid().ToString("N");
                 X509Certificate2 certificate = null;
-                if (transport == "tls")
+                try
                 {
-                    certificate = MakeCertificate(out authority);
-                    using (var store = new X509Store(StoreName.Root, StoreLocation.CurrentUser))
+                    if (transport == "tls")
                     {
-                        store.Open(OpenFlags.ReadWrite);
-                        store.Add(authority);
+                        certificate = MakeCertificate(out authority);
+                        using (var store = new X509Store(StoreName.Root, StoreLocation.CurrentUser))
+                        {
+                            store.Open(OpenFlags.ReadWrite);
+                            store.Add(authority);
+                        }
                     }
-                }
 
-                Server = new Server(transport == "pipe"
-                    ? new PipeServerSettings(pipe)
-                    : new TcpServerSettings(IPAddress.Loopback, 0, certificate));
-                Server.RegisterCallee(new Host());
-                int port = transport == "pipe" ? 0 : Server.Port;
-                Client = new Client(transport == "pipe" ? new PipeClientSettings(pipe)
-                    : transport == "tls" ? new TcpClientSettings("localhost", "localhost", port)
-                    : new TcpClientSettings("127.0.0.1", port));
-                Client.OnError += (peer, message) => ClientErrors.Add(message);
-                Client.RegisterCallee(new Guest());
+                    Server = new Server(transport == "pipe"
+                        ? new PipeServerSettings(pipe)
+                        : new TcpServerSettings(IPAddress.Loopback, 0, certificate));
+                    Server.RegisterCallee(new Host());
+                    int port = transport == "pipe" ? 0 : Server.Port;
+                    Client = new Client(transport == "pipe" ? new PipeClientSettings(pipe)
+                        : transport == "tls" ? new TcpClientSettings("localhost", "localhost", port)
+                        : new TcpClientSettings("127.0.0.1", port));
+                    Client.OnError += (peer, message) => ClientErrors.Add(message);
+                    Client.RegisterCallee(new Guest());
+                }
+                catch
+                {
+                    Dispose();
+                    throw;
+                }
             }
 
             public void Dispose()
             {
-                Server.Close();
-                Client.Close();
+                Server?.Close();
+                Client?.Close();
                 if (authority != null)
                 {
                     using (var store = new X509Store(StoreName.Root, StoreLocation.CurrentUser))
@@ -104,11 +112,12 @@ namespace Tests.Rpc
                 using (RSA caKey = RSA.Create(2048))
                 using (RSA key = RSA.Create(2048))
                 {
-                    var caRequest = new CertificateRequest("CN=Rpc Test CA", caKey, HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1);
+                    var caRequest = new CertificateRequest("CN=Rpc Test CA " + Guid.NewGuid(), caKey, HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1);
                     caRequest.CertificateExtensions.Add(new X509BasicConstraintsExtension(true, false, 0, true));
                     caRequest.CertificateExtensions.Add(new X509KeyUsageExtension(X509KeyUsageFlags.KeyCertSign, true));
                     caRequest.CertificateExtensions.Add(new X509SubjectKeyIdentifierExtension(caRequest.PublicKey, false));
-                    X509Certificate2 ca = caRequest.CreateSelfSigned(DateTimeOffset.UtcNow.AddMinutes(-5), DateTimeOffset.UtcNow.AddHours(1));
+                    DateTimeOffset now = DateTimeOffset.UtcNow;
+                    X509Certificate2 ca = caRequest.CreateSelfSigned(now.AddMinutes(-5), now.AddHours(1));
                     authority = X509CertificateLoader.LoadCertificate(ca.Export(X509ContentType.Cert));
 
                     var request = new CertificateRequest("CN=localhost", key, HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1);
@@ -117,7 +126,7 @@ namespace Tests.Rpc
                     request.CertificateExtensions.Add(names.Build());
                     request.CertificateExtensions.Add(new X509EnhancedKeyUsageExtension(
                         new OidCollection { new Oid("1.3.6.1.5.5.7.3.1") }, false));
-                    return request.Create(ca, DateTimeOffset.UtcNow.AddMinutes(-5), DateTimeOffset.UtcNow.AddHours(1), new byte[] { 1, 2, 3, 4 })
+                    return request.Create(ca, now.AddMinutes(-5), now.AddMinutes(30), new byte[] { 1, 2, 3, 4 })
                         .CopyWithPrivateKey(key);
                 }
             }

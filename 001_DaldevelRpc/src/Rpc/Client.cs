@@ -80,9 +80,9 @@ namespace Daldevel.Rpc.Rpc
                 @interface.Flags |= InterfaceFlags.Implemented;
             }
 
-            Connection.Send(new RegisterMessage(new[] { @interface }));
-
             var message = Connection.InterceptRegisterMessage(@interface.Name);
+
+            Connection.Send(new RegisterMessage(new[] { @interface }));
 
             if (message.Wait(1000000))
             {
