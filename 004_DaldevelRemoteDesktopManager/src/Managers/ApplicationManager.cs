@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using Daldevel.RemoteDesktopManager.Business;
 using Daldevel.Utils;
 using GLib;
+using DateTime = System.DateTime;
+using FileUtils = Daldevel.Utils.FileUtils;
 using Gtk;
 using System.Security.Cryptography;
 using System.Text;

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Daldevel.Hub.Interoperability.Common;
+using Daldevel.Utils;
 using Tmds.DBus;
 
 namespace Daldevel.RemoteDesktopManager.Managers
