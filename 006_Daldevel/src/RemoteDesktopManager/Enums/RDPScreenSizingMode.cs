@@ -1,0 +1,11 @@
+namespace Daldevel.RemoteDesktopManager
+{
+    public enum RDPScreenSizingMode
+    {
+        SessionGlobal,
+        SmartSizing,
+        DynamicResolution,
+        PreserveAspectRatio,
+        ScreenSizeAutoDetect
+    }
+}

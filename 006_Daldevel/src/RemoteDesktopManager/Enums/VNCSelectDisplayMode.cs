@@ -1,0 +1,8 @@
+namespace Daldevel.RemoteDesktopManager
+{
+    public enum VNCSelectDisplayMode
+    {
+        VNCDisplay,
+        AlwaysWindowed
+    }
+}
