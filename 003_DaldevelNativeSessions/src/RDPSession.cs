@@ -105,7 +105,7 @@ namespace Daldevel.NativeSessions
             NativeRdp.SetInitialBuffer(Instance, MemoryBuffer.Handle);
             NativeRdp.SetPaths(Instance, Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments));
             NativeRdp.SetConsoleMode(Instance, Configuration.UseConsoleMode, Configuration.UseRestrictAdminMode);
-            if (Configuration.ScreenSizingMode == RDPScreenSizingMode.Dynamic)
+            if (Configuration.ScreenSizingMode == RDPScreenSizingMode.DynamicResolution)
             {
                 NativeRdp.SetDynamicResolutionUpdate(Instance, true);
                 NativeRdp.SetSupportDisplayControl(Instance, true);
@@ -328,12 +328,12 @@ namespace Daldevel.NativeSessions
 
             var certLevel = Configuration.AuthentificationLevel;
 
-            if (certLevel == AuthentificationLevel.RequireNoAuthentification || certLevel == AuthentificationLevel.NoAuthentification)
+            if (certLevel == AuthentificationLevel.None)
             {
                 return true;
             }
 
-            if (certLevel == AuthentificationLevel.PromptForAuthentification)
+            if (certLevel == AuthentificationLevel.Warn)
             {
                 return true;
             }

@@ -55,6 +55,25 @@ namespace Daldevel.NativeSessions
         public int Size { get; private set; }
 
         /// <summary>
+        /// Unmaps the memory; the creating side also removes the name. Calling it again does nothing.
+        /// </summary>
+        public void Dispose()
+        {
+            if (Handle == IntPtr.Zero)
+            {
+                return;
+            }
+
+            Syscall.munmap(Handle, (ulong)Size);
+            Handle = IntPtr.Zero;
+
+            if (unlink)
+            {
+                DestroySharedBuffer(Name);
+            }
+        }
+
+        /// <summary>
         /// Create Linux shared memory.
         /// </summary>
         /// <param name="name">Name of the memory. Will be automatically prefixed with a slash (/).</param>

@@ -1,0 +1,6 @@
+namespace Daldevel.Vnc
+{
+    public enum VncAuthenticationType
+    {
+    }
+}
