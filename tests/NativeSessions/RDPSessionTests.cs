@@ -67,13 +67,19 @@ namespace Tests.NativeSessions
             Assert.False(session.IsRunning);
         }
 
-        [Fact]
-        public void WrongPasswordIsRefused()
+        [Theory]
+        [InlineData("wrong", AuthentificationLevel.None, 0x20014)]
+        [InlineData("secret", AuthentificationLevel.Required, 0x20008)]
+        [InlineData(null, AuthentificationLevel.Warn, 0x2000B)]
+        public void ConnectIsRefused(string password, AuthentificationLevel certificateLevel, int error)
         {
-            var result = NewSession("wrong").Connect();
+            var session = NewSession(password);
+            session.Configuration.AuthentificationLevel = certificateLevel;
+
+            var result = session.Connect();
 
             Assert.False(result.Succesful);
-            Assert.Equal(0x20014, result.ErrorCode);
+            Assert.Equal(error, result.ErrorCode);
         }
     }
 }
