@@ -19,8 +19,8 @@ using Newtonsoft.Json.Linq;
 namespace PsrServer
 {
     /// <summary>
-    /// Listens with https on 127.0.0.1 (free port). Its self-signed certificate is made at start and
-    /// written as PEM into the first directory of SSL_CERT_DIR, which .NET on Linux trusts.
+    /// Listens with https on 127.0.0.1 (free port). Its certificate and the CA that signs it are made
+    /// at start; the CA is trusted for as long as the server runs through the user's root certificate store.
     /// </summary>
     public sealed class PsrStandInServer : IAsyncDisposable
     {
@@ -52,7 +52,7 @@ namespace PsrServer
         private readonly List<JObject> _bindings = new List<JObject>();
         private readonly Dictionary<Guid, JObject> _rules = new Dictionary<Guid, JObject>();
         private WebApplication _app;
-        private string _certificateFile;
+        private X509Certificate2 _trusted;
 
         /// <summary>host:port to give PsrApi.</summary>
         public string Address { get; private set; }
@@ -60,19 +60,12 @@ namespace PsrServer
         public static async Task<PsrStandInServer> Start()
         {
             var server = new PsrStandInServer();
-            var certificate = CreateCertificate();
-            // Written before Kestrel starts: its first chain build loads (and caches) the trusted roots.
-            var certificateDirectory = (Environment.GetEnvironmentVariable("SSL_CERT_DIR") ?? "").Split(':')[0];
-            if (certificateDirectory.Length > 0)
+            var certificate = CreateCertificate(out server._trusted);
+            // Trusted through the user's root store, which chain building reads on each check.
+            using (var store = new X509Store(StoreName.Root, StoreLocation.CurrentUser))
             {
-                Directory.CreateDirectory(certificateDirectory);
-                server._certificateFile = Path.Combine(certificateDirectory, $"psr-stand-in-{Guid.NewGuid():N}.pem");
-                File.WriteAllText(server._certificateFile, certificate.ExportCertificatePem());
-                // .NET rereads the trusted roots some seconds after an earlier load in this process.
-                using (var chain = new X509Chain())
-                {
-                    for (var i = 0; i < 40 && !chain.Build(certificate); i++) await Task.Delay(250);
-                }
+                store.Open(OpenFlags.ReadWrite);
+                store.Add(server._trusted);
             }
             var builder = WebApplication.CreateSlimBuilder();
             builder.Logging.ClearProviders();
@@ -88,7 +81,11 @@ namespace PsrServer
         public async ValueTask DisposeAsync()
         {
             await _app.StopAsync();
-            if (_certificateFile != null) File.Delete(_certificateFile);
+            using (var store = new X509Store(StoreName.Root, StoreLocation.CurrentUser))
+            {
+                store.Open(OpenFlags.ReadWrite);
+                store.Remove(_trusted);
+            }
         }
 
         /// <summary>
@@ -118,18 +115,27 @@ namespace PsrServer
             lock (_lock) return _users[userId].PublicKey;
         }
 
-        private static X509Certificate2 CreateCertificate()
+        // A CA made for this run (the one to trust) and a "localhost" server certificate signed by it.
+        private static X509Certificate2 CreateCertificate(out X509Certificate2 authority)
         {
+            using (var caKey = RSA.Create(2048))
             using (var key = RSA.Create(2048))
             {
+                var now = DateTimeOffset.UtcNow;
+                var caRequest = new CertificateRequest("CN=Password Safe stand-in CA " + Guid.NewGuid(), caKey, HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1);
+                caRequest.CertificateExtensions.Add(new X509BasicConstraintsExtension(true, false, 0, true));
+                caRequest.CertificateExtensions.Add(new X509KeyUsageExtension(X509KeyUsageFlags.KeyCertSign, true));
+                caRequest.CertificateExtensions.Add(new X509SubjectKeyIdentifierExtension(caRequest.PublicKey, false));
+                var ca = caRequest.CreateSelfSigned(now.AddDays(-1), now.AddDays(1));
+                authority = X509CertificateLoader.LoadCertificate(ca.Export(X509ContentType.Cert));
+
                 var request = new CertificateRequest("CN=localhost", key, HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1);
                 var names = new SubjectAlternativeNameBuilder();
                 names.AddDnsName("localhost");
                 names.AddIpAddress(IPAddress.Loopback);
                 request.CertificateExtensions.Add(names.Build());
-                request.CertificateExtensions.Add(new X509BasicConstraintsExtension(true, false, 0, true));
                 request.CertificateExtensions.Add(new X509EnhancedKeyUsageExtension(new OidCollection { new Oid("1.3.6.1.5.5.7.3.1") }, false));
-                var certificate = request.CreateSelfSigned(DateTimeOffset.UtcNow.AddDays(-1), DateTimeOffset.UtcNow.AddDays(1));
+                var certificate = request.Create(ca, now.AddDays(-1), now.AddHours(23), RandomNumberGenerator.GetBytes(8)).CopyWithPrivateKey(key);
                 return X509CertificateLoader.LoadPkcs12(certificate.Export(X509ContentType.Pfx), null);
             }
         }
