@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Security.Cryptography;
+using Daldevel.Cryptography;
 using Daldevel.Hub.Interoperability.Common;
 using Daldevel.Hub.Interoperability.Entities.Entries;
 using Daldevel.Hub.Interoperability.Entities.Entries.Property;
@@ -111,7 +112,7 @@ namespace Tests.HubEntities
             AssetEntry asset = document.ToAsset();
             Assert.Equal("!Document", asset.EntryDefinitionKey);
             Assert.NotEqual(file, asset.DocumentWithContent.Content);
-            Assert.ThrowsAny<CryptographicException>(() => new HubInstance(RandomNumberGenerator.GetBytes(32)).DecryptFile(asset.DocumentWithContent.Content));
+            Assert.Throws<DaldevelCryptoException>(() => new HubInstance(RandomNumberGenerator.GetBytes(32)).DecryptFile(asset.DocumentWithContent.Content));
             var back = new DocumentEntry(asset);
             back.Decrypt(instance);
             Assert.Equal(file, back.File);

@@ -1,5 +1,5 @@
 using System;
-using System.Security.Cryptography;
+using Daldevel.Cryptography;
 
 namespace RemoteDesktopManager.Business.Shared.Managers
 {
@@ -9,9 +9,6 @@ namespace RemoteDesktopManager.Business.Shared.Managers
     /// </summary>
     public static class LocalEncryptionManager
     {
-        private const int NonceSize = 12;
-        private const int TagSize = 16;
-
         /// <summary>The local key; set once the options are unlocked.</summary>
         public static byte[] Key { get; set; }
 
@@ -32,16 +29,7 @@ namespace RemoteDesktopManager.Business.Shared.Managers
             if (key == null)
                 throw new InvalidOperationException("No encryption key is set.");
 
-            var result = new byte[NonceSize + TagSize + data.Length];
-            var nonce = result.AsSpan(0, NonceSize);
-            RandomNumberGenerator.Fill(nonce);
-
-            using (var aes = new AesGcm(key, TagSize))
-            {
-                aes.Encrypt(nonce, data, result.AsSpan(NonceSize + TagSize), result.AsSpan(NonceSize, TagSize));
-            }
-
-            return result;
+            return Managed.Encrypt(data, key);
         }
 
         internal static byte[] Decrypt(byte[] data, byte[] key)
@@ -49,17 +37,7 @@ namespace RemoteDesktopManager.Business.Shared.Managers
             if (key == null)
                 throw new InvalidOperationException("No encryption key is set.");
 
-            if (data.Length < NonceSize + TagSize)
-                throw new CryptographicException("The data is too short to be encrypted data.");
-
-            var result = new byte[data.Length - NonceSize - TagSize];
-
-            using (var aes = new AesGcm(key, TagSize))
-            {
-                aes.Decrypt(data.AsSpan(0, NonceSize), data.AsSpan(NonceSize + TagSize), data.AsSpan(NonceSize, TagSize), result);
-            }
-
-            return result;
+            return Managed.Decrypt(data, key);
         }
     }
 }

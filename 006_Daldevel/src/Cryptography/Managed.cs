@@ -106,7 +106,7 @@ namespace Daldevel.Cryptography
             return DeriveKey(Encoding.UTF8.GetBytes(password ?? string.Empty), salt, iterations, KeySize);
         }
 
-        private static byte[] Encrypt(byte[] plain, byte[] key)
+        public static byte[] Encrypt(byte[] plain, byte[] key)
         {
             byte[] nonce = GenerateKey(NonceSize);
             byte[] tag = new byte[TagSize];
@@ -123,7 +123,7 @@ namespace Daldevel.Cryptography
             return [.. nonce, .. tag, .. cipher];
         }
 
-        private static byte[] Decrypt(byte[] data, byte[] key)
+        public static byte[] Decrypt(byte[] data, byte[] key)
         {
             if (data.Length < NonceSize + TagSize)
                 throw new DaldevelCryptoException("Cipher text too short.");
