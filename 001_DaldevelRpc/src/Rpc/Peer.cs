@@ -100,7 +100,14 @@ namespace Daldevel.Rpc.Rpc
                     new ResultMessage(message.CallID, message.InterfaceID, message.ProcedureID, Error.None);
             }
 
-            connection.Send(resultMessage);
+            try
+            {
+                connection.Send(resultMessage);
+            }
+            catch (Exception e)
+            {
+                Logger.Error($"Result of call {message.CallID} could not be sent: {e.Message}");
+            }
         }
 
         internal abstract BaseConnection[] GetConnections();
