@@ -6,6 +6,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
+using System.Threading;
 using Daldevel.Rpc.Rpc;
 using Daldevel.Rpc.Utils;
 using Xunit;
@@ -71,6 +72,16 @@ namespace Tests.Rpc
                         {
                             store.Open(OpenFlags.ReadWrite);
                             store.Add(authority);
+                        }
+
+                        // Chain building rereads the user's roots only some time after an earlier load in this process.
+                        using (var chain = new X509Chain())
+                        {
+                            chain.ChainPolicy.RevocationMode = X509RevocationMode.NoCheck;
+                            for (int i = 0; i < 40 && !chain.Build(certificate); i++)
+                            {
+                                Thread.Sleep(250);
+                            }
                         }
                     }
 
