@@ -61,11 +61,16 @@ namespace PsrServer
         {
             var server = new PsrStandInServer();
             var certificate = CreateCertificate(out server._trusted);
-            // Trusted through the user's root store, which chain building reads on each check.
+            // Trusted through the user's root store; chain building rereads it only some time after an earlier load.
             using (var store = new X509Store(StoreName.Root, StoreLocation.CurrentUser))
             {
                 store.Open(OpenFlags.ReadWrite);
                 store.Add(server._trusted);
+            }
+            using (var chain = new X509Chain())
+            {
+                chain.ChainPolicy.RevocationMode = X509RevocationMode.NoCheck;
+                for (var i = 0; i < 40 && !chain.Build(certificate); i++) await Task.Delay(250);
             }
             var builder = WebApplication.CreateSlimBuilder();
             builder.Logging.ClearProviders();
