@@ -12,6 +12,7 @@ using Daldevel.RemoteDesktopManager.Storage.DataAccessLayer;
 using System.Security.Cryptography;
 using System.Collections.Generic;
 using Tmds.DBus;
+using Connection = Daldevel.RemoteDesktopManager.Business.Connection;
 
 using System.IO;
 using System.Linq;
