@@ -27,7 +27,7 @@ namespace Daldevel.Hub.Core
         /// Shared by all callers. ConvertConnectionToEntry overwrites its RepositoryID on every
         /// call, so concurrent conversions for different vaults see each other's value.
         /// </summary>
-        public static HubBusinessDataSourceService HubBusinessDataSourceService { get; set; }
+        public static HubBusinessDataSourceService HubBusinessDataSourceService { get; set; } = new HubBusinessDataSourceService();
 
         /// <summary>
         /// Decrypts only session entries. It returns null for a missing entry, missing data or any
@@ -149,11 +149,10 @@ namespace Daldevel.Hub.Core
                 Connection.ForceResolveSensitives = false;
             }
 
-            // Both the permanent and the temporary permission objects must be present. If the
-            // temporary value is absent, access is false even when the permanent permission grants
-            // it.
-            bool hasPasswordAccess = entry.AggregatedUserPermissions != null && entry.AggregatedUserTemporaryPermissions?.ViewPassword != null && (entry.AggregatedUserPermissions.ViewPassword || entry.AggregatedUserTemporaryPermissions.ViewPassword.Value);
-            bool hasExecuteAccess = entry.AggregatedUserPermissions != null && entry.AggregatedUserTemporaryPermissions?.ExecuteEntries != null && (entry.AggregatedUserPermissions.ExecuteEntries || entry.AggregatedUserTemporaryPermissions.ExecuteEntries.Value);
+            // Access is granted by the permanent permission or by a temporary one; an absent
+            // temporary value grants nothing.
+            bool hasPasswordAccess = entry.AggregatedUserPermissions?.ViewPassword == true || entry.AggregatedUserTemporaryPermissions?.ViewPassword == true;
+            bool hasExecuteAccess = entry.AggregatedUserPermissions?.ExecuteEntries == true || entry.AggregatedUserTemporaryPermissions?.ExecuteEntries == true;
 
             return (connection, hasPasswordAccess, hasExecuteAccess);
         }
@@ -257,19 +256,18 @@ namespace Daldevel.Hub.Core
         }
 
         /// <summary>
-        /// Returns null when the user has no direct permission on the vault, even if one of their
-        /// groups has one. Group permissions are only merged onto a direct one.
+        /// The user's direct permission on the vault merged with those of their groups, into a new
+        /// object. Returns null when neither the user nor one of their groups has a permission.
         /// </summary>
         public static VaultPermission GetUserVaultPermission(string userID, Group[] groups, Vault vault)
         {
-            if (!vault.VaultPermissions.Users.ContainsKey(userID))
-            {
-                return null;
-            }
+            VaultPermission userVaultPermission = null;
 
-            // The merge changes the vault's own permission object, so calling this again merges
-            // the group permissions again into that same object.
-            VaultPermission userVaultPermission = vault.VaultPermissions.Users[userID];
+            if (vault.VaultPermissions.Users.ContainsKey(userID))
+            {
+                userVaultPermission = new VaultPermission();
+                userVaultPermission.Merge(vault.VaultPermissions.Users[userID]);
+            }
 
             foreach (Group group in groups)
             {
@@ -278,6 +276,7 @@ namespace Daldevel.Hub.Core
                 {
                     if (vault.VaultPermissions.Groups.ContainsKey(group.Id.ToString()))
                     {
+                        userVaultPermission ??= new VaultPermission();
                         userVaultPermission.Merge(vault.VaultPermissions.Groups[group.Id.ToString()]);
                     }
                 }

@@ -83,6 +83,7 @@ namespace HubServer
 
         private readonly object _lock = new object();
         private readonly byte[] _hubKey = RandomNumberGenerator.GetBytes(32);
+        private readonly RSA _signingKey = RSA.Create(2048);
         private readonly Dictionary<Guid, User> _users = new Dictionary<Guid, User>();
         private readonly Dictionary<Guid, Vault> _vaults = new Dictionary<Guid, Vault>();
         private readonly Dictionary<Guid, HashSet<Guid>> _groups = new Dictionary<Guid, HashSet<Guid>>();
@@ -170,8 +171,7 @@ namespace HubServer
                     Email = email,
                     ClientId = "hub-client",
                     PrivateKey = clientKey.ExportPkcs8PrivateKey(),
-                    EncryptedUserPrivateKey = Convert.ToBase64String(Wrap(userKey.ExportPkcs8PrivateKey(), clientKey.ExportSubjectPublicKeyInfo()))
-                        .TrimEnd('=').Replace('+', '-').Replace('/', '_')
+                    EncryptedUserPrivateKey = Base64Url(Wrap(userKey.ExportPkcs8PrivateKey(), clientKey.ExportSubjectPublicKeyInfo()))
                 };
                 lock (_lock)
                 {
@@ -253,6 +253,8 @@ namespace HubServer
             lock (_lock) _blockedPlatforms.Add(platform);
         }
 
+        private static string Base64Url(byte[] data) => Convert.ToBase64String(data).TrimEnd('=').Replace('+', '-').Replace('/', '_');
+
         private static JToken Field(JObject o, string name) => o.GetValue(name, StringComparison.OrdinalIgnoreCase);
 
         private (string, string) IssueTokens(Guid userId, string clientId)
@@ -324,7 +326,10 @@ namespace HubServer
                 case "GET api/healthz":
                     return new JObject { ["version"] = Version };
                 case "GET .well-known/openid-configuration":
-                    return new JObject { ["issuer"] = Address, ["token_endpoint"] = Address + "/connect/token" };
+                    return new JObject { ["issuer"] = Address, ["token_endpoint"] = Address + "/connect/token", ["jwks_uri"] = Address + "/.well-known/jwks" };
+                case "GET .well-known/jwks":
+                    var key = _signingKey.ExportParameters(false);
+                    return new JObject { ["keys"] = new JArray(new JObject { ["kty"] = "RSA", ["use"] = "sig", ["kid"] = "hub-stand-in", ["n"] = Base64Url(key.Modulus), ["e"] = Base64Url(key.Exponent) }) };
                 case "POST connect/token":
                     return Refresh(form);
             }
@@ -361,7 +366,9 @@ namespace HubServer
             {
                 case "password-key":
                     _grants.TryGetValue((entryId, me.Id), out var grant);
-                    if (!permission.ViewPassword && grant?.ViewPassword != true) throw new Failure(403, "No right to view passwords");
+                    // The password opens the session too: a user who may only execute gets it, the client hides it.
+                    if (!permission.ViewPassword && !permission.ExecuteEntries && grant?.ViewPassword != true && grant?.ExecuteEntries != true)
+                        throw new Failure(403, "No right to view passwords or execute entries");
                     return new JObject { ["passwordKey"] = Field(metadata, "passwordKey"), ["sensitiveKey"] = Field(metadata, "sensitiveKey") };
                 case "sensitive-key":
                     return new JObject { ["sensitiveKey"] = Field(metadata, "sensitiveKey") };
