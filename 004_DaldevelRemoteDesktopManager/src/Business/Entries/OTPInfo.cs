@@ -1,0 +1,17 @@
+namespace Daldevel.RemoteDesktopManager.Kernel
+{
+    /// <summary>The OTP settings resolved for an entry: the secret and how codes are made, or that the code is asked.</summary>
+    public class OTPInfo
+    {
+        public string Key { get; set; }
+
+        public int TimeStep { get; set; } = 30;
+
+        public int CodeSize { get; set; } = 6;
+
+        public string HashAlgorithm { get; set; } = "SHA1";
+
+        /// <summary>True when the code is typed by the user instead of generated.</summary>
+        public bool NeedsPrompt { get; set; }
+    }
+}
