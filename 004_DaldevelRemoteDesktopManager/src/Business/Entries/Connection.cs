@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
+using System.Reflection;
 using System.Xml.Serialization;
 using Daldevel.RemoteDesktopManager.Business.Connectors.Results;
 using Daldevel.RemoteDesktopManager.Kernel;
@@ -90,6 +91,22 @@ namespace Daldevel.RemoteDesktopManager.Business
         public int SortPriority { get; set; }
 
         public bool IsPrivate { get; set; }
+
+        /// <summary>True for a template entry.</summary>
+        public bool IsTemplate { get; set; }
+
+        /// <summary>True for the entry a quick connect made up (it holds the value typed).</summary>
+        [XmlIgnore]
+        [JsonIgnore]
+        public bool IsQuickConnect => !string.IsNullOrEmpty(QuickConnectValue);
+
+        /// <summary>Set once the entry was prepared for opening (credentials resolved, variables applied).</summary>
+        [XmlIgnore]
+        [JsonIgnore]
+        public bool IsPrepared { get; set; }
+
+        /// <summary>Go offline once the entry is opened (an entry that opens a VPN the data source is not reached through).</summary>
+        public bool GoOfflineOnConnect { get; set; }
 
         public bool IsExternalRepository { get; set; }
 
@@ -307,6 +324,10 @@ namespace Daldevel.RemoteDesktopManager.Business
 
         [XmlIgnore]
         [JsonIgnore]
+        public bool HasChildrenLegacy => Children.Length > 0;
+
+        [XmlIgnore]
+        [JsonIgnore]
         public bool IsSubConnection => ParentLegacy != null || !string.IsNullOrEmpty(ParentID);
 
         public void RemoveChildLegacy(Connection child)
@@ -330,6 +351,9 @@ namespace Daldevel.RemoteDesktopManager.Business
         public string Host { get; set; }
 
         public int HostPort { get; set; }
+
+        /// <summary>A port given as text (it may hold variables); when set it replaces HostPort at opening.</summary>
+        public string CustomPort { get; set; }
 
         public string HostUserName { get; set; }
 
@@ -390,6 +414,9 @@ namespace Daldevel.RemoteDesktopManager.Business
         public string[] AlternateHostList { get; set; } = new string[0];
 
         public bool AlternateHostAllowCustomHost { get; set; }
+
+        /// <summary>Open the VPN before the alternate host is chosen (the hosts are reached through it).</summary>
+        public bool AlternalteHostVPNBefore { get; set; }
 
         /// <summary>
         /// Sets the host from "host", "host:port" or "[ipv6]:port"; a port that is not a number
@@ -488,9 +515,9 @@ namespace Daldevel.RemoteDesktopManager.Business
         }
 
         /// <summary>
-        /// True for the fixed IDs of the credential sources that are not entries (none, inherited,
-        /// prompt, my personal credentials, private vault search, ...): any Guid whose text is
-        /// not a stored entry's but one of the well-known values in CredentialTypeManager.
+        /// True for the fixed credential IDs that name a credential source rather than an entry
+        /// (none, embedded, inherited, personal vault, privileged account, ...): the values of
+        /// ConnectionID.
         /// </summary>
         public static bool IsStaticCredentialID(string credentialID)
         {
@@ -499,18 +526,12 @@ namespace Daldevel.RemoteDesktopManager.Business
                 return false;
             }
 
-            return StaticCredentialIDs.Contains(credentialID.Trim().ToUpperInvariant());
+            return StaticCredentialIDs.Contains(credentialID.Trim());
         }
 
-        /// <summary>
-        /// The well-known credential IDs that name a source rather than an entry, as the code
-        /// uses them.
-        /// </summary>
-        private static readonly HashSet<string> StaticCredentialIDs = new HashSet<string>
-        {
-            "245A4245-48E7-4DF5-9C4C-11861D8E1F81",
-            "88E4BE76-4C5B-4694-AA9C-D53B7E0FE0DC",
-        };
+        private static readonly HashSet<string> StaticCredentialIDs = new HashSet<string>(
+            typeof(ConnectionID).GetFields(BindingFlags.Public | BindingFlags.Static).Select(f => Convert.ToString(f.GetValue(null))),
+            StringComparer.OrdinalIgnoreCase);
 
         #endregion
 
@@ -656,6 +677,8 @@ namespace Daldevel.RemoteDesktopManager.Business
 
         public ConnectionCmd Cmd { get; set; } = new ConnectionCmd();
 
+        public ConnectionRecording Recording { get; set; } = new ConnectionRecording();
+
         public ConnectionRunAs RunAsConnection { get; set; } = new ConnectionRunAs();
 
         public ConnectionDaldevelGateway DaldevelGateway { get; set; } = new ConnectionDaldevelGateway();
@@ -766,7 +789,7 @@ namespace Daldevel.RemoteDesktopManager.Business
         }
 
         /// <summary>A copy for the given use: a new ID, without password history, without its group name, ...</summary>
-        public Connection Copy(ConnectionCopyParameters parameters)
+        public Connection Copy(ConnectionCopyParameters parameters = null)
         {
             parameters = parameters ?? new ConnectionCopyParameters();
             var copy = Clone(!parameters.ChangeID, parameters.IncludeSubConnections || !parameters.ChangeID);
@@ -837,6 +860,7 @@ namespace Daldevel.RemoteDesktopManager.Business
             PlayList = PlayList ?? new PlayListConnection();
             LogMeIn = LogMeIn ?? new ConnectionLogMeIn();
             Cmd = Cmd ?? new ConnectionCmd();
+            Recording = Recording ?? new ConnectionRecording();
             RunAsConnection = RunAsConnection ?? new ConnectionRunAs();
             DaldevelGateway = DaldevelGateway ?? new ConnectionDaldevelGateway();
             GroupDetails = GroupDetails ?? new GroupDetails();

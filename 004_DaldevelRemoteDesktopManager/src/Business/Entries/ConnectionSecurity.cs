@@ -26,7 +26,7 @@ namespace Daldevel.RemoteDesktopManager.Business
             stamp.Append(string.Join(",", ViewRoles ?? new string[0])).Append('|');
             foreach (var permission in Permissions ?? new ConnectionPermission[0])
             {
-                stamp.Append(Managers.SerializationManager.SaveObjectToString(permission)).Append(';');
+                stamp.Append(Daldevel.RemoteDesktopManager.Managers.SerializationManager.SaveObjectToString(permission)).Append(';');
             }
 
             return stamp.ToString();

@@ -143,6 +143,12 @@ namespace Daldevel.RemoteDesktopManager.Business
         public bool UseDefaultWorkingDirectory { get; set; } = true;
     }
 
+    /// <summary>The session recording of an entry.</summary>
+    public class ConnectionRecording
+    {
+        public SessionRecordingMode Mode { get; set; }
+    }
+
     /// <summary>The credentials an entry's program runs as.</summary>
     public class ConnectionRunAs
     {

@@ -40,11 +40,11 @@ namespace Daldevel.RemoteDesktopManager.Business
 
         public bool UseDynamicPort { get; set; }
 
-        public bool ForceLocalhostWithDynamicPort { get; set; }
+        public DefaultBoolean ForceLocalhostWithDynamicPort { get; set; }
 
         public string DetectNetworkAdapterName { get; set; }
 
-        public bool EnableAutoDetectIsOnlineVPN { get; set; }
+        public DefaultBoolean EnableAutoDetectIsOnlineVPN { get; set; }
 
         public string PingCustomHost { get; set; }
 
