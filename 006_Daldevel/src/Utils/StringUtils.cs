@@ -105,6 +105,12 @@ namespace Daldevel.Utils
             return result;
         }
 
+        /// <summary>The Guid the text holds (IDs are kept as text); Guid.Empty when it holds none.</summary>
+        public static Guid ToGuid(this string value)
+        {
+            return Guid.TryParse(value, out var guid) ? guid : Guid.Empty;
+        }
+
         public static string FirstLine(this string value)
         {
             return value?.SplitLines(StringSplitOptions.None)[0];

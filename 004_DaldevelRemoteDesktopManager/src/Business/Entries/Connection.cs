@@ -110,7 +110,11 @@ namespace Daldevel.RemoteDesktopManager.Business
 
         public bool IsExternalRepository { get; set; }
 
+        /// <summary>The security group that restricts who sees the entry (Guid.Empty for none).</summary>
         public Guid SecurityGroup { get; set; }
+
+        /// <summary>True for a folder whose security group also applies to everything in it.</summary>
+        public bool SecurityGroupInherited { get; set; }
 
         public string PamCredentialID { get; set; }
 
