@@ -92,7 +92,10 @@ namespace Daldevel.RemoteDesktopManager.Business
             }
         }
 
-        /// <summary>Decrypts the passwords, then the sensitive values when they are encrypted too.</summary>
+        /// <summary>
+        /// Decrypts the passwords; with ForceResolveSensitives set, the sensitive values too
+        /// (else they stay encrypted until DecryptSensitives).
+        /// </summary>
         public void DecryptPasswords(byte[] passwordKey, byte[] sensitiveKey)
         {
             if (ArePasswordsEncrypted)
@@ -101,7 +104,7 @@ namespace Daldevel.RemoteDesktopManager.Business
                 ArePasswordsEncrypted = false;
             }
 
-            if (AreSensitivesEncrypted && sensitiveKey != null)
+            if (ForceResolveSensitives && AreSensitivesEncrypted && sensitiveKey != null)
             {
                 DecryptSensitives(sensitiveKey);
             }

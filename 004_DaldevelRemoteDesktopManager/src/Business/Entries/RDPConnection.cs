@@ -124,7 +124,7 @@ namespace Daldevel.RemoteDesktopManager.Business
 
         public string HyperVInstanceID { get; set; }
 
-        public string AzureInstanceID { get; set; }
+        public int AzureInstanceID { get; set; }
 
         public string AzureRoleName { get; set; }
 
