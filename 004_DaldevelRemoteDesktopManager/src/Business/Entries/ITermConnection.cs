@@ -37,7 +37,7 @@ namespace Daldevel.RemoteDesktopManager.Business
 
         public string PrivateKeyPassPhrase { get; set; }
 
-        /// <summary>The forwardings, "L|R|D" then "source:port" and "destination:port".</summary>
+        /// <summary>The forwardings: the family (4 or 6), the mode (L, R or D), the source port, then "=" and the destination.</summary>
         public string[] PortForwardings { get; set; } = new string[0];
     }
 }
