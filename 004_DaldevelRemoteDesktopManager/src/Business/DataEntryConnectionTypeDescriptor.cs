@@ -4,6 +4,7 @@ using System.Security;
 using System.Text;
 using Daldevel.Drawing;
 using Daldevel.RemoteDesktopManager.Managers;
+using Daldevel.Utils;
 
 namespace Daldevel.RemoteDesktopManager.Business
 {
@@ -13,12 +14,14 @@ namespace Daldevel.RemoteDesktopManager.Business
     /// </summary>
     public abstract class DataEntryConnectionTypeDescriptor : BaseConnectionTypeDescriptor, IConnectionTypeDescriptor
     {
+        private readonly string name;
+        private readonly string svgName;
+
         protected DataEntryConnectionTypeDescriptor(DataEntryConnectionType connectionType, string name, string svgName, params DataEntryField[] fields)
         {
             ConnectionType = connectionType;
-            SubType = string.Empty;
-            Name = name;
-            SvgName = svgName;
+            this.name = name;
+            this.svgName = svgName;
             Fields = fields;
             ClipboardCustomActions = new ConnectionCustomAction[0];
         }
@@ -29,15 +32,17 @@ namespace Daldevel.RemoteDesktopManager.Business
 
         public DataEntryField[] Fields { get; private set; }
 
-        public Image LargeImage => ImageResources.GetSvgLargeImage(SvgName, ImagePaletteType.DataEntry);
+        public Image LargeImage => ImageResources.GetSvgLargeImage(SvgName, ImagePaletteType);
 
-        public string Name { get; private set; }
+        public override ImagePaletteType ImagePaletteType => ImagePaletteType.DataEntry;
 
-        public Image SmallImage => ImageResources.GetSvgSmallImage(SvgName, ImagePaletteType.DataEntry);
+        public override string Name => name;
 
-        public string SvgName { get; private set; }
+        public Image SmallImage => ImageResources.GetSvgSmallImage(SvgName, ImagePaletteType);
 
-        public string TypeID => DataEntryConnectionTypeManager.GetTypeID(ConnectionType, SubType);
+        public override string SvgName => svgName;
+
+        public override string TypeID => DataEntryConnectionTypeManager.GetTypeID(ConnectionType, SubType);
 
         /// <summary>
         /// Rows for the entry overview page; sensitive values only when the export includes
@@ -86,11 +91,6 @@ namespace Daldevel.RemoteDesktopManager.Business
             }
 
             return Fields.Select(field => field.GetValue(connection)).ToArray();
-        }
-
-        public override string ToString()
-        {
-            return Name;
         }
     }
 }

@@ -2,6 +2,7 @@ namespace RemoteDesktopManager.AddOn
 {
     public enum SessionAddOnConnectionCategory
     {
+        Other,
         Documents
     }
 }

@@ -2,6 +2,8 @@ namespace Daldevel.RemoteDesktopManager.Business
 {
     public enum OptionSessionToolVisibility
     {
-        Undefined
+        Undefined,
+        Visible,
+        Hidden
     }
 }

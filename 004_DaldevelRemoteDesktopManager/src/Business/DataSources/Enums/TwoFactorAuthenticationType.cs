@@ -3,6 +3,13 @@ namespace Daldevel.RemoteDesktopManager.Business.DataSources
     public enum TwoFactorAuthenticationType
     {
         None,
-        Duo
+        Duo,
+        GoogleAuthenticator,
+        Yubikey,
+        Email,
+        Sms,
+        AzureMFA,
+        Radius,
+        VascoSoap
     }
 }
