@@ -49,6 +49,16 @@ namespace RemoteDesktopManager.AddOn
     /// </summary>
     public class EmbeddedDataInfo
     {
+        public EmbeddedDataInfo()
+        {
+        }
+
+        public EmbeddedDataInfo(string path, string subType)
+        {
+            Path = path;
+            SubType = subType;
+        }
+
         public byte[] Data { get; set; }
 
         public string Path { get; set; }

@@ -23,6 +23,17 @@ namespace Daldevel.RemoteDesktopManager.Business
                 UserName = credentials.UserName;
                 Domain = credentials.Domain;
                 Password = credentials.Password;
+
+                if (!string.IsNullOrEmpty(credentials.OTPKey))
+                {
+                    OTPInfo = new OTPInfo
+                    {
+                        Key = credentials.OTPKey,
+                        TimeStep = credentials.OTPTimeStep,
+                        CodeSize = credentials.OTPCodeSize,
+                        HashAlgorithm = credentials.OTPHashAlgorithm
+                    };
+                }
             }
         }
 

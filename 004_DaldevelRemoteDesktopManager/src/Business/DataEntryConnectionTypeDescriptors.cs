@@ -33,9 +33,9 @@ namespace Daldevel.RemoteDesktopManager.Business
         public DataEntryCredentialConnectionTypeDescriptor()
             : base(DataEntryConnectionType.Generic, "Credential", SvgNames.Credentials,
                 new DataEntryField("URL", c => c.DataEntry.Url),
-                new DataEntryField("User Name", ConnectionBusinessHelper.GetDataEntryHostUserName),
-                new DataEntryField("Domain", ConnectionBusinessHelper.GetDataEntryHostDomain),
-                new DataEntryField("Password", ConnectionBusinessHelper.GetDataEntryHostPassword, true))
+                new DataEntryField("User Name", c => ConnectionBusinessHelper.GetDataEntryHostUserName(c)),
+                new DataEntryField("Domain", c => ConnectionBusinessHelper.GetDataEntryHostDomain(c)),
+                new DataEntryField("Password", c => ConnectionBusinessHelper.GetDataEntryHostPassword(c), true))
         {
         }
     }
@@ -92,8 +92,8 @@ namespace Daldevel.RemoteDesktopManager.Business
             : base(DataEntryConnectionType.EmailAccount, "Email Account", SvgNames.Email,
                 DataEntryField.Property("Email", "EmailAddress"),
                 DataEntryField.Property("Server", "EmailServer"),
-                new DataEntryField("User Name", ConnectionBusinessHelper.GetDataEntryHostUserName),
-                new DataEntryField("Password", ConnectionBusinessHelper.GetDataEntryHostPassword, true))
+                new DataEntryField("User Name", c => ConnectionBusinessHelper.GetDataEntryHostUserName(c)),
+                new DataEntryField("Password", c => ConnectionBusinessHelper.GetDataEntryHostPassword(c), true))
         {
         }
     }
@@ -113,8 +113,8 @@ namespace Daldevel.RemoteDesktopManager.Business
     {
         public DataEntryOtherConnectionTypeDescriptor()
             : base(DataEntryConnectionType.Other, "Other", SvgNames.Other,
-                new DataEntryField("User Name", ConnectionBusinessHelper.GetDataEntryHostUserName),
-                new DataEntryField("Password", ConnectionBusinessHelper.GetDataEntryHostPassword, true))
+                new DataEntryField("User Name", c => ConnectionBusinessHelper.GetDataEntryHostUserName(c)),
+                new DataEntryField("Password", c => ConnectionBusinessHelper.GetDataEntryHostPassword(c), true))
         {
         }
     }
@@ -181,8 +181,8 @@ namespace Daldevel.RemoteDesktopManager.Business
         public DataEntryWebConnectionTypeDescriptor()
             : base(DataEntryConnectionType.Web, "Web", SvgNames.HomePage,
                 new DataEntryField("URL", c => c.DataEntry.Url),
-                new DataEntryField("User Name", ConnectionBusinessHelper.GetDataEntryHostUserName),
-                new DataEntryField("Password", ConnectionBusinessHelper.GetDataEntryHostPassword, true))
+                new DataEntryField("User Name", c => ConnectionBusinessHelper.GetDataEntryHostUserName(c)),
+                new DataEntryField("Password", c => ConnectionBusinessHelper.GetDataEntryHostPassword(c), true))
         {
         }
     }

@@ -74,7 +74,13 @@ namespace Daldevel.RemoteDesktopManager.Business.VPNTypeDescriptors
         {
             lock (dynamicPorts)
             {
-                return connection != null && dynamicPorts.TryGetValue(connection.ID, out int port) ? port : -1;
+                int port;
+                if (connection == null || !dynamicPorts.TryGetValue((Guid)connection.ID, out port))
+                {
+                    return -1;
+                }
+
+                return port;
             }
         }
 
@@ -86,7 +92,7 @@ namespace Daldevel.RemoteDesktopManager.Business.VPNTypeDescriptors
         {
             lock (dynamicPorts)
             {
-                dynamicPorts[connection.ID] = port;
+                dynamicPorts[(Guid)connection.ID] = port;
             }
         }
 

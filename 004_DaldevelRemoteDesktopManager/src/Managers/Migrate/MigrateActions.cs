@@ -151,13 +151,19 @@ namespace Daldevel.RemoteDesktopManager.Managers.Migrate
     {
         public override bool Migrate(Connection connection)
         {
-            if (connection.ConnectionType != ConnectionType.AddOn || !Guid.TryParse(connection.ConnectionSubType, out Guid addOnID))
+            if (connection.ConnectionType != ConnectionType.AddOn)
+            {
+                return false;
+            }
+
+            string subType = connection.ConnectionSubType;
+            if (!Guid.TryParse(subType, out Guid addOnID))
             {
                 return false;
             }
 
             string written = addOnID.ToString();
-            if (AddOnManager.Find(addOnID) == null || connection.ConnectionSubType == written)
+            if (AddOnManager.Find(addOnID) == null || subType == written)
             {
                 return false;
             }
