@@ -14,7 +14,6 @@ namespace Daldevel.RemoteDesktopManager.Business.VPNTypeDescriptors
     {
         private readonly string name;
         private readonly string svgName;
-
         private readonly Dictionary<Guid, int> dynamicPorts = new Dictionary<Guid, int>();
         private VPNOpener opener;
 
@@ -85,8 +84,8 @@ namespace Daldevel.RemoteDesktopManager.Business.VPNTypeDescriptors
         }
 
         /// <summary>
-        /// Remembers the port chosen for the entry, which the opener forwards to; the session's
-        /// own port is set by its connection type.
+        /// Remembers the port chosen for the entry at this open; the session's own port is set by
+        /// its connection type.
         /// </summary>
         public void SetDynamicPort(Connection connection, int port)
         {
