@@ -4,7 +4,10 @@ namespace Daldevel.RemoteDesktopManager.Business
     {
         DVLS,
         Local,
+        MariaDB,
         Multiple,
+        MySQL,
+        Online,
         SQLServer,
         SQLite,
         Xml

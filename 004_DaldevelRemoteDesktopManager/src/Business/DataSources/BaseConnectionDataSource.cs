@@ -1,0 +1,534 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Xml.Serialization;
+using Daldevel.RemoteDesktopManager.Business.Entities;
+using Daldevel.RemoteDesktopManager.Kernel;
+using Daldevel.RemoteDesktopManager.Managers;
+
+namespace Daldevel.RemoteDesktopManager.Business.DataSources
+{
+    /// <summary>
+    /// A place where entries are kept: its settings are saved with the options (XML, so every
+    /// setting is a public property and every run-time object is XmlIgnore), its entries are read
+    /// and written by the subclass. What a data source does not support answers through its
+    /// sub-objects (Security, Offline, Log, Attachment, ...), whose IsSupported is false.
+    /// </summary>
+    [Serializable]
+    public abstract class BaseConnectionDataSource
+    {
+        /// <summary>Version stamp of a cache that has never been read.</summary>
+        public static byte[] MinVersion => new byte[8];
+
+        private ConnectionEngine engine;
+        private DataSourceUserSettings userSettings;
+        private readonly List<(Connection, bool)> connectionsResult = new List<(Connection, bool)>();
+        private int batchLevel;
+
+        protected BaseConnectionDataSource()
+        {
+            ID = Guid.NewGuid();
+            Security = new DataSourceSecurity(this);
+            Offline = new DataSourceOffline(this);
+            Log = new DataSourceLog(this);
+            Attachment = new DataSourceAttachment(this);
+            Filters = new DataSourceFilters();
+            Handbook = new DataSourceHandbook(this);
+            State = new DataSourceState(this);
+            DaldevelGateway = new DataSourceDaldevelGateway();
+            PasswordHistory = new DataSourcePasswordHistory();
+            Upgrader = new DataSourceUpgrader(this);
+        }
+
+        // ----- settings kept with the options -----
+
+        public Guid ID { get; set; }
+
+        public string Name { get; set; }
+
+        public bool IsDefault { get; set; }
+
+        public string DBID { get; set; }
+
+        public string RepositoryID { get; set; }
+
+        public string VersionStamp { get; set; }
+
+        public string Yubikey { get; set; }
+
+        public string GoogleAuthenticator { get; set; }
+
+        public string Duo { get; set; }
+
+        public string DuoApiHostname { get; set; }
+
+        public string DuoIntegrationKey { get; set; }
+
+        public string DuoSecretKey { get; set; }
+
+        public string DuoUsername { get; set; }
+
+        public bool ProtectWithFingerprint { get; set; }
+
+        public bool AutoGoOffline { get; set; }
+
+        public bool PromptForOfflineMode { get; set; }
+
+        public OfflineMode OfflineMode { get; set; } = OfflineMode.None;
+
+        public OfflineMode SessionCachingType { get; set; } = OfflineMode.None;
+
+        public int AutoRefreshInterval { get; set; } = 60;
+
+        public string OnlineBackupDataSourceName { get; set; }
+
+        public BackupConnectionType BackupConnectionType { get; set; } = BackupConnectionType.None;
+
+        public string LastSystemMessage { get; set; }
+
+        public ClearTextPasswordMode ClearTextPasswordMode { get; set; } = ClearTextPasswordMode.None;
+
+        public bool AllowMinimalVersionForAdmin { get; set; }
+
+        public bool AllowMaximalVersionForAdmin { get; set; }
+
+        /// <summary>Set when the policy of the data source asks for no saved data-source password.</summary>
+        public bool DataSourcePasswordDisabled { get; set; }
+
+        // ----- what the type is and can do -----
+
+        [XmlIgnore]
+        public abstract DataSourceType DataSourceType { get; }
+
+        /// <summary>The name the user sees for the kind of data source.</summary>
+        [XmlIgnore]
+        public abstract string TypeName { get; }
+
+        [XmlIgnore]
+        public virtual bool IsAdvancedDataSource => false;
+
+        [XmlIgnore]
+        public virtual bool IsEnterpriseDataSource => false;
+
+        [XmlIgnore]
+        public virtual bool IsReadOnly => false;
+
+        [XmlIgnore]
+        public virtual bool AllowDataSourceSettingsHistory => false;
+
+        [XmlIgnore]
+        public virtual bool SupportIntelligentCaching => false;
+
+        [XmlIgnore]
+        public virtual bool CachingEnabled => false;
+
+        [XmlIgnore]
+        public virtual bool SupportOfflineMode => false;
+
+        [XmlIgnore]
+        public virtual bool SupportPingOnline => false;
+
+        [XmlIgnore]
+        public virtual bool IsAutoRefreshSupported => false;
+
+        [XmlIgnore]
+        public virtual bool SupportSubConnectionMigration => true;
+
+        [XmlIgnore]
+        public virtual bool IsPrivateVaultMigrationSupported => false;
+
+        [XmlIgnore]
+        public virtual bool IsSecuritySupported => Security.IsSupported;
+
+        [XmlIgnore]
+        public virtual bool IsTwoFactorAvailable => TwoFactorInfo != null && TwoFactorInfo.IsAvailable;
+
+        [XmlIgnore]
+        public virtual bool IsConfigureVersionManagementPromptSupported => false;
+
+        [XmlIgnore]
+        public virtual bool IsAutomaticVersionManagementConfigurationSupported => false;
+
+        [XmlIgnore]
+        public virtual bool PrivateVaultMode => false;
+
+        [XmlIgnore]
+        public virtual BaseConnectionDataSource PrivateVaultParentDataSource => null;
+
+        [XmlIgnore]
+        public virtual PrivateVaultConnectionType PrivateVaultConnectionTypeResolved => PrivateVaultConnectionType.PublicVault;
+
+        [XmlIgnore]
+        public virtual RepositoryEntity Repository => null;
+
+        // ----- run-time state -----
+
+        [XmlIgnore]
+        public ConnectionEngine Engine
+        {
+            get { return engine ?? (engine = new ConnectionEngine(this)); }
+            set { engine = value; }
+        }
+
+        /// <summary>The engine of the copy kept for offline use; a data source without offline mode has none.</summary>
+        [XmlIgnore]
+        public virtual ConnectionEngine OfflineEngine => null;
+
+        [XmlIgnore]
+        public DataSourceUserSettings UserSettings
+        {
+            get { return userSettings ?? (userSettings = LoadUserSettings() ?? new DataSourceUserSettings()); }
+            set { userSettings = value; }
+        }
+
+        [XmlIgnore]
+        public TwoFactorInfo TwoFactorInfo { get; set; }
+
+        [XmlIgnore]
+        public bool IsTwoFactorChecked { get; set; }
+
+        [XmlIgnore]
+        public bool IsTwoFactorLocked => !IsTwoFactorChecked && IsTwoFactorAvailable;
+
+        [XmlIgnore]
+        public bool IsLogged { get; set; }
+
+        [XmlIgnore]
+        public virtual bool IsReady { get; set; }
+
+        [XmlIgnore]
+        public bool UserCancelled { get; set; }
+
+        [XmlIgnore]
+        public virtual bool IsExpired => false;
+
+        [XmlIgnore]
+        public bool IsOffline { get; set; }
+
+        [XmlIgnore]
+        public bool IsGoingOnline { get; set; }
+
+        [XmlIgnore]
+        public bool HasVerifiedPromptForOfflineMode { get; set; }
+
+        [XmlIgnore]
+        public bool HasPromptedForMasterKey { get; set; }
+
+        [XmlIgnore]
+        public bool DisableAutoRefresh { get; set; }
+
+        [XmlIgnore]
+        public string ConnectionCacheID { get; set; }
+
+        [XmlIgnore]
+        public byte[] ConnectionCacheVersion { get; set; } = MinVersion;
+
+        [XmlIgnore]
+        public bool IsInBatch => batchLevel > 0;
+
+        /// <summary>The outcome of the last SaveConnections: each entry with true when it existed already.</summary>
+        [XmlIgnore]
+        public IEnumerable<(Connection, bool)> ConnectionsResult => connectionsResult;
+
+        [XmlIgnore]
+        public DataSourceSecurity Security { get; protected set; }
+
+        [XmlIgnore]
+        public DataSourceOffline Offline { get; protected set; }
+
+        [XmlIgnore]
+        public DataSourceLog Log { get; protected set; }
+
+        [XmlIgnore]
+        public DataSourceAttachment Attachment { get; protected set; }
+
+        [XmlIgnore]
+        public DataSourceFilters Filters { get; protected set; }
+
+        [XmlIgnore]
+        public DataSourceHandbook Handbook { get; protected set; }
+
+        [XmlIgnore]
+        public DataSourceState State { get; protected set; }
+
+        [XmlIgnore]
+        public DataSourceDaldevelGateway DaldevelGateway { get; protected set; }
+
+        [XmlIgnore]
+        public DataSourcePasswordHistory PasswordHistory { get; protected set; }
+
+        [XmlIgnore]
+        public DataSourceUpgrader Upgrader { get; protected set; }
+
+        // ----- life cycle -----
+
+        /// <summary>Opens the data source for use; false when it cannot be used (the reason is told to the user).</summary>
+        public virtual bool Initialize()
+        {
+            UserCancelled = false;
+            IsLogged = true;
+            IsReady = true;
+            return true;
+        }
+
+        public virtual void Logoff(bool clearCache, bool clearAuthContext = false)
+        {
+            IsLogged = false;
+            IsReady = false;
+            IsTwoFactorChecked = false;
+            if (clearCache)
+            {
+                ResetConnectionCache();
+            }
+        }
+
+        /// <summary>Called every 31st tick of the application while the data source is selected.</summary>
+        public virtual void Tick()
+        {
+        }
+
+        /// <summary>Brings settings saved by an older version up to date; true when something changed.</summary>
+        public virtual bool Migrate()
+        {
+            bool changed = false;
+            if (ID == Guid.Empty)
+            {
+                ID = Guid.NewGuid();
+                changed = true;
+            }
+
+            if (string.IsNullOrEmpty(Name))
+            {
+                Name = TypeName;
+                changed = true;
+            }
+
+            return changed;
+        }
+
+        public virtual bool CanMigrateDataSource()
+        {
+            return !IsReadOnly;
+        }
+
+        public virtual void SetDefaultSettings()
+        {
+            if (string.IsNullOrEmpty(Name))
+            {
+                Name = TypeName;
+            }
+        }
+
+        public virtual bool PingOnline(bool showError)
+        {
+            return true;
+        }
+
+        /// <summary>True when the error was dealt with here; false lets the caller report it.</summary>
+        public virtual bool HandleLoadError(Exception exception)
+        {
+            return false;
+        }
+
+        public void DisableDataSourcePassword()
+        {
+            DataSourcePasswordDisabled = true;
+        }
+
+        // ----- entries -----
+
+        public abstract Connection[] GetConnections();
+
+        /// <summary>null when nothing was saved, true when an existing entry was updated, false when it was added.</summary>
+        public abstract bool? SaveConnection(Connection connection);
+
+        public virtual void SaveConnections(Connection[] connections)
+        {
+            connectionsResult.Clear();
+            BeginBatch();
+            try
+            {
+                foreach (var connection in connections)
+                {
+                    var result = SaveConnection(connection);
+                    if (result.HasValue)
+                    {
+                        connectionsResult.Add((connection, result.Value));
+                    }
+                }
+            }
+            finally
+            {
+                EndBatch();
+            }
+        }
+
+        /// <summary>Deletes the entry; false when it was not there.</summary>
+        public abstract bool DeleteConnection(Connection connection);
+
+        /// <summary>Puts entries back as they are given (the ones deleted are saved again).</summary>
+        public virtual void RestoreConnections(Connection[] connections)
+        {
+            if (connections == null)
+            {
+                return;
+            }
+
+            SaveConnections(connections);
+        }
+
+        public virtual void BeginBatch()
+        {
+            batchLevel++;
+        }
+
+        public virtual void EndBatch()
+        {
+            if (batchLevel > 0)
+            {
+                batchLevel--;
+            }
+        }
+
+        public virtual string GetClearTextPassword(Connection connection)
+        {
+            return connection == null ? null : ConnectionTypeManager.GetHostPassword(connection);
+        }
+
+        public virtual Connection[] InjectProtectedGroups(Connection[] connections)
+        {
+            return connections;
+        }
+
+        public virtual void ExtractProtectedGroups(Connection[] connectionsWithProtectedGroups, Connection[] results)
+        {
+        }
+
+        public virtual void LoadUserOverrides(object user)
+        {
+        }
+
+        // ----- the data source's own settings -----
+
+        public virtual DataSourceSettings GetDataSourceSettings()
+        {
+            return DataSourceManager.CreateNewDataSourceSettings();
+        }
+
+        public virtual void SaveDataSourceSettings(DataSourceSettings settings)
+        {
+            Engine.DataSourceSettings = settings;
+        }
+
+        protected virtual DataSourceUserSettings LoadUserSettings()
+        {
+            return null;
+        }
+
+        public virtual void SaveUserSettings(DataSourceUserSettings settings)
+        {
+            userSettings = settings;
+        }
+
+        // ----- cache -----
+
+        public virtual bool HasSessionChanged()
+        {
+            var cacheId = GetConnectionCacheID();
+            return cacheId == null || cacheId != ConnectionCacheID;
+        }
+
+        public virtual bool HasSecurityChanged()
+        {
+            return false;
+        }
+
+        public virtual bool HasConnectionOverridesChanged()
+        {
+            return false;
+        }
+
+        /// <summary>A token that changes whenever the stored entries change; null when unknown.</summary>
+        public virtual string GetConnectionCacheID()
+        {
+            return null;
+        }
+
+        public virtual void ResetConnectionCache()
+        {
+            ConnectionCacheID = null;
+            ConnectionCacheVersion = MinVersion;
+        }
+
+        public virtual void ResetCredentialCache(bool all)
+        {
+        }
+
+        public virtual void ResetServerInfoCache()
+        {
+        }
+
+        public bool VersionEqual(byte[] version)
+        {
+            var current = ConnectionCacheVersion ?? MinVersion;
+            return version != null && current.SequenceEqual(version);
+        }
+
+        // ----- passwords and sensitive data kept apart from the entry -----
+        // Data sources here keep passwords and sensitive data inside the entry, so a value is
+        // already resolved and comes back unchanged.
+
+        public virtual string ResolvePassword(string value)
+        {
+            return value;
+        }
+
+        public virtual void ResolvePasswords(Connection connection)
+        {
+        }
+
+        public virtual void ResolvePasswords(Connection connection, AttachmentItem attachment)
+        {
+        }
+
+        public virtual string ResolvePasswordHistory(Connection connection, PasswordHistory passwordHistory)
+        {
+            return null;
+        }
+
+        public virtual string ResolveSensitive(string sensitiveValue)
+        {
+            return sensitiveValue;
+        }
+
+        public virtual void ResolveSensitives(Connection connection)
+        {
+        }
+
+        public virtual string ResolveSensitiveHistory(Connection connection, PasswordHistory passwordHistory)
+        {
+            return null;
+        }
+
+        // ----- two-factor and version management -----
+
+        public virtual TwoFactorInfo GetResolvedTwoFactorInfo()
+        {
+            return TwoFactorInfo ?? new TwoFactorInfo();
+        }
+
+        public virtual void ProcessVersionManagementConfigurationResult(int mode, DataSourceSettings settings, string minVersion, string maxVersion)
+        {
+        }
+
+        public virtual Daldevel.Analytics.EventInfos.DataSource.DataSourceEventInfo GetEventInfo(int itemCount)
+        {
+            return new Daldevel.Analytics.EventInfos.DataSource.DataSourceEventInfo { Type = DataSourceType.ToString() };
+        }
+
+        public override string ToString()
+        {
+            return Name;
+        }
+    }
+}
