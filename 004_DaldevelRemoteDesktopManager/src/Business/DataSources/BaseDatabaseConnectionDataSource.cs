@@ -211,6 +211,8 @@ namespace Daldevel.RemoteDesktopManager.Business.DataSources
 
         public override Connection[] GetConnections()
         {
+            // The stamp is taken before the read, so a change made meanwhile shows as a change.
+            ConnectionCacheID = GetConnectionCacheID();
             return Query("SELECT Data FROM Connections ORDER BY GroupName, Name", null,
                 reader => (Connection)SerializationManager.LoadObjectFromString(reader.GetString(0), typeof(Connection))).ToArray();
         }

@@ -49,7 +49,9 @@ namespace Daldevel.RemoteDesktopManager.Business.DataSources
                 UserID = UserName,
                 Password = Password,
                 SslMode = UseSsl ? MySqlSslMode.Required : MySqlSslMode.None,
-                ConnectionTimeout = (uint)ConnectionTimeout
+                ConnectionTimeout = (uint)ConnectionTimeout,
+                // IDs are kept as text, as in the other databases, and read back as text.
+                GuidFormat = MySqlGuidFormat.None
             };
             return new MySqlConnection(builder.ConnectionString);
         }

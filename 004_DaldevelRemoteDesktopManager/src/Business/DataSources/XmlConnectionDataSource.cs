@@ -54,6 +54,8 @@ namespace Daldevel.RemoteDesktopManager.Business.DataSources
 
         public override Connection[] GetConnections()
         {
+            // The stamp is taken before the read, so a change made meanwhile shows as a change.
+            ConnectionCacheID = GetConnectionCacheID();
             return Read().Connections ?? new Connection[0];
         }
 
