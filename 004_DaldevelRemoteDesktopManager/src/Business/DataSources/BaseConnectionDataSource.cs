@@ -395,6 +395,18 @@ namespace Daldevel.RemoteDesktopManager.Business.DataSources
             return connection == null ? null : ConnectionTypeManager.GetHostPassword(connection);
         }
 
+        /// <summary>Readies entries read from a file before they are imported; the data sources here take them as they are.</summary>
+        public virtual Connection[] BeforeImportFromFile(Connection[] connections)
+        {
+            return connections ?? new Connection[0];
+        }
+
+        /// <summary>What an error report tells of the data source (no secrets).</summary>
+        public virtual string GetErrorMessageInformation()
+        {
+            return string.Format("Data source: {0} ({1})", Name, TypeName);
+        }
+
         public virtual Connection[] InjectProtectedGroups(Connection[] connections)
         {
             return connections;

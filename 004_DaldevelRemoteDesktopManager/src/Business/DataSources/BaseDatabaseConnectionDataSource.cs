@@ -99,6 +99,25 @@ namespace Daldevel.RemoteDesktopManager.Business.DataSources
         [XmlIgnore]
         public override bool SupportPingOnline => true;
 
+        private bool? lastPingOnline;
+
+        /// <summary>Checks now and then that the database answers; a change is written to the application log.</summary>
+        public override void Tick()
+        {
+            bool online = PingOnline(false);
+            if (lastPingOnline.HasValue && lastPingOnline.Value != online)
+            {
+                LogManager.LogInfo(string.Format("Data source {0} ({1}) {2}", Name, DatabaseDescription, online ? "answers again" : "does not answer"));
+            }
+
+            lastPingOnline = online;
+        }
+
+        public override string GetErrorMessageInformation()
+        {
+            return base.GetErrorMessageInformation() + ": " + DatabaseDescription;
+        }
+
         // ----- schema -----
 
         /// <summary>The version the database is at; 0 when its schema was never created.</summary>

@@ -1,7 +1,6 @@
 using System;
-using Daldevel.RemoteDesktopManager.Business;
 
-namespace Daldevel.RemoteDesktopManager.Kernel
+namespace Daldevel.RemoteDesktopManager.Business
 {
     /// <summary>The database connection string of a data entry, with the kind of database and client it is for.</summary>
     [Serializable]
