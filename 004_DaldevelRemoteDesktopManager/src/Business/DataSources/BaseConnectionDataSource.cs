@@ -170,9 +170,9 @@ namespace Daldevel.RemoteDesktopManager.Business.DataSources
             set { engine = value; }
         }
 
-        /// <summary>The engine of the copy kept for offline use; a data source without offline mode has none.</summary>
+        /// <summary>The copy of the entries kept for offline use (its engine's).</summary>
         [XmlIgnore]
-        public virtual ConnectionEngine OfflineEngine => null;
+        public OfflineEngine OfflineEngine => Engine.OfflineEngine;
 
         [XmlIgnore]
         public DataSourceUserSettings UserSettings
@@ -412,12 +412,16 @@ namespace Daldevel.RemoteDesktopManager.Business.DataSources
             return connections;
         }
 
+        /// <summary>Protected groups exist only with user security, which the data sources here do not have: nothing to take out.</summary>
         public virtual void ExtractProtectedGroups(Connection[] connectionsWithProtectedGroups, Connection[] results)
         {
         }
 
+        /// <summary>Reads the user's settings again and hands the user's entry overrides to ConnectionOverrideManager.</summary>
         public virtual void LoadUserOverrides(object user)
         {
+            userSettings = null;
+            ConnectionOverrideManager.ConnectionUserOverridesSaverString = Security.GetConnectionOverrides();
         }
 
         // ----- the data source's own settings -----
@@ -455,9 +459,12 @@ namespace Daldevel.RemoteDesktopManager.Business.DataSources
             return false;
         }
 
+        /// <summary>True when the user's entry overrides stored in the data source differ from the ones in use.</summary>
         public virtual bool HasConnectionOverridesChanged()
         {
-            return false;
+            string stored = LoadUserSettings()?.ConnectionOverrides ?? string.Empty;
+            string inUse = (string)ConnectionOverrideManager.ConnectionUserOverridesSaverString ?? string.Empty;
+            return !string.Equals(stored, inUse, StringComparison.Ordinal);
         }
 
         /// <summary>A token that changes whenever the stored entries change; null when unknown.</summary>
@@ -472,6 +479,7 @@ namespace Daldevel.RemoteDesktopManager.Business.DataSources
             ConnectionCacheVersion = MinVersion;
         }
 
+        /// <summary>The data sources here keep no credentials apart from the entries, so there is no cache to drop.</summary>
         public virtual void ResetCredentialCache(bool all)
         {
         }
@@ -529,8 +537,37 @@ namespace Daldevel.RemoteDesktopManager.Business.DataSources
             return TwoFactorInfo ?? new TwoFactorInfo();
         }
 
-        public virtual void ProcessVersionManagementConfigurationResult(int mode, DataSourceSettings settings, string minVersion, string maxVersion)
+        /// <summary>
+        /// Sets which versions of this program may use the data source, as the administrator chose
+        /// in the version management prompt, and saves the settings.
+        /// </summary>
+        public virtual void ProcessVersionManagementConfigurationResult(VersionManagementConfiguration mode, DataSourceSettings settings, string minVersion, string maxVersion)
         {
+            if (settings == null || mode == VersionManagementConfiguration.ManualUpgrade)
+            {
+                return;
+            }
+
+            switch (mode)
+            {
+                case VersionManagementConfiguration.KeepUsingTheClientVersion:
+                    settings.CheckMinimalVersionLinux = true;
+                    settings.RDMMinimalVersionLinux = minVersion;
+                    settings.CheckMaximalVersionLinux = true;
+                    settings.RDMMaximalVersionLinux = maxVersion;
+                    break;
+                case VersionManagementConfiguration.UseTheVersionWhenFirstConnected:
+                    settings.CheckMinimalVersionLinux = true;
+                    settings.RDMMinimalVersionLinux = minVersion;
+                    settings.CheckMaximalVersionLinux = false;
+                    break;
+                case VersionManagementConfiguration.AlwaysUseTheLatestVersionAuto:
+                    settings.CheckMinimalVersionLinux = false;
+                    settings.CheckMaximalVersionLinux = false;
+                    break;
+            }
+
+            SaveDataSourceSettings(settings);
         }
 
         public virtual Daldevel.Analytics.EventInfos.DataSource.DataSourceEventInfo GetEventInfo(int itemCount)

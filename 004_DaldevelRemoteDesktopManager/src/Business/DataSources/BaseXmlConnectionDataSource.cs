@@ -47,6 +47,19 @@ namespace Daldevel.RemoteDesktopManager.Business.DataSources
         [XmlIgnore]
         public virtual bool SupportMasterKey => true;
 
+        /// <summary>A master key asked each time is forgotten on log off.</summary>
+        public override void Logoff(bool clearCache, bool clearAuthContext = false)
+        {
+            if (PromptForMasterKeyPassword)
+            {
+                masterKey = null;
+                MasterKeyPassword = null;
+                HasPromptedForMasterKey = false;
+            }
+
+            base.Logoff(clearCache, clearAuthContext);
+        }
+
         [XmlIgnore]
         public bool HasMasterKey => !string.IsNullOrEmpty(MasterKeyPassword);
     }
