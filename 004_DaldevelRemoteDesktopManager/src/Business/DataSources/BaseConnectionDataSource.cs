@@ -311,6 +311,16 @@ namespace Daldevel.RemoteDesktopManager.Business.DataSources
             return !IsReadOnly;
         }
 
+        /// <summary>True when the store can be compacted (Pack).</summary>
+        [XmlIgnore]
+        public virtual bool SupportPack => false;
+
+        /// <summary>Compacts the store, giving back the space of deleted data.</summary>
+        public virtual void Pack()
+        {
+            throw new NotSupportedException(string.Format("The data source {0} ({1}) cannot be packed.", Name, TypeName));
+        }
+
         public virtual void SetDefaultSettings()
         {
             if (string.IsNullOrEmpty(Name))

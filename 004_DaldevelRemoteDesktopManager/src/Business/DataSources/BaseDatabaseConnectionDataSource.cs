@@ -139,9 +139,44 @@ namespace Daldevel.RemoteDesktopManager.Business.DataSources
             }
         }
 
+        /// <summary>False when the database cannot be reached: opening it tells why.</summary>
         public bool IsUpgradeRequired()
         {
-            return GetSchemaVersion() < CurrentSchemaVersion;
+            try
+            {
+                return GetSchemaVersion() < CurrentSchemaVersion;
+            }
+            catch (DbException ex)
+            {
+                LogManager.LogSilentErrorWithoutErrorHandling(ex);
+                return false;
+            }
+        }
+
+        /// <summary>The statements that compact the database; none when the database has no such command.</summary>
+        protected virtual string[] PackStatements => new string[0];
+
+        [XmlIgnore]
+        public override bool SupportPack => PackStatements.Length > 0;
+
+        public override void Pack()
+        {
+            if (!SupportPack)
+            {
+                base.Pack();
+            }
+
+            using (var connection = OpenConnection())
+            {
+                foreach (var statement in PackStatements)
+                {
+                    using (var command = connection.CreateCommand())
+                    {
+                        command.CommandText = statement;
+                        command.ExecuteNonQuery();
+                    }
+                }
+            }
         }
 
         /// <summary>Runs the scripts of the versions the database lacks, each in its own transaction where the database allows it.</summary>

@@ -56,6 +56,8 @@ namespace Daldevel.RemoteDesktopManager.Business.DataSources
             return new MySqlConnection(builder.ConnectionString);
         }
 
+        protected override string[] PackStatements => new[] { "OPTIMIZE TABLE Connections, Attachments, ConnectionLog, DataSourceSettings, UserSettings" };
+
         protected override bool TableExists(DbConnection connection, string tableName)
         {
             using (var command = connection.CreateCommand())

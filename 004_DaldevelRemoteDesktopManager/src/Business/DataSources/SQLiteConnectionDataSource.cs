@@ -39,6 +39,9 @@ namespace Daldevel.RemoteDesktopManager.Business.DataSources
             return new SqliteConnection(builder.ToString());
         }
 
+        /// <summary>VACUUM rebuilds the file without its free pages.</summary>
+        protected override string[] PackStatements => new[] { "VACUUM" };
+
         protected override bool TableExists(DbConnection connection, string tableName)
         {
             using (var command = connection.CreateCommand())

@@ -150,6 +150,19 @@ namespace Daldevel.RemoteDesktopManager.Business.DataSources
             }
         }
 
+        [XmlIgnore]
+        public override bool SupportPack => true;
+
+        /// <summary>Writes the file again, without the attachments of entries that are gone.</summary>
+        public override void Pack()
+        {
+            Update(document =>
+            {
+                var ids = new HashSet<Guid>((document.Connections ?? new Connection[0]).Select(c => (Guid)c.ID));
+                document.Attachments = (document.Attachments ?? new StoredAttachment[0]).Where(a => ids.Contains(a.ConnectionID)).ToArray();
+            });
+        }
+
         // ----- connection log -----
 
         public void InsertLog(ConnectionLogRecord record)
