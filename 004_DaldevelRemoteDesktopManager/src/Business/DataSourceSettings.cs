@@ -49,6 +49,9 @@ namespace Daldevel.RemoteDesktopManager.Business
 
         public RiskyEvents RiskyEvents { get; set; } = RiskyEvents.Inherit;
 
+        /// <summary>Whether and how the users may keep an offline copy of the data source.</summary>
+        public OfflineMode OfflineMode { get; set; } = OfflineMode.None;
+
         /// <summary>Largest document, in MB, copied into the offline cache (0: no limit).</summary>
         public int OfflineModeDocumentSyncMaximumFileSize { get; set; }
 

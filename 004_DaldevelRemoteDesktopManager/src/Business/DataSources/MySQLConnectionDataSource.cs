@@ -33,6 +33,10 @@ namespace Daldevel.RemoteDesktopManager.Business.DataSources
         [XmlIgnore]
         public override bool IsAdvancedDataSource => true;
 
+        /// <summary>A database a team shares.</summary>
+        [XmlIgnore]
+        public override bool IsEnterpriseDataSource => true;
+
         [XmlIgnore]
         protected override string SchemaDialect => "MySQL";
 
