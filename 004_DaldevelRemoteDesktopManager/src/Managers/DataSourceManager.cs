@@ -147,7 +147,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
                         return false;
                     }
 
-                    LockService.GoogleAuthenticatorKey = twoFactorInfo.Key;
+                    LockManager.GoogleAuthenticatorKey = twoFactorInfo.Key;
                 }
             }
             finally 
