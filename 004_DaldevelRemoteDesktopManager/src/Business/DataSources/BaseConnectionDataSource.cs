@@ -282,7 +282,10 @@ namespace Daldevel.RemoteDesktopManager.Business.DataSources
             }
         }
 
-        /// <summary>Called every 31st tick of the application while the data source is selected.</summary>
+        /// <summary>
+        /// Called every 31st tick of the application while the data source is selected; a data
+        /// source kept in a local file has nothing to check (the database ones check their server).
+        /// </summary>
         public virtual void Tick()
         {
         }
