@@ -14,8 +14,8 @@ namespace Daldevel.RemoteDesktopManager.Business
         /// <summary>The local port a tunnel listens on (0 when none was assigned).</summary>
         public int DynamicPort { get; set; }
 
-        /// <summary>True when the session must connect to localhost (through the tunnel).</summary>
-        public bool ForceLocalhost { get; set; }
+        /// <summary>True when the session must connect to localhost (through the tunnel); Default follows the option.</summary>
+        public DefaultBoolean ForceLocalhost { get; set; }
 
         /// <summary>The name the opener knows the VPN by (its profile or process).</summary>
         public string Name { get; set; }

@@ -232,7 +232,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
             });
 
             Gtk.Clipboard.Get(Gdk.Atom.Intern("CLIPBOARD", false)).SetWithData(
-                new[] { new Gtk.TargetEntry("UTF8_STRING", Gtk.TargetFlags.SameApp | Gtk.TargetFlags.OtherApp, 0) },
+                new[] { new Gtk.TargetEntry("UTF8_STRING", Gtk.TargetFlags.App | Gtk.TargetFlags.OtherApp, 0) },
                 (clipboard, data, info) =>
                 {
                     // Each request dequeues one value, so successive pastes receive the values in

@@ -91,17 +91,25 @@ namespace Daldevel.RemoteDesktopManager.Properties
 
         public static string lblDefault => ResourceManager.GetString("lblDefault", resourceCulture);
 
+        public static string lblDescription => ResourceManager.GetString("lblDescription", resourceCulture);
+
         public static string lblDotNetRunTimeLabel => ResourceManager.GetString("lblDotNetRunTimeLabel", resourceCulture);
 
         public static string lblEnterPassword => ResourceManager.GetString("lblEnterPassword", resourceCulture);
+
+        public static string lblExpiration => ResourceManager.GetString("lblExpiration", resourceCulture);
 
         public static string lblFolder => ResourceManager.GetString("lblFolder", resourceCulture);
 
         public static string lblGroupPolicySettings => ResourceManager.GetString("lblGroupPolicySettings", resourceCulture);
 
+        public static string lblHost => ResourceManager.GetString("lblHost", resourceCulture);
+
         public static string lblInvalidKeySizeSpecified => ResourceManager.GetString("lblInvalidKeySizeSpecified", resourceCulture);
 
         public static string lblInvalidPassword => ResourceManager.GetString("lblInvalidPassword", resourceCulture);
+
+        public static string lblKeywords => ResourceManager.GetString("lblKeywords", resourceCulture);
 
         public static string lblLockedEdit => ResourceManager.GetString("lblLockedEdit", resourceCulture);
 
@@ -126,6 +134,8 @@ namespace Daldevel.RemoteDesktopManager.Properties
         public static string lblRunningSinceValue => ResourceManager.GetString("lblRunningSinceValue", resourceCulture);
 
         public static string lblUnknown => ResourceManager.GetString("lblUnknown", resourceCulture);
+
+        public static string lblUrl => ResourceManager.GetString("lblUrl", resourceCulture);
 
         public static string lblUserName => ResourceManager.GetString("lblUserName", resourceCulture);
 

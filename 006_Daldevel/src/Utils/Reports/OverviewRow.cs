@@ -50,7 +50,21 @@ namespace Daldevel.Utils
         /// <summary>The link target; the value is shown when it is empty.</summary>
         public string Href { get; set; }
 
-        public string HrefOrValue => string.IsNullOrEmpty(Href) ? Value : Href;
+        /// <summary>The address the link opens: an absolute http, https, ftp or mailto address, else "#".</summary>
+        public string HrefOrValue
+        {
+            get
+            {
+                string target = string.IsNullOrEmpty(Href) ? Value : Href;
+                if (System.Uri.TryCreate(target, System.UriKind.Absolute, out var uri)
+                    && (uri.Scheme == "http" || uri.Scheme == "https" || uri.Scheme == "ftp" || uri.Scheme == "mailto"))
+                {
+                    return uri.AbsoluteUri;
+                }
+
+                return "#";
+            }
+        }
     }
 
     /// <summary>A row whose value is a list of keywords, each shown as a tag.</summary>
