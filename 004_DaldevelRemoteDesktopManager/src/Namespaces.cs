@@ -25,6 +25,78 @@ namespace Daldevel.Utils.Security
     }
 }
 
+namespace Daldevel.ConfigurationManager
+{
+    /// <summary>Configuration files of the Daldevel applications.</summary>
+    internal static class NamespaceDoc
+    {
+    }
+}
+
+namespace Daldevel.Controls
+{
+    /// <summary>Shared controls of the Daldevel applications.</summary>
+    internal static class NamespaceDoc
+    {
+    }
+}
+
+namespace Daldevel.Controls.NetCore
+{
+    /// <summary>Shared controls of the .NET builds.</summary>
+    internal static class NamespaceDoc
+    {
+    }
+}
+
+namespace Daldevel.Crypto
+{
+    /// <summary>Cryptographic helpers of the Daldevel libraries.</summary>
+    internal static class NamespaceDoc
+    {
+    }
+}
+
+namespace Daldevel.Resources.Languages
+{
+    /// <summary>Language resources of the Daldevel libraries.</summary>
+    internal static class NamespaceDoc
+    {
+    }
+}
+
+namespace Daldevel.Server
+{
+    /// <summary>Server-side types shared with the applications.</summary>
+    internal static class NamespaceDoc
+    {
+    }
+}
+
+namespace Daldevel.Server.EntryNextAction
+{
+    /// <summary>What a server asks the application to do after an entry action.</summary>
+    internal static class NamespaceDoc
+    {
+    }
+}
+
+namespace Daldevel.Utils.Converters
+{
+    /// <summary>Value converters of the utility library.</summary>
+    internal static class NamespaceDoc
+    {
+    }
+}
+
+namespace Daldevel.Utils.Xml
+{
+    /// <summary>XML helpers of the utility library.</summary>
+    internal static class NamespaceDoc
+    {
+    }
+}
+
 namespace Daldevel.RemoteDesktopManager.Business.Importers
 {
     /// <summary>Importers of other applications' files.</summary>
