@@ -203,6 +203,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
             }
 
             value = ActionManager.ResolveSensitiveOrPassword(value, isSensitive);
+            if (isSensitive) CurrentClearClipboardDelay = DefaultClearClipboardDelay;
 
             return SetText(value);
         }
@@ -221,6 +222,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
             }
 
             var values = properties.Select(p => ActionManager.ResolveSensitiveOrPassword(p.value, p.isSensitive)).ToArray();
+            if (properties.Any(p => p.isSensitive)) CurrentClearClipboardDelay = DefaultClearClipboardDelay;
 
             ClipboardData.Clear();
             // The leading empty string is handed out on the first request, before the real values.

@@ -684,7 +684,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
             // StackTrace is read off the outer exception although IsException also accepts a
             // nested ArgumentException; a receive-timeout failure on a socket is routed to the
             // offline flow as a network error.
-            if (IsException<ArgumentException>(exception) && exception.StackTrace.Contains("Socket.set_ReceiveTimeout"))
+            if (IsException<ArgumentException>(exception) && exception.StackTrace?.Contains("Socket.set_ReceiveTimeout") == true)
             {
                 LogManager.LogDebug(exception);
                 exception = new TryGoOfflineException(exception.Message, exception);

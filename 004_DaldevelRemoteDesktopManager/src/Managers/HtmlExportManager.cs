@@ -310,9 +310,8 @@ namespace Daldevel.RemoteDesktopManager.Managers
             var result = new OverviewModel();
 
             result.FileName = title;
-            // Warnings are computed only for the first connection; an empty list passes null to
-            // GenerateWarnings.
-            result.Warnings = GenerateWarnings(connections.FirstOrDefault(), parameters);
+            // Warnings are computed only for the first connection; an empty list has none.
+            result.Warnings = connections.Count == 0 ? new OverviewWarning[0] : GenerateWarnings(connections.FirstOrDefault(), parameters);
              
             List<OverviewEntry> entries = new List<OverviewEntry>();
 

@@ -78,7 +78,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
             var filterConnections = ConnectionManager.Connections
                 .Where(c => ActionManager.CanViewPassword(c, false) && SecurityManager.EnableEdit(c)).ToList();
                 
-            filterConnections.Select(c => c.AllowPasswordVariable ? c.Clone(true) : c).ForEach(c => c.AllowPasswordVariable = false);
+            filterConnections = filterConnections.Select(c => c.AllowPasswordVariable ? c.Clone(true) : c).ToList(); filterConnections.ForEach(c => c.AllowPasswordVariable = false);
             // SerializationFormat.Both is logged as Unknown.
             LogConnectionExportedFormat logConnectionExportedFormat = serializationFormat == SerializationFormat.Xml ? LogConnectionExportedFormat.Xml : serializationFormat == SerializationFormat.Json ? LogConnectionExportedFormat.Json : LogConnectionExportedFormat.Unknown;
             // The summary is logged before the empty check, so it is written even when nothing is
@@ -1702,7 +1702,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
                     {
                         connection.RDP.UseRedirectionServerName = GetRDPBoolValue(line, "use redirection server name");
                     }
-                    else if (lower.ToLower().StartsWith("UserSpecifiedServerName:s:"))
+                    else if (lower.ToLower().StartsWith("userspecifiedservername:s:"))
                     {
                         connection.RDP.UserSpecifiedServerName = GetRDPStringValue(line, "UserSpecifiedServerName");
                     }
@@ -2360,7 +2360,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
             {
                 connection.RDP.UseRedirectionServerName = GetRDPBoolValue(line, "use redirection server name");
             }
-            else if (line.ToLower().StartsWith("UserSpecifiedServerName:s:"))
+            else if (line.ToLower().StartsWith("userspecifiedservername:s:"))
             {
                 connection.RDP.UserSpecifiedServerName = GetRDPStringValue(line, "UserSpecifiedServerName");
             }
@@ -4173,7 +4173,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
                 catch (Cryptography.DaldevelCryptoException e)
                 {
                     LogManager.LogDebug(e);
-                    return plainText;
+                    throw;
                 }
             }
 
@@ -4187,7 +4187,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
             catch (Cryptography.DaldevelCryptoException e)
             {
                 LogManager.LogDebug(e);
-                return plainText;
+                throw;
             }
         }
 

@@ -47,7 +47,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
             string fragment = string.Empty;
 
             // Only the part after the first '#' is kept; anything after a second '#' is dropped.
-            // The code assumes the URL has no query string of its own, because it always adds '?'.
+            // The parameters start the query, or are appended to the URL's own query with '&'.
             if (url.Contains("#"))
             {
                 string[] urlParts = url.Split(new string[] { "#" }, StringSplitOptions.None);
@@ -55,7 +55,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
                 fragment = "#" + urlParts[1];
             }
 
-            return string.Format("{0}?utm_source={2}&utm_medium=native&utm_campaign={1}{3}", param, campaign, ApplicationManager.Descriptor.TrackingCode, fragment);
+            return string.Format("{0}{4}utm_source={2}&utm_medium=native&utm_campaign={1}{3}", param, campaign, ApplicationManager.Descriptor.TrackingCode, fragment, param.Contains("?") ? "&" : "?");
         }
 
         public static void OpenUrl(string url)
