@@ -36,9 +36,7 @@ namespace Daldevel.RemoteDesktopManager.Kernel
                 return new OTPResult(OTPResultStatus.CredentialEntryNotFound);
             }
 
-            string key = otpInfo.Key;
-            int timeStep = otpInfo.TimeStep;
-            return Generate(key, timeStep, FromOTPCodeSize(otpInfo.CodeSize), FromOTPHashAlgorithm(otpInfo.HashAlgorithm), DateTimeOffset.UtcNow);
+            return Generate(otpInfo.Key, otpInfo.TimeStep, FromOTPCodeSize(otpInfo.CodeSize), FromOTPHashAlgorithm(otpInfo.HashAlgorithm), DateTimeOffset.UtcNow);
         }
 
         /// <summary>
@@ -154,9 +152,7 @@ namespace Daldevel.RemoteDesktopManager.Kernel
                 Key = key,
                 TimeStep = connection.Credentials.OTPTimeStep,
                 CodeSize = connection.Credentials.OTPCodeSize,
-                HashAlgorithm = connection.Credentials.OTPHashAlgorithm,
-                QRCodeAccountName = connection.Credentials.OTPQRCodeAccountName,
-                QRCodeApplicationName = connection.Credentials.OTPQRCodeApplicationName
+                HashAlgorithm = connection.Credentials.OTPHashAlgorithm
             };
         }
 
@@ -177,32 +173,16 @@ namespace Daldevel.RemoteDesktopManager.Kernel
             return status == OTPResultStatus.Success || status == OTPResultStatus.CredentialEntryNotFound;
         }
 
-        /// <summary>The number of digits a code size stands for (its name holds the count, "Six"/"Seven"/"Eight" too).</summary>
-        public static int FromOTPCodeSize(Enum codeSize)
+        /// <summary>The number of digits of a code size setting (6 when it is not 6 to 8).</summary>
+        public static int FromOTPCodeSize(int codeSize)
         {
-            if (codeSize == null)
-            {
-                return DefaultDigits;
-            }
-
-            string name = codeSize.ToString();
-            foreach (char c in name)
-            {
-                if (char.IsDigit(c))
-                {
-                    return c - '0';
-                }
-            }
-
-            if (name.IndexOf("Seven", StringComparison.OrdinalIgnoreCase) >= 0) return 7;
-            if (name.IndexOf("Eight", StringComparison.OrdinalIgnoreCase) >= 0) return 8;
-            return DefaultDigits;
+            return codeSize >= 6 && codeSize <= 8 ? codeSize : DefaultDigits;
         }
 
-        /// <summary>The HMAC hash name of a hash algorithm value ("SHA1", "SHA256" or "SHA512").</summary>
-        public static string FromOTPHashAlgorithm(Enum hashAlgorithm)
+        /// <summary>The HMAC hash name of a hash algorithm setting: "SHA1", "SHA256" or "SHA512".</summary>
+        public static string FromOTPHashAlgorithm(string hashAlgorithm)
         {
-            string name = hashAlgorithm?.ToString() ?? string.Empty;
+            string name = hashAlgorithm ?? string.Empty;
             if (name.IndexOf("512", StringComparison.Ordinal) >= 0) return "SHA512";
             if (name.IndexOf("256", StringComparison.Ordinal) >= 0) return "SHA256";
             return "SHA1";
