@@ -154,6 +154,10 @@ namespace Daldevel.Analytics.EventInfos.DataSource
     /// <summary>A data source in use.</summary>
     public class DataSourceEventInfo
     {
+        public DataSourceEventInfo()
+        {
+        }
+
         public DataSourceEventInfo(string type, int numberOfConnections)
         {
             Type = type;
@@ -172,13 +176,13 @@ namespace Daldevel.Analytics.EventInfos.DataSource
             DPS = dps;
         }
 
-        public string Type { get; }
+        public string Type { get; set; }
 
-        public int NumberOfConnections { get; }
+        public int NumberOfConnections { get; set; }
 
-        public SQLServerEventInfo SQLServer { get; }
+        public SQLServerEventInfo SQLServer { get; set; }
 
-        public DPSEventInfo DPS { get; }
+        public DPSEventInfo DPS { get; set; }
     }
 
     /// <summary>The details of a SQL Server data source.</summary>
