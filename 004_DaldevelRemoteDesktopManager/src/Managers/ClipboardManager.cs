@@ -203,6 +203,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
             }
 
             value = ActionManager.ResolveSensitiveOrPassword(value, isSensitive);
+            if (isSensitive) CurrentClearClipboardDelay = DefaultClearClipboardDelay;
 
             return SetText(value);
         }
@@ -221,6 +222,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
             }
 
             var values = properties.Select(p => ActionManager.ResolveSensitiveOrPassword(p.value, p.isSensitive)).ToArray();
+            if (properties.Any(p => p.isSensitive)) CurrentClearClipboardDelay = DefaultClearClipboardDelay;
 
             ClipboardData.Clear();
             // The leading empty string is handed out on the first request, before the real values.
@@ -232,7 +234,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
             });
 
             Gtk.Clipboard.Get(Gdk.Atom.Intern("CLIPBOARD", false)).SetWithData(
-                new[] { new Gtk.TargetEntry("UTF8_STRING", Gtk.TargetFlags.SameApp | Gtk.TargetFlags.OtherApp, 0) },
+                new[] { new Gtk.TargetEntry("UTF8_STRING", Gtk.TargetFlags.App | Gtk.TargetFlags.OtherApp, 0) },
                 (clipboard, data, info) =>
                 {
                     // Each request dequeues one value, so successive pastes receive the values in
