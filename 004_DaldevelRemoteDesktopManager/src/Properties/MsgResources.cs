@@ -261,6 +261,10 @@ namespace Daldevel.RemoteDesktopManager.Properties
 
         public static string UnableToDisconnectSonicWallVPN => ResourceManager.GetString("UnableToDisconnectSonicWallVPN", resourceCulture);
 
+        public static string XIsNotAvailableHere => ResourceManager.GetString("XIsNotAvailableHere", resourceCulture);
+
+        public static string ProgramXWasNotFound => ResourceManager.GetString("ProgramXWasNotFound", resourceCulture);
+
         public static string UnableToExecuteAction => ResourceManager.GetString("UnableToExecuteAction", resourceCulture);
 
         public static string UnableToExecuteMacroXYouDoNotHaveTheRequiredRights => ResourceManager.GetString("UnableToExecuteMacroXYouDoNotHaveTheRequiredRights", resourceCulture);

@@ -1,0 +1,25 @@
+using Daldevel.RemoteDesktopManager.Business.Connectors;
+
+namespace Daldevel.RemoteDesktopManager.Business
+{
+    public class CommandLineConnectionTypeDescriptor : ConnectionTypeDescriptor
+    {
+        public override ConnectionType ConnectionType => ConnectionType.Custom;
+
+        public override string Name => "Command Line";
+
+        public override bool SupportHost => false;
+
+        public override bool SupportCredentials => false;
+
+        public override string GetParameter(Connection connection) => connection.Cmd;
+    }
+
+    public class CommandLineConnectionConnectorDescriptor : ConnectionConnectorDescriptor
+    {
+        public override BaseConnector CreateConnector(Connection connection, OpenConnectionMode mode)
+        {
+            return new CommandLineConnector(this);
+        }
+    }
+}

@@ -1,0 +1,11 @@
+namespace Daldevel.RemoteDesktopManager.Business
+{
+    public enum ProtocolHandlerAction
+    {
+        Connect,
+        Create,
+        CreateWithMacro,
+        Edit,
+        Find
+    }
+}
