@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using Daldevel.RemoteDesktopManager.Business;
@@ -11,6 +12,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
     public static class CountryManager
     {
         private static SortableBindingList<CountryInfo> countries;
+        private static List<CountryInfo> countryList;
 
         public static SortableBindingList<CountryInfo> Countries
         {
@@ -19,13 +21,16 @@ namespace Daldevel.RemoteDesktopManager.Managers
                 if (countries == null)
                 {
                     var list = new SortableBindingList<CountryInfo>();
+                    countryList = new List<CountryInfo>();
                     foreach (var region in CultureInfo.GetCultures(CultureTypes.SpecificCultures)
                                  .Select(c => { try { return new RegionInfo(c.Name); } catch (ArgumentException) { return null; } })
                                  .Where(r => r != null && r.TwoLetterISORegionName.Length == 2 && char.IsLetter(r.TwoLetterISORegionName[0]))
                                  .GroupBy(r => r.TwoLetterISORegionName).Select(g => g.First())
                                  .OrderBy(r => r.EnglishName, StringComparer.OrdinalIgnoreCase))
                     {
-                        list.Add(new CountryInfo { Code = region.TwoLetterISORegionName, Name = region.EnglishName });
+                        var country = new CountryInfo { Code = region.TwoLetterISORegionName, Name = region.EnglishName };
+                        countryList.Add(country);
+                        list.Add(country);
                     }
                     countries = list;
                 }
@@ -34,9 +39,18 @@ namespace Daldevel.RemoteDesktopManager.Managers
             }
         }
 
+        private static List<CountryInfo> CountryList
+        {
+            get
+            {
+                _ = Countries;
+                return countryList;
+            }
+        }
+
         public static string GetCountryCode(string countryName)
         {
-            foreach (CountryInfo country in Countries)
+            foreach (CountryInfo country in CountryList)
             {
                 if (string.Equals(country.Name, countryName, StringComparison.OrdinalIgnoreCase))
                 {
@@ -49,7 +63,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
 
         public static string GetCountryName(string countryCode)
         {
-            foreach (CountryInfo country in Countries)
+            foreach (CountryInfo country in CountryList)
             {
                 if (string.Equals(country.Code, countryCode, StringComparison.OrdinalIgnoreCase))
                 {

@@ -105,8 +105,8 @@ namespace Daldevel.RemoteDesktopManager.Managers
             }
 
             bool isFolder = connection.ConnectionType == ConnectionType.Group && ancestorsOnly;
-            return GroupConnectionManager.SplitInGroupConnections(EngineCurrencyManager.DataSourceEngine, (string)connection.GroupMain, true, isFolder)
-                .Where(c => c != null).ToArray();
+            Connection[] groups = GroupConnectionManager.SplitInGroupConnections((ConnectionEngine)EngineCurrencyManager.DataSourceEngine, (string)connection.GroupMain, true, isFolder);
+            return groups.Where(c => c != null).ToArray();
         }
 
         /// <summary>

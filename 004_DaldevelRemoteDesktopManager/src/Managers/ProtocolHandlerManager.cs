@@ -17,7 +17,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
                 return string.Empty;
             }
 
-            string dataSourceID = ConnectionManager.DataSourceID.ToString();
+            string dataSourceID = connection.DataSourceID?.ToString() ?? string.Empty;
             return $"{Scheme}://{action.ToString().ToLowerInvariant()}?DataSource={Uri.EscapeDataString(dataSourceID)}&Session={Uri.EscapeDataString(connection.ID.ToString())}";
         }
     }

@@ -44,9 +44,15 @@ namespace Daldevel.RemoteDesktopManager.Business.Connectors
         /// </summary>
         public static Action<string> GetTypist(Connection connection)
         {
+            if (connection == null)
+            {
+                return null;
+            }
+
+            string id = connection.ID.ToString();
             lock (Typists)
             {
-                return connection != null && Typists.TryGetValue(connection.ID.ToString(), out var type) ? type : null;
+                return Typists.TryGetValue(id, out Action<string> type) ? type : null;
             }
         }
 
