@@ -134,7 +134,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
         /// </summary>
         public static bool WakeUp(Connection connection)
         {
-            string mac = connection.MetaInformation.MachineMacAddress;
+            string mac = connection.MetaInformation.MacAddress;
             if (string.IsNullOrWhiteSpace(mac))
             {
                 return true;

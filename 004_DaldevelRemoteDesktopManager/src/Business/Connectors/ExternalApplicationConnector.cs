@@ -70,7 +70,7 @@ namespace Daldevel.RemoteDesktopManager.Business.Connectors
             startInfo.ArgumentList.Add("-c");
             startInfo.ArgumentList.Add(command);
             string directory = connection.CommandLineWorkingDirectory;
-            if (!string.IsNullOrEmpty(directory) && Directory.Exists(directory))
+            if (!connection.Cmd.UseDefaultWorkingDirectory && !string.IsNullOrEmpty(directory) && Directory.Exists(directory))
             {
                 startInfo.WorkingDirectory = directory;
             }

@@ -12,7 +12,7 @@ namespace Daldevel.RemoteDesktopManager.Business
 
         public override bool SupportCredentials => false;
 
-        public override string GetParameter(Connection connection) => connection.Cmd;
+        public override string GetParameter(Connection connection) => connection.Cmd.CommandLine;
     }
 
     public class CommandLineConnectionConnectorDescriptor : ConnectionConnectorDescriptor
