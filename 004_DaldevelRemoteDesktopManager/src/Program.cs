@@ -162,17 +162,16 @@ namespace Daldevel.RemoteDesktopManager
             ServiceRegistry.Get<IConsoleService>().Reset();
             int? result = ConsoleManager.ProcessArguments(args);
 
+            // A handled command line (0) may still leave a request for the main window, such as
+            // the sessions to close; a failed one (-1) leaves nothing to do.
             bool consumed = true;
-            if (result == null)
+            if (result != -1 && AutoOpenManager.HasPending)
             {
-                if (AutoOpenManager.HasPending)
-                {
-                    consumed = new AutoOpenConsumer(MainForm).Consume();
-                }
-                else if (args.Length == 0)
-                {
-                    MainForm.RefreshView();
-                }
+                consumed = new AutoOpenConsumer(MainForm).Consume();
+            }
+            else if (result == null && args.Length == 0)
+            {
+                MainForm.RefreshView();
             }
 
             StartSideJobs();

@@ -12,6 +12,7 @@ namespace Daldevel.RemoteDesktopManager.Kernel
         private static IActionService Service => ServiceRegistry.Get<IActionService>();
 
         public static bool SupportEntrySecurityAnalyzer { get => Service.SupportEntrySecurityAnalyzer; }
+
         public static Connection BrowseCredentials(Connection[] connections = null)
         {
             return Service.BrowseCredentials(connections);

@@ -22,6 +22,7 @@ namespace Daldevel.RemoteDesktopManager.Kernel
         public static bool MainFormReady { get => Service.MainFormReady; set => Service.MainFormReady = value; }
         public static bool MessageShown { get => Service.MessageShown; set => Service.MessageShown = value; }
         public static ViewMode ViewMode { get => Service.ViewMode; }
+
         public static void CheckRegistration()
         {
             Service.CheckRegistration();

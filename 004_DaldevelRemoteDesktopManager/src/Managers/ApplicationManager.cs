@@ -173,10 +173,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
 		{
 			get
 			{
-				var runningOS = (int) Environment.OSVersion.Platform;
-				// Compares the raw enum values 4, 6 and 128, so the check does not depend on named
-				// members.
-				return runningOS == 4 || runningOS == 6 || runningOS == 128;
+				return OperatingSystem.IsMacOS();
 			}
 		}
 

@@ -61,7 +61,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
 
         private const int AttachParentProcess = -1;
         private static ConsoleManager.Action action;
-        private static bool attached;
+        private static bool attached = true;
         private static bool closeApp;
         private static string connectionfilename;
         private static Guid[] connectionIDs;
@@ -682,7 +682,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
                 }
 
                 var fileConnections = (Connection[])SerializationManager.LoadObjectFromString(fileContent, typeof(Connection[]));
-                if (fileConnections[0] == null)
+                if (fileConnections == null || fileConnections.Length == 0 || fileConnections[0] == null)
                 {
                     ConsoleManager.WriteLine(MsgResources.FileNotFound);
                     return -1;

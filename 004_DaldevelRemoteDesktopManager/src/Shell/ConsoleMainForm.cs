@@ -106,6 +106,11 @@ namespace Daldevel.RemoteDesktopManager.Shell
             Connection[] connections = EngineCurrencyManager.CurrentUIEngine?.ConnectionsCache ?? new Connection[0];
             var shown = connections.Where(c => c != null && Matches(c)).OrderBy(c => (string)c.Group ?? string.Empty, StringComparer.OrdinalIgnoreCase).ThenBy(c => (string)c.Name, StringComparer.OrdinalIgnoreCase).ToArray();
             output.WriteLine(string.IsNullOrEmpty(Filter) ? $"Entries ({shown.Length}):" : $"Entries matching \"{Filter}\" ({shown.Length}):");
+            if (!DataSourceReady)
+            {
+                output.WriteLine("  (the data source is not loaded)");
+            }
+
             foreach (var connection in shown)
             {
                 string path = string.IsNullOrEmpty(connection.Group) ? (string)connection.Name : connection.Group + "\\" + connection.Name;

@@ -44,12 +44,20 @@ namespace Daldevel.RemoteDesktopManager.Shell
         public ViewMode ViewMode => ViewMode.List;
 
         /// <summary>
-        /// The registration check of the main window: this program runs unregistered, which is
-        /// said once the data source is loaded.
+        /// Checks the registration and says what it found: an unregistered copy runs as a trial,
+        /// then in limited mode once the trial is over.
         /// </summary>
         public void CheckRegistration()
         {
-            Console.Error.WriteLine("This copy of the application is not registered.");
+            RegistrationManager.CheckRegistration();
+            if (RegistrationManager.IsReady)
+            {
+                return;
+            }
+
+            Console.Error.WriteLine(RegistrationManager.IsLimitedMode
+                ? "This copy of the application is not registered and its trial is over: it runs in limited mode."
+                : $"This copy of the application is not registered: {RegistrationManager.TrialRemainingDays} day(s) of trial left.");
         }
 
         public bool ConfigureGoogleAuthenticator(TwoFactorInfo twoFactorInfo, bool isReconfiguration)
