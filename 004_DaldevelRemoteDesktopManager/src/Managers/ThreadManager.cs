@@ -26,10 +26,10 @@ namespace Daldevel.RemoteDesktopManager.Managers
         public static IThreadTool Tool => tool;
 
         /// <summary>
-        /// True on the main thread, and everywhere while no tool is registered (the caller then
-        /// is the only thread there is to run on).
+        /// True on the main thread, and everywhere while no tool is registered or once the main
+        /// loop has ended (the caller then is the only thread there is to run on).
         /// </summary>
-        public static bool IsMainThread => tool == null || tool.IsMain;
+        public static bool IsMainThread => tool == null || tool.IsMain || Services.Application.HasEnded;
 
         public static void Initialize(IThreadTool threadTool)
         {

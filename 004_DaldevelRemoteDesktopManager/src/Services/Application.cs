@@ -22,6 +22,11 @@ namespace Daldevel.RemoteDesktopManager.Services
         public static bool IsShuttingDown { get; private set; }
 
         /// <summary>
+        /// True once the main loop has returned: nothing runs on the main thread any more.
+        /// </summary>
+        public static bool HasEnded => ended.IsSet;
+
+        /// <summary>
         /// Runs the main loop on the calling thread, raising Tick every second, until Shutdown.
         /// </summary>
         public static void Run(Action mainLoop, Action quit)
