@@ -156,6 +156,11 @@ namespace Daldevel.RemoteDesktopManager
                 return ExitNoDataSource;
             }
 
+            // What the main window's timer does each second: the data source's and the
+            // synchronizers' periodic work.
+            Services.Application.Tick += DataSourceManager.Tick;
+            Services.Application.Tick += SyncTypeManager.Tick;
+
             UIService.MainFormCreated = true;
             UIService.MainFormReady = true;
 
