@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Runtime.CompilerServices;
 using System.Threading;
 using Daldevel.RemoteDesktopManager.Business;
 using Daldevel.RemoteDesktopManager.Business.DataSources;
@@ -244,7 +245,16 @@ namespace Daldevel.RemoteDesktopManager
 
         private static void StartSideJobs()
         {
-            TrayNotifierManager.Initialize();
+            try
+            {
+                TrayNotifierManager.Initialize();
+            }
+            catch (Exception ex)
+            {
+                // Without a notification service (no session bus) the program runs on.
+                LogManager.LogDebug(ex, false, true);
+            }
+
             HttpBrowserLinkerManager.Start();
             if (OptionManager.Options.CheckForUpdateAtStartup)
             {
@@ -323,6 +333,9 @@ namespace Daldevel.RemoteDesktopManager
 
             try
             {
+                // The Daldevel library maps GTK's Windows library names to the Linux ones when it
+                // is loaded: it must be before GTK's first call.
+                RuntimeHelpers.RunModuleConstructor(typeof(Daldevel.Utils.StringUtils).Module.ModuleHandle);
                 return Gtk.Application.InitCheck("RemoteDesktopManager", ref args);
             }
             catch (Exception ex)

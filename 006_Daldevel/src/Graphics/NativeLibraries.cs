@@ -7,8 +7,9 @@ namespace Daldevel.Graphics
 {
     /// <summary>
     /// GtkSharp 3.1.2 imports its native libraries by Windows names such as
-    /// "libgdk_pixbuf-2.0-0.dll"; on Linux these are "libgdk_pixbuf-2.0.so.0". Set up once, before
-    /// any type of this assembly is used.
+    /// "libgdk_pixbuf-2.0-0.dll"; on Linux these are "libgdk_pixbuf-2.0.so.0" (and "libgtk-3-0.dll"
+    /// is "libgtk-3.so.0" for the programs that run GTK). Set up once, before any type of this
+    /// assembly is used.
     /// </summary>
     internal static class NativeLibraries
     {
@@ -16,7 +17,7 @@ namespace Daldevel.Graphics
         [ModuleInitializer]
         internal static void Initialize()
         {
-            foreach (var name in new[] { "gdk-sharp", "glib-sharp", "gio-sharp" })
+            foreach (var name in new[] { "gdk-sharp", "glib-sharp", "gio-sharp", "gtk-sharp" })
                 NativeLibrary.SetDllImportResolver(Assembly.Load(name), Resolve);
         }
 
