@@ -59,12 +59,34 @@ namespace Daldevel.RemoteDesktopManager.Shell
             foreach (ConnectionWatcher watcher in watchers)
             {
                 ConnectionResult result = watcher?.ConnectionResult;
-                if (result == null || (result is EmbeddedConnectionResult embedded && embedded.IsClosed))
+                if (result == null || IsClosed(result))
                 {
                     continue;
                 }
 
                 yield return result;
+            }
+        }
+
+        /// <summary>
+        /// A session is closed when its result says so, or when the program it runs in has
+        /// ended.
+        /// </summary>
+        private static bool IsClosed(ConnectionResult result)
+        {
+            if (result is EmbeddedConnectionResult embedded && embedded.IsClosed)
+            {
+                return true;
+            }
+
+            try
+            {
+                return result.Process is System.Diagnostics.Process process && process.HasExited;
+            }
+            catch (InvalidOperationException)
+            {
+                // A process object that was never started (or is gone) holds no session.
+                return true;
             }
         }
 
@@ -79,7 +101,7 @@ namespace Daldevel.RemoteDesktopManager.Shell
 
             public Connection Connection => result.Connection;
 
-            public bool Connected => !(result is EmbeddedConnectionResult embedded) || !embedded.IsClosed;
+            public bool Connected => !IsClosed(result);
 
             public bool IsRDP => result.Connection != null && result.Connection.ConnectionType == ConnectionType.RDP;
         }
