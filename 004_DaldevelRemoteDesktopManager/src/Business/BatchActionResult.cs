@@ -1,0 +1,12 @@
+namespace Daldevel.RemoteDesktopManager.Business
+{
+    /// <summary>The outcome of a batch action on one entry.</summary>
+    public class BatchActionResult
+    {
+        public string ConnectionId { get; set; }
+
+        public BatchActionResultStatus Status { get; set; }
+
+        public string Message { get; set; }
+    }
+}

@@ -1,0 +1,80 @@
+using System;
+using Daldevel.RemoteDesktopManager.Business;
+
+namespace Daldevel.RemoteDesktopManager.Business.Connectors.Results
+{
+    /// <summary>
+    /// What a connector hands back after Connect: the entry it opened (a prepared clone), the mode,
+    /// and the process when the session runs in an outside program.
+    /// </summary>
+    public class ConnectionResult
+    {
+        public ConnectionResult(ConnectionType connectionType, Connection connection, OpenConnectionMode mode, ConnectionProcess process)
+        {
+            ID = Guid.NewGuid();
+            ConnectionType = connectionType;
+            Connection = connection;
+            Mode = mode;
+            Process = process;
+            OpenedDateTime = DateTime.Now;
+
+            if (connection != null)
+            {
+                ConnectionID = connection.ID;
+                OriginalConnectionID = connection.ID;
+            }
+        }
+
+        /// <summary>Identifies this opened session in the connection log.</summary>
+        public Guid ID { get; set; }
+
+        public ConnectionType ConnectionType { get; set; }
+
+        public Connection Connection { get; set; }
+
+        public string ConnectionID { get; set; }
+
+        /// <summary>The entry the user opened, when the session runs through a substituted entry.</summary>
+        public string OriginalConnectionID { get; set; }
+
+        public OpenConnectionMode Mode { get; set; }
+
+        public ConnectionProcess Process { get; set; }
+
+        public DateTime OpenedDateTime { get; set; }
+
+        /// <summary>The session was closed (process ended or closed by the user).</summary>
+        public virtual bool IsClosed
+        {
+            get { return closed || (Process != null && Process.HasExited()); }
+        }
+
+        /// <summary>Raised once when the session is seen closed.</summary>
+        public event EventHandler Closed;
+
+        /// <summary>Runs once the connector has opened the session, before the result goes back to the caller.</summary>
+        public virtual void AfterConnect()
+        {
+        }
+
+        /// <summary>Ends the session: the outside program, when there is one, is stopped.</summary>
+        public virtual void Close()
+        {
+            if (Process != null && !Process.HasExited())
+                Process.Kill();
+
+            MarkClosed();
+        }
+
+        public void MarkClosed()
+        {
+            if (closed)
+                return;
+
+            closed = true;
+            Closed?.Invoke(this, EventArgs.Empty);
+        }
+
+        private bool closed;
+    }
+}

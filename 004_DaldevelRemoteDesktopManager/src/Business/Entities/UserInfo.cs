@@ -1,0 +1,30 @@
+using System;
+
+namespace Daldevel.RemoteDesktopManager.Business.Entities
+{
+    /// <summary>The user an engine works for.</summary>
+    public class UserInfo
+    {
+        public UserInfo()
+        {
+        }
+
+        public UserInfo(string name, bool isAdministrator)
+        {
+            ID = Guid.NewGuid();
+            Name = name;
+            IsAdministrator = isAdministrator;
+        }
+
+        public Guid ID { get; set; }
+
+        public string Name { get; set; }
+
+        public bool IsAdministrator { get; set; }
+
+        public override string ToString()
+        {
+            return Name;
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Daldevel.RemoteDesktopManager.Managers
+{
+    public enum LocalLogType
+    {
+        Information,
+        Warning,
+        Error
+    }
+}

@@ -1,0 +1,10 @@
+namespace Daldevel.RemoteDesktopManager.Utils
+{
+    /// <summary>The operating system family reported with the analytics events.</summary>
+    public enum PlatformType
+    {
+        Windows,
+        MacOS,
+        Linux
+    }
+}
