@@ -106,7 +106,7 @@ namespace Daldevel.RemoteDesktopManager.Business
         {
             lock (syncRoot)
             {
-                var sorted = list.OrderBy(c => c, Comparer<Connection>.Create(Managers.ConnectionManager.SortConnection)).ToList();
+                var sorted = list.OrderBy(c => c, Comparer<Connection>.Create(Daldevel.RemoteDesktopManager.Managers.ConnectionManager.SortConnection)).ToList();
                 list.Clear();
                 list.AddRange(sorted);
                 IsDirty = false;

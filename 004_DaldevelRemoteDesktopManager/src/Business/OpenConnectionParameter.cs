@@ -22,7 +22,8 @@ namespace Daldevel.RemoteDesktopManager.Business
         /// <summary>Ticket number given ahead (command line), used instead of prompting.</summary>
         public string TicketNumber { get; set; }
 
-        public string DaldevelGatewayID { get; set; }
+        /// <summary>The gateway to go through, when the open names one.</summary>
+        public System.Guid? DaldevelGatewayID { get; set; }
 
         /// <summary>The open happens before the data source has loaded: no status check and no log.</summary>
         public bool IsBeforeDataSourceLoad { get; set; }

@@ -40,6 +40,24 @@ namespace Daldevel.RemoteDesktopManager.Business
                 ResetBindings();
         }
 
+        public T[] ToArray()
+        {
+            return Items.ToArray();
+        }
+
+        /// <summary>Puts the items in the order the comparison gives.</summary>
+        public void Sort(System.Comparison<T> comparison)
+        {
+            var sorted = Items.ToList();
+            sorted.Sort(comparison);
+
+            Items.Clear();
+            foreach (var item in sorted)
+                Items.Add(item);
+
+            OnListChanged(new ListChangedEventArgs(ListChangedType.Reset, -1));
+        }
+
         protected override bool SupportsSortingCore => true;
 
         protected override bool IsSortedCore => isSorted;

@@ -180,7 +180,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
             }
             catch (Exception ex)
             {
-                if (ex.IsException<UserCancelConnectionException>()) { throw; }
+                if (ErrorManager.IsException<UserCancelConnectionException>(ex)) { throw; }
 
                 return true;
             }
@@ -203,7 +203,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
             }
             catch (Exception ex)
             {
-                if (ex.IsException<UserCancelConnectionException>()) { throw; }
+                if (ErrorManager.IsException<UserCancelConnectionException>(ex)) { throw; }
 
                 LogManager.LogDebug(ex);
                 return false;
@@ -878,7 +878,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
 
                     if (gatewayConnection != null)
                     {
-                        gatewayConnection = Prepare(gatewayConnection, destroyOfflineCredential: true, useOffline: false, revertSendToOutput: true, focusIfExisting: true, ignoreSecondaryAction: true, allowFunction: false, mode: CredentialResolveMode.Preset, parameter: null);
+                        gatewayConnection = Prepare(gatewayConnection, true, false, true, true, true, false, CredentialResolveMode.Preset, null);
                         gatewayConnection.VPN.Enabled = true;
                         gatewayConnection.VPN.AutoClose = connection.VPN.AutoClose;
                         gatewayConnection.VPN.CloseMode = connection.VPN.CloseMode;

@@ -527,7 +527,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
                 {
                     x.OfflineAction = OfflineAction.Insert;
                 }
-                ConnectionManager.SaveConnection(datasource, x, destination: ConnectionDataSourceDestination.None, notifyDatasource: true);
+                ConnectionManager.SaveConnection(datasource, x, destination: ConnectionDataSourceDestination.None);
             });
 
 

@@ -108,8 +108,7 @@ namespace Daldevel.RemoteDesktopManager.Services
 
         public Connection[] ChangeConnectionsIDs(Connection[] connections, out Dictionary<string, string> idMapping)
         {
-            idMapping = null;
-            return new Connection[0];
+            return ConnectionManager.ChangeConnectionsIDs(connections, out idMapping);
         }
 
         /// <summary>
@@ -143,7 +142,7 @@ namespace Daldevel.RemoteDesktopManager.Services
 
         public Connection CreateConnectionInstance(ConnectionType connectionType = ConnectionType.Default, bool useDefaultSettings = false)
         {
-            return ConnectionManager.CreateConnectionInstance(connectionType);
+            return ConnectionManager.CreateConnectionInstance(connectionType, useDefaultSettings);
         }
 
         public Connection CreateDataEntryConnection(IConnectionSource source)

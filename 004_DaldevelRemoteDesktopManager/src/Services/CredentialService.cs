@@ -47,9 +47,10 @@ namespace Daldevel.RemoteDesktopManager.Services
             canViewPassword = false;
             canUsePassword = false;
 
-            // The as cast gives null when the data source is not an RDMSConnectionDataSource. ds
-            // is then dereferenced without a check.
+            // The as cast gives null when the data source is not an RDMSConnectionDataSource,
+            // which alone brokers PAM credentials: nothing is resolved then.
             var ds = DataSourceManager.DataSource as Business.DataSources.RDMSConnectionDataSource;
+            if (ds == null) return false;
             // Checkout needs the current user id. The user id is passed through null-conditional
             // access, so a missing engine or user sends null.
             var entryNextAction = PAMManager.HandleCheckoutProcess(connection.PamCredentialID.ToGuid(), ds.GetPamNextAction,
