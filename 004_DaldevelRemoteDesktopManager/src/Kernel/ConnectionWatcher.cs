@@ -58,8 +58,10 @@ namespace Daldevel.RemoteDesktopManager.Kernel
 
             timer?.Dispose();
             timer = null;
+            OpenedConnectionManager.RemoveOpenedConnection(this);
 
-            try
+            // The end is processed on the main thread: its events may ask the user.
+            ThreadManager.Invoke(() =>
             {
                 ConnectionResult.MarkClosed();
                 ConnectionTypeManager.AfterClose(ConnectionResult);
@@ -69,15 +71,7 @@ namespace Daldevel.RemoteDesktopManager.Kernel
 
                 if (Vpn != null)
                     VPNManager.CloseVPN(Vpn);
-            }
-            catch (Exception ex)
-            {
-                LogManager.LogSilentError(ex);
-            }
-            finally
-            {
-                OpenedConnectionManager.RemoveOpenedConnection(this);
-            }
+            });
         }
 
         public void Dispose()

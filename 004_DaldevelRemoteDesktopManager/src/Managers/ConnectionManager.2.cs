@@ -702,7 +702,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
                 return connectionList;
             }
 
-            if (!DataSource.Filters.HasFilters)
+            if (!dataSource.Filters.HasFilters)
             {
                 return connectionList;
             }

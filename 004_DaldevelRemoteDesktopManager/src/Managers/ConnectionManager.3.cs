@@ -23,10 +23,10 @@ namespace Daldevel.RemoteDesktopManager.Managers
     {
         private static void BeforeSaveConnection(BaseConnectionDataSource connectionDataSource, Connection connection)
         {
-            if (connection == null)
+            if (connection == null || connectionDataSource == null)
                 return;
 
-            switch (DataSource.ClearTextPasswordMode)
+            switch (connectionDataSource.ClearTextPasswordMode)
             {
                 case ClearTextPasswordMode.None:
                     connection.ClearTextPassword = string.Empty;

@@ -188,7 +188,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
             }
             catch (Exception ex)
             {
-                if (!DataSource.HandleLoadError(ex))
+                if (!dataSource.HandleLoadError(ex))
                 {
                     LogManager.HandleException(ex);
                     return false;
@@ -673,7 +673,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
 
             try
             {
-                System.Diagnostics.Process.Start(customDownloadPath);
+                System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(customDownloadPath) { UseShellExecute = true });
             }
             catch
             {
@@ -824,7 +824,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
 
             // The client type checks run before the version checks, so a refused client is
             // rejected without a version prompt.
-            if (ApplicationManager.IsRemoteDesktopManager && !DataSourceSettings.AllowAccessLinuxRDM)
+            if (ApplicationManager.IsRemoteDesktopManager && !dataSourceSettings.AllowAccessLinuxRDM)
             {
                 UIService.ShowWarningMessage(MsgResources.ConnectionRefusedTheDataSourceRefusesConnectionsFromTheLinuxRDMClient);
                 return false;
@@ -838,12 +838,12 @@ namespace Daldevel.RemoteDesktopManager.Managers
 
             if (!PowerShellManager.IsPowerShell)// Powershell can have older version without any issue. User can connect RDM REST API wth PWSH module to an old DS
             {
-                if (DataSourceSettings.CheckMinimalVersionLinux && !ValidateMinimalVersion(engine))
+                if (dataSourceSettings.CheckMinimalVersionLinux && !ValidateMinimalVersion(engine))
                 {
                     return false;
                 }
 
-                if (DataSourceSettings.CheckMaximalVersionLinux && !ValidateMaximalVersion(engine))
+                if (dataSourceSettings.CheckMaximalVersionLinux && !ValidateMaximalVersion(engine))
                 {
                     return false;
                 }

@@ -266,13 +266,13 @@ namespace Daldevel.RemoteDesktopManager.Managers
                                 {
                                     if (xmlConnectionDataSource.PromptForMasterKeyPassword && string.IsNullOrWhiteSpace(xmlConnectionDataSource.MasterKeyPassword))
                                     {
-                                        DataSource.HasPromptedForMasterKey = ActionService.ChangeMasterKey();
+                                        xmlConnectionDataSource.HasPromptedForMasterKey = ActionService.ChangeMasterKey();
                                     }
                                 }
                                 else
                                 {
                                     xmlConnectionDataSource.MasterKeyPassword = xmlConnectionDataSource.MasterKey.FromSecureString();
-                                    DataSource.HasPromptedForMasterKey = true;
+                                    xmlConnectionDataSource.HasPromptedForMasterKey = true;
                                 }
 
                                 // Need this to save the password in the data source for further connection.
@@ -442,7 +442,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
             BusinessManager.ProfilerService.LogDebug($"> {UIResources.lblOfflineMode} : {OfflineManager.OfflineMode}", ProfilerLevel.RDCPreload);
             BusinessManager.ProfilerService.LogDebug($"> {UIResources.lblGroupPolicySettings} : {PolicyManager.Policy.OfflineMode}", ProfilerLevel.RDCPreload);
             BusinessManager.ProfilerService.LogDebug($"> {UIResources.lblDataSourceSettings} : {engine.DataSourceSettings?.OfflineMode.ToString() ?? string.Empty}", ProfilerLevel.RDCPreload);
-            BusinessManager.ProfilerService.LogDebug($"> {UIResources.lblUserSettings} : {SecurityManager.CustomSecurity.OfflineMode}", ProfilerLevel.RDCPreload);
+            BusinessManager.ProfilerService.LogDebug($"> {UIResources.lblUserSettings} : {SecurityManager.CustomSecurity?.OfflineMode}", ProfilerLevel.RDCPreload);
 
             var runningMode = dataSource.OfflineMode == OfflineMode.PreLoadSession || dataSource.OfflineMode == OfflineMode.CachedSession
                 ? LocalizationManager.GetEnumText(dataSource.SessionCachingType)

@@ -386,12 +386,12 @@ namespace Daldevel.RemoteDesktopManager.Managers
                         LogManager.LogConnectionOpened(connectionInfo);
                     }
 
-                    // Only results that have a process, or custom results, are watched. When the
-                    // VPN should close with the session, or uses a named pipe, the watcher gets no
-                    // VPN to close.
+                    // Only results that have a process, or custom results, are watched. Only a VPN
+                    // that should close with the session (and is not a named pipe) is handed to
+                    // the watcher to close.
                     if (connectionResult.Process != null || connectionResult is CustomConnectionResult)
                     {
-                        if (connection.VPN.CloseMode == VPNCloseMode.DisconnectWhenSessionCloses || connection.VPN.Application == VPNApplication.WindowsNamedPipe)
+                        if (connection.VPN.CloseMode != VPNCloseMode.DisconnectWhenSessionCloses || connection.VPN.Application == VPNApplication.WindowsNamedPipe)
                         {
                             vpn = null;
                         }

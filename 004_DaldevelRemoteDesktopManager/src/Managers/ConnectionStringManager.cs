@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Data.Common;
 using System.Linq;
 using Daldevel.RemoteDesktopManager.Business;
 
@@ -95,7 +94,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
             if (paramNames == null || paramNames.Length == 0)
                 return connectionString;
 
-            var builder = new DbConnectionStringBuilder(providerType == ConnectionStringDataProviderType.Odbc);
+            var builder = new System.Data.Common.DbConnectionStringBuilder(providerType == ConnectionStringDataProviderType.Odbc);
             try
             {
                 builder.ConnectionString = connectionString ?? string.Empty;

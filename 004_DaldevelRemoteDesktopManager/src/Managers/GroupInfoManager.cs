@@ -5,8 +5,10 @@ using Daldevel.RemoteDesktopManager.Business.Entities;
 namespace Daldevel.RemoteDesktopManager.Managers
 {
     /// <summary>
-    /// The security groups of the selected data source and the user's membership, kept until the
-    /// cache is reset. The data sources here define no security groups.
+    /// The security groups of the selected data source and the groups the user is in, kept until
+    /// the cache is reset. The data sources here keep no users and no security groups of their
+    /// own: the lists are empty, and only entries without a security group are seen by a user who
+    /// is not administrator.
     /// </summary>
     public static class GroupInfoManager
     {
@@ -14,37 +16,28 @@ namespace Daldevel.RemoteDesktopManager.Managers
         {
             lock (syncRoot)
             {
-                // The data sources here keep no users and no security groups of their own.
-                if (groupInfos == null)
-                    groupInfos = new GroupInfoEntity[0];
-
-                return groupInfos;
+                return groupInfos ?? (groupInfos = new GroupInfoEntity[0]);
             }
         }
 
-        /// <summary>The groups the user belongs to; includeInherited adds the groups above them.</summary>
+        /// <summary>The groups the user belongs to (includeInherited: with the groups they are part of).</summary>
         public static Guid[] GetUserGroupInfos(Guid userInfoID, bool includeInherited)
         {
             lock (syncRoot)
             {
                 var key = (userInfoID, includeInherited);
-                if (userGroups.TryGetValue(key, out var cached))
-                    return cached;
-
-                var result = new List<Guid>();
-                foreach (var group in GetAllGroupInfos())
+                if (!userGroups.TryGetValue(key, out var groups))
                 {
-                    Guid[] userIds = group.UserIds ?? new Guid[0];
-                    if (Array.IndexOf(userIds, userInfoID) >= 0)
-                        AddWithParents(group, result, includeInherited);
+                    // No group of the data source lists its members here.
+                    groups = new Guid[0];
+                    userGroups[key] = groups;
                 }
 
-                userGroups[key] = result.ToArray();
-                return userGroups[key];
+                return groups;
             }
         }
 
-        /// <summary>The groups of the user known to the offline copy (the last user loaded).</summary>
+        /// <summary>The groups of the user the offline copy was made for (the user loaded last).</summary>
         public static Guid[] GetOfflineUserGroupInfos()
         {
             var userId = SecurityManager.UserInfoID;
@@ -57,27 +50,6 @@ namespace Daldevel.RemoteDesktopManager.Managers
             {
                 groupInfos = null;
                 userGroups.Clear();
-            }
-        }
-
-        private static void AddWithParents(GroupInfoEntity group, List<Guid> result, bool includeInherited)
-        {
-            Guid id = group.ID;
-            if (result.Contains(id))
-                return;
-
-            result.Add(id);
-            if (!includeInherited)
-                return;
-
-            Guid parentId = group.ParentID;
-            if (parentId == Guid.Empty)
-                return;
-
-            foreach (var parent in GetAllGroupInfos())
-            {
-                if (parent.ID == parentId)
-                    AddWithParents(parent, result, true);
             }
         }
 

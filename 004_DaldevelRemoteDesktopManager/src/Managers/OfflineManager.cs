@@ -211,7 +211,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
             }
         }
 
-        /// <summary>Writes the edits made offline back to the data source, then forgets them.</summary>
+        /// <summary>Writes the entries saved offline back to the data source (oldest first), then forgets them.</summary>
         public static void SyncOfflineChanges(List<OfflineChange> changes)
         {
             if (changes == null || changes.Count == 0)
@@ -220,10 +220,16 @@ namespace Daldevel.RemoteDesktopManager.Managers
             IsSyncingChanges = true;
             try
             {
-                foreach (var change in changes)
+                foreach (var change in changes.Where(c => c != null && !string.IsNullOrEmpty(c.Data)).OrderBy(c => c.Date))
                 {
-                    if (change?.Connection != null)
-                        ConnectionManager.SaveConnection(ConnectionManager.DataSource, change.Connection);
+                    var connection = SerializationManager.LoadObjectFromString(change.Data, typeof(Connection)) as Connection;
+                    if (connection == null)
+                        continue;
+
+                    if (change.Action == OfflineAction.Insert)
+                        connection.CreatedBy = null;
+
+                    ConnectionManager.SaveConnection(ConnectionManager.DataSource, connection);
                 }
 
                 offlineEdits.Remove(ConnectionManager.DataSource.ID);
