@@ -3,6 +3,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using Daldevel.RemoteDesktopManager.Business;
 using Daldevel.RemoteDesktopManager.Business.DataSources;
+using Daldevel.Utils;
 
 namespace Daldevel.RemoteDesktopManager.Managers
 {
@@ -52,10 +53,11 @@ namespace Daldevel.RemoteDesktopManager.Managers
 
         /// <summary>
         /// The private-vault entries whose name matches the search string ('*' and '?' as
-        /// wildcards, case ignored), of the type asked for (any type for
-        /// MetaPrivateVaultConnection) and, for credentials, of the credential kind asked for.
+        /// wildcards, case ignored), of the type asked for (any entry for
+        /// MetaPrivateVaultConnection and PrivateVault) and, for credentials, of the credential
+        /// kind asked for when one is.
         /// </summary>
-        public static PrivateSearchStringResult FindConnectionIDByName(string searchString, ConnectionType connectionType, CredentialResolverConnectionType credentialType)
+        public static PrivateSearchStringResult FindConnectionIDByName(string searchString, ConnectionType connectionType, CredentialResolverConnectionType? credentialType = null)
         {
             if (string.IsNullOrEmpty(searchString))
                 return null;
@@ -64,14 +66,14 @@ namespace Daldevel.RemoteDesktopManager.Managers
 
             var matches = Connections.Where(c => c != null && pattern.IsMatch((string)c.Name ?? string.Empty)).Where(c =>
             {
-                if (connectionType == ConnectionType.MetaPrivateVaultConnection)
+                if (connectionType == ConnectionType.MetaPrivateVaultConnection || connectionType == ConnectionType.PrivateVault)
                     return c.ConnectionType != ConnectionType.Group;
 
                 if (c.ConnectionType != connectionType)
                     return false;
 
-                if (connectionType == ConnectionType.Credential && c.Credentials != null && credentialType != CredentialResolverConnectionType.Personal)
-                    return c.Credentials.CredentialType == credentialType;
+                if (connectionType == ConnectionType.Credential && c.Credentials != null && credentialType.HasValue && credentialType != CredentialResolverConnectionType.Personal)
+                    return c.Credentials.CredentialType == credentialType.Value;
 
                 return true;
             }).GroupBy(c => c.ID).Select(g => g.First()).ToArray();

@@ -1,8 +1,7 @@
-using System.Linq;
 using Daldevel.RemoteDesktopManager.Business;
 using Daldevel.RemoteDesktopManager.Kernel;
 
-namespace Daldevel.RemoteDesktopManager.Managers
+namespace Daldevel.Utils
 {
     /// <summary>The private-vault entries a search string matched.</summary>
     public class PrivateSearchStringResult
