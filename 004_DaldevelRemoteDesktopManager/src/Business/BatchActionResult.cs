@@ -3,7 +3,7 @@ namespace Daldevel.RemoteDesktopManager.Business
     /// <summary>The outcome of a batch action on one entry.</summary>
     public class BatchActionResult
     {
-        public string ConnectionId { get; set; }
+        public System.Guid ConnectionId { get; set; }
 
         public BatchActionResultStatus Status { get; set; }
 

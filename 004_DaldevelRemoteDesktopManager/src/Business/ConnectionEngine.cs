@@ -214,7 +214,7 @@ namespace Daldevel.RemoteDesktopManager.Business
         public Connection[] GetSecureConnectionGroups()
         {
             return InternalConnectionList.ToArray()
-                .Where(c => c != null && c.ConnectionType == ConnectionType.Group && (c.SecurityGroupInherited || !string.IsNullOrEmpty(c.SecurityGroup)))
+                .Where(c => c != null && c.ConnectionType == ConnectionType.Group && (c.SecurityGroupInherited || c.SecurityGroup != Guid.Empty))
                 .ToArray();
         }
 

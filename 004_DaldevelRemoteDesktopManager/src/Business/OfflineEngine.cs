@@ -1,4 +1,5 @@
 using System.IO;
+using Daldevel.RemoteDesktopManager.Business.Entities;
 using Daldevel.RemoteDesktopManager.Managers;
 
 namespace Daldevel.RemoteDesktopManager.Business
@@ -12,6 +13,9 @@ namespace Daldevel.RemoteDesktopManager.Business
         }
 
         public string OfflineUserName { get; set; }
+
+        /// <summary>The user the offline copy is for: the engine's user (no other is kept here).</summary>
+        public UserInfo User => engine.User;
 
         /// <summary>An offline copy of the data source's entries exists on this machine.</summary>
         public bool HasSessions

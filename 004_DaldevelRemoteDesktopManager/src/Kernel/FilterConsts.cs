@@ -1,10 +1,10 @@
 namespace Daldevel.RemoteDesktopManager.Kernel
 {
-    /// <summary>File-type filters for the open and save panels ("description|pattern").</summary>
+    /// <summary>File filters for the open and save panels: a pattern, or the extensions a document type accepts ("*" for any).</summary>
     public static class FilterConsts
     {
-        public const string ALL_FILES_FILTER = "All files (*.*)|*.*";
+        public static readonly string[] ALL_FILES_FILTER = { "*" };
 
-        public const string CFG_FILTER = "Configuration files (*.cfg)|*.cfg";
+        public const string CFG_FILTER = "*.cfg";
     }
 }

@@ -269,7 +269,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
             // None.
             try
             {
-                if (connectionResult.Process != null && !connectionResult.Process.HasExited() && connectionResult.Process.Id != SystemManager.Process.Id)
+                if (connectionResult.Process != null && !connectionResult.Process.HasExited && connectionResult.Process.Id != SystemManager.Process.Id)
                 {
                     return ConnectionTypeManager.SupportLogCloseExternal(connection.ConnectionType, connection.ConnectionSubType);
                 }

@@ -704,7 +704,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
 
             // Cached entries whose DataSourceID differs from the current source are stamped with
             // the current source's ID.
-            engine.ConnectionsCache.Where(c => c != null && c.DataSourceID != ConnectionManager.DataSource.ID).ForEach(c => c.DataSourceID = ConnectionManager.DataSource.ID);
+            engine.ConnectionsCache.Where(c => c != null && c.DataSourceID != ConnectionManager.DataSourceID).ForEach(c => c.DataSourceID = ConnectionManager.DataSourceID);
         }
 
         public static void RefreshDataSourceSettings(ConnectionEngine engine = null)

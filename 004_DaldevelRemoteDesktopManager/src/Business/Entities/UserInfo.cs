@@ -22,6 +22,9 @@ namespace Daldevel.RemoteDesktopManager.Business.Entities
 
         public bool IsAdministrator { get; set; }
 
+        /// <summary>What the data source keeps of the user's security (none for the data sources here).</summary>
+        public UserSecurity UserSecurity { get; set; }
+
         public override string ToString()
         {
             return Name;

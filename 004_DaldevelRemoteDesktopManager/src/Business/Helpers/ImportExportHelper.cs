@@ -1,5 +1,4 @@
 using System;
-using System.Security;
 using System.Text;
 using Daldevel.Cryptography;
 using Daldevel.RemoteDesktopManager.Kernel;
@@ -22,12 +21,12 @@ namespace Daldevel.RemoteDesktopManager.Business.Helpers
         /// master key text; version 1 used the master key as Base64 key bytes or else as a password.
         /// Throws when no way opens it.
         /// </summary>
-        public static UnprotectResult Unprotect(string content, SecureString masterKey)
+        public static UnprotectResult Unprotect(string content, string masterKey)
         {
             if (string.IsNullOrEmpty(content))
                 return new UnprotectResult { Result = SaveResult.Success, Data = content };
 
-            var masterKeyString = StringUtils.FromSecureString(masterKey) ?? string.Empty;
+            var masterKeyString = masterKey ?? string.Empty;
             Exception last = null;
 
             foreach (var attempt in new Func<string>[]

@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using Daldevel.RemoteDesktopManager.Business;
 
 namespace Daldevel.RemoteDesktopManager.Business.Connectors.Results
@@ -9,7 +10,7 @@ namespace Daldevel.RemoteDesktopManager.Business.Connectors.Results
     /// </summary>
     public class ConnectionResult
     {
-        public ConnectionResult(ConnectionType connectionType, Connection connection, OpenConnectionMode mode, ConnectionProcess process)
+        public ConnectionResult(ConnectionType connectionType, Connection connection, OpenConnectionMode mode, Process process)
         {
             ID = Guid.NewGuid();
             ConnectionType = connectionType;
@@ -19,10 +20,7 @@ namespace Daldevel.RemoteDesktopManager.Business.Connectors.Results
             OpenedDateTime = DateTime.Now;
 
             if (connection != null)
-            {
                 ConnectionID = connection.ID;
-                OriginalConnectionID = connection.ID;
-            }
         }
 
         /// <summary>Identifies this opened session in the connection log.</summary>
@@ -32,21 +30,21 @@ namespace Daldevel.RemoteDesktopManager.Business.Connectors.Results
 
         public Connection Connection { get; set; }
 
-        public string ConnectionID { get; set; }
+        public Guid ConnectionID { get; set; }
 
-        /// <summary>The entry the user opened, when the session runs through a substituted entry.</summary>
+        /// <summary>The entry the user opened, when the session runs through a substituted entry (none otherwise).</summary>
         public string OriginalConnectionID { get; set; }
 
         public OpenConnectionMode Mode { get; set; }
 
-        public ConnectionProcess Process { get; set; }
+        public Process Process { get; set; }
 
         public DateTime OpenedDateTime { get; set; }
 
         /// <summary>The session was closed (process ended or closed by the user).</summary>
         public virtual bool IsClosed
         {
-            get { return closed || (Process != null && Process.HasExited()); }
+            get { return closed || HasProcessExited(); }
         }
 
         /// <summary>Raised once when the session is seen closed.</summary>
@@ -60,8 +58,17 @@ namespace Daldevel.RemoteDesktopManager.Business.Connectors.Results
         /// <summary>Ends the session: the outside program, when there is one, is stopped.</summary>
         public virtual void Close()
         {
-            if (Process != null && !Process.HasExited())
-                Process.Kill();
+            if (Process != null && !HasProcessExited())
+            {
+                try
+                {
+                    Process.Kill(true);
+                }
+                catch (InvalidOperationException)
+                {
+                    // It ended meanwhile.
+                }
+            }
 
             MarkClosed();
         }
@@ -73,6 +80,22 @@ namespace Daldevel.RemoteDesktopManager.Business.Connectors.Results
 
             closed = true;
             Closed?.Invoke(this, EventArgs.Empty);
+        }
+
+        /// <summary>The outside program has ended (a process object that no longer holds a process counts as ended).</summary>
+        private bool HasProcessExited()
+        {
+            if (Process == null)
+                return false;
+
+            try
+            {
+                return Process.HasExited;
+            }
+            catch (InvalidOperationException)
+            {
+                return true;
+            }
         }
 
         private bool closed;
