@@ -50,9 +50,11 @@ namespace Daldevel.RemoteDesktopManager.Business.Connectors.Results
         /// <summary>Raised once when the session is seen closed.</summary>
         public event EventHandler Closed;
 
-        /// <summary>Runs once the connector has opened the session, before the result goes back to the caller.</summary>
+        /// <summary>Runs once the session is open, before the result goes back to the caller: the entry's type is told that its session is up.</summary>
         public virtual void AfterConnect()
         {
+            if (Connection != null)
+                Managers.ConnectionTypeManager.AfterConnect(Connection);
         }
 
         /// <summary>Ends the session: the outside program, when there is one, is stopped.</summary>
