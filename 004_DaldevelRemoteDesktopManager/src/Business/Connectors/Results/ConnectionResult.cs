@@ -54,7 +54,7 @@ namespace Daldevel.RemoteDesktopManager.Business.Connectors.Results
         public virtual void AfterConnect()
         {
             if (Connection != null)
-                Managers.ConnectionTypeManager.AfterConnect(Connection);
+                Daldevel.RemoteDesktopManager.Managers.ConnectionTypeManager.AfterConnect(Connection);
         }
 
         /// <summary>Ends the session: the outside program, when there is one, is stopped.</summary>
