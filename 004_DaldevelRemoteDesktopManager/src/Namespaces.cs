@@ -152,3 +152,27 @@ namespace Daldevel.RemoteDesktopManager.RDMOProxy
     {
     }
 }
+
+// Imported by the business files, holding no type of their own here.
+namespace Core.DataSources { }
+namespace Core.Resources { }
+namespace Core.Windows { }
+namespace Daldevel.RemoteDesktopManager.Business.Connectors.Results.Rdp { }
+namespace Daldevel.RemoteDesktopManager.Business.DataSources.Managers { }
+namespace Daldevel.RemoteDesktopManager.Business.DataSources.Sql { }
+namespace Daldevel.RemoteDesktopManager.Business.Settings { }
+namespace Daldevel.RemoteDesktopManager.Business.Structures { }
+namespace Daldevel.RemoteDesktopManager.CredentialManagement { }
+namespace Daldevel.RemoteDesktopManager.Data { }
+namespace Daldevel.RemoteDesktopManager.DelayLoad { }
+namespace Daldevel.RemoteDesktopManager.Drawing { }
+namespace Daldevel.RemoteDesktopManager.Enums { }
+namespace Daldevel.RemoteDesktopManager.Extensions { }
+namespace Daldevel.RemoteDesktopManager.Helpers { }
+namespace Daldevel.RemoteDesktopManager.Managers.Notifiers { }
+namespace Daldevel.RemoteDesktopManager.Models { }
+namespace Daldevel.RemoteDesktopManager.Presentation { }
+namespace Daldevel.RemoteDesktopManager.Remote.RemoteProtocol { }
+namespace Daldevel.RemoteDesktopManager.Storage.DataAccessLayer { }
+namespace Daldevel.RemoteDesktopManager.Themes { }
+namespace Daldevel.RemoteDesktopManager.Utilities { }

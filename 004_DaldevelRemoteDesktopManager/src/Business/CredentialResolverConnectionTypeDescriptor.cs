@@ -45,14 +45,21 @@ namespace Daldevel.RemoteDesktopManager.Business
             return CsvColumns;
         }
 
-        public virtual string[] GetCsvValues(Connection connection)
+        /// <summary>The CSV rows a credential entry gives: one, its own user, domain and password.</summary>
+        public virtual int GetCsvRowCount(Connection connection)
+        {
+            return connection == null ? 0 : 1;
+        }
+
+        /// <summary>The values of one CSV row; the password stays empty unless it may be shown.</summary>
+        public virtual string[] GetCsvValues(Connection connection, bool passwordVisible, int rowIndex)
         {
             if (connection == null)
             {
                 return null;
             }
 
-            return new string[] { connection.Credentials.UserName, connection.Credentials.Domain, connection.Credentials.Password };
+            return new string[] { connection.Credentials.UserName, connection.Credentials.Domain, passwordVisible ? connection.Credentials.Password : string.Empty };
         }
     }
 }

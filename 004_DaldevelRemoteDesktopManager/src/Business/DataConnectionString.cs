@@ -6,6 +6,15 @@ namespace Daldevel.RemoteDesktopManager.Business
     [Serializable]
     public class DataConnectionString
     {
+        public DataConnectionString()
+        {
+        }
+
+        public DataConnectionString(string connectionString)
+        {
+            ConnectionString = connectionString;
+        }
+
         public string ConnectionString { get; set; }
 
         public ConnectionStringDataSourceType DataSourceType { get; set; }

@@ -37,9 +37,9 @@ namespace Daldevel.RemoteDesktopManager.Business
 
         public bool DisableRdmAgentAndJump { get; set; }
 
-        public bool AutoLockOnClose { get; set; }
+        public DefaultBoolean AutoLockOnClose { get; set; }
 
-        public bool AutoLockGoOfflineIfAvailable { get; set; }
+        public DefaultBoolean AutoLockGoOfflineIfAvailable { get; set; }
 
         public bool EnableSynchronizationByNonAdministrators { get; set; }
 

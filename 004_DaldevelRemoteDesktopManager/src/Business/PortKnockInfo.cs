@@ -1,14 +1,14 @@
 namespace Daldevel.RemoteDesktopManager.Business
 {
     /// <summary>
-    /// A port-knock sequence: the ports, comma separated (each may end in ":udp" or ":tcp"),
-    /// knocked on Host one after the other, Interval milliseconds apart.
+    /// A port-knock sequence: the ports knocked on Host one after the other over Protocol
+    /// ("udp" or "tcp"), Interval milliseconds apart.
     /// </summary>
     public class PortKnockInfo
     {
         public string Host { get; set; }
 
-        public string Knocks { get; set; }
+        public int[] Knocks { get; set; }
 
         public int VerboseLevel { get; set; }
 

@@ -73,7 +73,7 @@ namespace Daldevel.RemoteDesktopManager.Kernel
         void ShowWaitProgress(string message);
         void ShowWaitProgress(string message, int delay);
         void ShowWaitProgress(string message, WaitProgressMode progressMode);
-        void ShowWaitProgress(string message, Action action);
+        void ShowWaitProgress(string message, Action action, Action onFinished = null);
         void ShowWaitProgress(string message, int maximum, Action<IWaitProgressWindow> action);
         void ShowWarningMessage(string message);
         void ShowWarningMessage(string message, bool inMainThread);

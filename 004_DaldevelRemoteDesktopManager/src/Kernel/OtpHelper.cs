@@ -152,7 +152,9 @@ namespace Daldevel.RemoteDesktopManager.Kernel
                 Key = key,
                 TimeStep = connection.Credentials.OTPTimeStep,
                 CodeSize = connection.Credentials.OTPCodeSize,
-                HashAlgorithm = connection.Credentials.OTPHashAlgorithm
+                HashAlgorithm = connection.Credentials.OTPHashAlgorithm,
+                QRCodeAccountName = connection.Credentials.OTPQRCodeAccountName,
+                QRCodeApplicationName = connection.Credentials.OTPQRCodeApplicationName
             };
         }
 

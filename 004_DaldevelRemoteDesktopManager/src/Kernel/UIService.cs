@@ -273,9 +273,9 @@ namespace Daldevel.RemoteDesktopManager.Kernel
             Service.ShowWaitProgress(message, progressMode);
         }
 
-        public static void ShowWaitProgress(string message, Action action)
+        public static void ShowWaitProgress(string message, Action action, Action onFinished = null)
         {
-            Service.ShowWaitProgress(message, action);
+            Service.ShowWaitProgress(message, action, onFinished);
         }
 
         public static void ShowWaitProgress(string message, int maximum, Action<IWaitProgressWindow> action)

@@ -24,7 +24,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
         public static string CustomField3 { get; set; }
         public static string CustomField4 { get; set; }
         public static string CustomField5 { get; set; }
-        public static string DataSourceID { get; set; }
+        public static Guid? DataSourceID { get; set; }
         public static string Department { get; set; }
         public static string Domain { get; set; }
         public static string Filter { get; set; }
@@ -46,7 +46,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
         /// </summary>
         public static bool HasPending =>
             Action.HasValue || Close || Connection != null || (ConnectionIDs != null && ConnectionIDs.Length > 0) ||
-            !string.IsNullOrEmpty(Filter) || !string.IsNullOrEmpty(DataSourceID) || !string.IsNullOrEmpty(Repository) ||
+            !string.IsNullOrEmpty(Filter) || DataSourceID.HasValue || !string.IsNullOrEmpty(Repository) ||
             !string.IsNullOrEmpty(Department) || !string.IsNullOrEmpty(TemplateID) || !string.IsNullOrEmpty(HostName);
 
         /// <summary>

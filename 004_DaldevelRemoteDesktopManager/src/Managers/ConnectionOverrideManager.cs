@@ -41,8 +41,10 @@ namespace Daldevel.RemoteDesktopManager.Managers
         /// </summary>
         public static void ApplyOverride(Connection connection, OverrideMode mode, bool applyOverrideCredentials = true, bool groupEditor = false)
         {
-            if (connection == null || mode == OverrideMode.JumpOnly)
+            if (connection == null || mode == OverrideMode.JumpOnly || connection.AppliedOverrideMode == mode)
                 return;
+
+            connection.AppliedOverrideMode = mode;
 
             foreach (var item in userOverrides.Concat(localOverrides))
             {

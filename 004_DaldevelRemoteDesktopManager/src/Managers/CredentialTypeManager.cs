@@ -15,10 +15,10 @@ namespace Daldevel.RemoteDesktopManager.Managers
     public static class CredentialTypeManager
     {
         /// <summary>The credential ID that asks for a search of the user's vault by name.</summary>
-        private const string UserVaultSearchCredentialID = "245A4245-48E7-4DF5-9C4C-11861D8E1F81";
+        private const string UserVaultSearchCredentialID = ConnectionID.Personal;
 
         /// <summary>The credential ID that asks for another entry's credentials, found by name.</summary>
-        private const string LinkedEntryCredentialID = "88E4BE76-4C5B-4694-AA9C-D53B7E0FE0DC";
+        private const string LinkedEntryCredentialID = ConnectionID.Private;
 
         static CredentialTypeManager()
         {

@@ -12,22 +12,16 @@ namespace Daldevel.RemoteDesktopManager.Managers
         /// </summary>
         public static void Knock(PortKnockInfo info)
         {
-            if (info == null || string.IsNullOrEmpty(info.Host) || string.IsNullOrEmpty(info.Knocks))
+            if (info == null || string.IsNullOrEmpty(info.Host) || info.Knocks == null || info.Knocks.Length == 0)
             {
                 return;
             }
 
-            string[] knocks = info.Knocks.Split(new[] { ',', ';', ' ' }, StringSplitOptions.RemoveEmptyEntries);
+            int[] knocks = info.Knocks;
+            bool udp = string.Equals(info.Protocol, "udp", StringComparison.OrdinalIgnoreCase);
             for (int i = 0; i < knocks.Length; i++)
             {
-                string[] parts = knocks[i].Split(':');
-                if (!int.TryParse(parts[0], out int port))
-                {
-                    continue;
-                }
-
-                string protocol = parts.Length > 1 ? parts[1] : info.Protocol;
-                bool udp = string.Equals(protocol, "udp", StringComparison.OrdinalIgnoreCase);
+                int port = knocks[i];
                 try
                 {
                     if (udp)

@@ -76,7 +76,7 @@ namespace Daldevel.RemoteDesktopManager.Shell
 
         private bool SwitchDataSource()
         {
-            string dataSourceID = AutoOpenManager.DataSourceID;
+            string dataSourceID = AutoOpenManager.DataSourceID?.ToString();
             if (string.IsNullOrEmpty(dataSourceID))
             {
                 return true;

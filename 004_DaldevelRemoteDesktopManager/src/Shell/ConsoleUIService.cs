@@ -145,11 +145,7 @@ namespace Daldevel.RemoteDesktopManager.Shell
 
         public IBeforeConnectionPromptResult PromptBeforeConnectionMessageWithVariable(ConnectionEvents events, EventMessagePromptMode promptMode)
         {
-            string message = promptMode == EventMessagePromptMode.Late ? events.BeforeConnectionPromptMessageLate : events.BeforeConnectionPromptMessage;
-            if (string.IsNullOrEmpty(message))
-            {
-                message = events.BeforeConnectionPromptMessage;
-            }
+            string message = events.BeforeConnectionPromptMessage;
 
             if (!string.IsNullOrEmpty(message))
             {
@@ -539,7 +535,7 @@ namespace Daldevel.RemoteDesktopManager.Shell
             ShowWaitProgress(message);
         }
 
-        public void ShowWaitProgress(string message, Action action)
+        public void ShowWaitProgress(string message, Action action, Action onFinished = null)
         {
             ShowWaitProgress(message);
             try
@@ -550,6 +546,7 @@ namespace Daldevel.RemoteDesktopManager.Shell
             {
                 HideWaitProgress();
             }
+            onFinished?.Invoke();
         }
 
         public void ShowWaitProgress(string message, int maximum, Action<IWaitProgressWindow> action)

@@ -7,6 +7,14 @@ namespace Daldevel.Utils
         /// <summary>
         /// A read-only secure string holding the value; null stays null.
         /// </summary>
+        public static SecureString ToSecretString(this string value)
+        {
+            return FromString(value);
+        }
+
+        /// <summary>
+        /// A read-only secure string holding the value; null stays null.
+        /// </summary>
         public static SecureString FromString(string value)
         {
             if (value == null)

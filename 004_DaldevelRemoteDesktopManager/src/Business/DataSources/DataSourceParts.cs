@@ -120,14 +120,14 @@ namespace Daldevel.RemoteDesktopManager.Business.DataSources
             return IsSupported ? Store.GetAttachments(connectionId) : new AttachmentItem[0];
         }
 
-        public AttachmentItem[] GetPrivateAttachments(Connection connection, string privateSubType)
+        public List<AttachmentItem> GetPrivateAttachments(Connection connection, string privateSubType)
         {
             if (connection == null)
             {
-                return new AttachmentItem[0];
+                return new List<AttachmentItem>();
             }
 
-            return GetAttachments((Guid)connection.ID).Where(a => a.IsPrivate && string.Equals(a.PrivateSubType, privateSubType ?? string.Empty, StringComparison.Ordinal)).ToArray();
+            return GetAttachments((Guid)connection.ID).Where(a => a.IsPrivate && string.Equals(a.PrivateSubType, privateSubType ?? string.Empty, StringComparison.Ordinal)).ToList();
         }
     }
 

@@ -681,6 +681,14 @@ namespace Daldevel.RemoteDesktopManager.Business
 
         public ConnectionCmd Cmd { get; set; } = new ConnectionCmd();
 
+        public ProxyTunnelConnection ProxyTunnel { get; set; }
+
+        public RiskyEvents RiskyEvents { get; set; }
+
+        /// <summary>The user override last put on this copy; reset when the overrides are reloaded.</summary>
+        [XmlIgnore, JsonIgnore]
+        public OverrideMode? AppliedOverrideMode { get; set; }
+
         public ConnectionRecording Recording { get; set; } = new ConnectionRecording();
 
         public ConnectionRunAs RunAsConnection { get; set; } = new ConnectionRunAs();
@@ -880,6 +888,11 @@ namespace Daldevel.RemoteDesktopManager.Business
                 child.ParentLegacy = this;
                 child.Initialize();
             }
+        }
+
+        public void ResetOverrideMode()
+        {
+            AppliedOverrideMode = null;
         }
 
         public void Dispose()

@@ -13,6 +13,8 @@ namespace Daldevel.RemoteDesktopManager.Business
 
         public string Domain { get; set; }
 
+        public string MacAddress { get; set; }
+
         public string UPN { get; set; }
 
         public string AssociatedEmail { get; set; }

@@ -140,7 +140,31 @@ namespace Daldevel.RemoteDesktopManager.Business
     /// <summary>The command line settings of an entry.</summary>
     public class ConnectionCmd
     {
+        public string CommandLine { get; set; }
+
         public bool UseDefaultWorkingDirectory { get; set; } = true;
+    }
+
+    /// <summary>The proxy another entry's terminal can go through (a proxy tunnel entry's settings).</summary>
+    public class ProxyTunnelConnection
+    {
+        public ProxyTunnelType ProxyType { get; set; }
+
+        public string ProxyHost { get; set; }
+
+        public int ProxyPort { get; set; }
+
+        public string Username { get; set; }
+
+        [XmlIgnore, JsonIgnore]
+        public string Password { get; set; }
+
+        /// <summary>The stored form of Password.</summary>
+        public string SafePassword
+        {
+            get => EntrySecret.Protect(Password);
+            set => Password = EntrySecret.Unprotect(value);
+        }
     }
 
     /// <summary>The session recording of an entry.</summary>

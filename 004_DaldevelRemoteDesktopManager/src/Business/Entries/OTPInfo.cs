@@ -11,6 +11,13 @@ namespace Daldevel.RemoteDesktopManager.Kernel
 
         public string HashAlgorithm { get; set; } = "SHA1";
 
+        public string QRCodeAccountName { get; set; }
+
+        public string QRCodeApplicationName { get; set; }
+
+        /// <summary>The code already obtained for this opening (typed by the user), if any.</summary>
+        public string Code { get; set; }
+
         /// <summary>True when the code is typed by the user instead of generated.</summary>
         public bool NeedsPrompt { get; set; }
     }
