@@ -47,9 +47,9 @@ namespace Daldevel.RemoteDesktopManager.Managers
         public static string LocalApplicationSubDirectory => "Daldevel";
 
         /// <summary>The user's (roaming) application folder.</summary>
-        public static string ApplicationHomeDirectory => EnsureDirectory(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), LocalApplicationSubDirectory));
+        public static string ApplicationHomeDirectory => EnsureDirectory(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData, Environment.SpecialFolderOption.Create), LocalApplicationSubDirectory));
 
-        public static string LocalApplicationDirectory => EnsureDirectory(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), LocalApplicationSubDirectory));
+        public static string LocalApplicationDirectory => EnsureDirectory(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), LocalApplicationSubDirectory));
 
         public static string CurrentOptionDirectory => OptionSource == OptionSourceEnum.LocalApplicationSettings ? LocalApplicationDirectory : ApplicationHomeDirectory;
 

@@ -1,0 +1,75 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using Daldevel.RemoteDesktopManager.Managers;
+
+namespace Tests.App
+{
+    /// <summary>
+    /// Runs the program (RemoteDesktopManager) as a user does: its own process, a user folder of
+    /// its own (HOME), answers on standard input.
+    /// </summary>
+    public sealed class ProgramRunner : IDisposable
+    {
+        public ProgramRunner()
+        {
+            Home = Path.Combine(Path.GetTempPath(), "rdm-test-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Home);
+        }
+
+        /// <summary>The user folder the program runs with.</summary>
+        public string Home { get; }
+
+        /// <summary>The program's settings folder in that user folder.</summary>
+        public string ConfigDirectory => Path.Combine(Home, ".config");
+
+        public (int ExitCode, string Output, string Error) Run(string input, params string[] args)
+        {
+            string program = typeof(ConsoleManager).Assembly.Location;
+            var start = new ProcessStartInfo("dotnet")
+            {
+                RedirectStandardInput = true,
+                RedirectStandardOutput = true,
+                RedirectStandardError = true,
+                UseShellExecute = false,
+                WorkingDirectory = Home
+            };
+            start.ArgumentList.Add(program);
+            foreach (string arg in args)
+            {
+                start.ArgumentList.Add(arg);
+            }
+
+            start.Environment["HOME"] = Home;
+            start.Environment.Remove("XDG_CONFIG_HOME");
+            start.Environment.Remove("XDG_DATA_HOME");
+            start.Environment.Remove("DISPLAY");
+
+            using (var process = Process.Start(start))
+            {
+                var output = process.StandardOutput.ReadToEndAsync();
+                var error = process.StandardError.ReadToEndAsync();
+                process.StandardInput.Write(input ?? string.Empty);
+                process.StandardInput.Close();
+                if (!process.WaitForExit(120000))
+                {
+                    process.Kill(true);
+                    throw new TimeoutException("the program did not end: " + output.Result + error.Result);
+                }
+
+                return (process.ExitCode, output.Result, error.Result);
+            }
+        }
+
+        public void Dispose()
+        {
+            try
+            {
+                Directory.Delete(Home, true);
+            }
+            catch (IOException)
+            {
+            }
+        }
+    }
+}
