@@ -20,6 +20,9 @@ namespace Tests.App
         /// <summary>The user folder the program runs with.</summary>
         public string Home { get; }
 
+        /// <summary>More environment variables for the program (stand-in settings, PATH, DISPLAY, …).</summary>
+        public System.Collections.Generic.Dictionary<string, string> Environment { get; } = new System.Collections.Generic.Dictionary<string, string>();
+
         /// <summary>The program's settings folder in that user folder.</summary>
         public string ConfigDirectory => Path.Combine(Home, ".config");
 
@@ -44,6 +47,10 @@ namespace Tests.App
             start.Environment.Remove("XDG_CONFIG_HOME");
             start.Environment.Remove("XDG_DATA_HOME");
             start.Environment.Remove("DISPLAY");
+            foreach (var variable in Environment)
+            {
+                start.Environment[variable.Key] = variable.Value;
+            }
 
             using (var process = Process.Start(start))
             {
