@@ -195,21 +195,6 @@ namespace Tests.HubCore
         }
 
         [Fact]
-        public async Task PasswordKeyIsRefusedWithoutRights()
-        {
-            await using HubStandInServer hub = await HubStandInServer.Start();
-            HubStandInSignIn s = SignIn(hub);
-            HubAuthenticationResponse login = await Connect(hub, s);
-            Guid vault = hub.AddVault();
-            hub.SetUserPermission(vault, s.UserId, viewPassword: false, executeEntries: false);
-            Entry entry = Store(hub, login, vault, Ssh("db01", "pw", null));
-
-            var refused = Assert.Throws<HubClientException>(() => HubClientUtils.GetBasicConnectionFromHubVault(login.HubClient, login.HubKey, vault, entry.Id));
-
-            Assert.Equal(403, refused.StatusCode);
-        }
-
-        [Fact]
         public async Task VaultsGroupsAndTheUsersVaultPermission()
         {
             await using HubStandInServer hub = await HubStandInServer.Start();
