@@ -61,8 +61,8 @@ namespace Daldevel.RemoteDesktopManager.Managers
         }
 
         /// <summary>
-        /// Uses async void, so callers cannot await the call and only DBus errors are caught and
-        /// logged; any other exception escapes to the synchronization context.
+        /// Uses async void, so callers cannot await the call and only DBus errors (a failed bus connection
+        /// included) are caught and logged; any other exception escapes to the synchronization context.
         /// </summary>
         private static async void ShowNotification(string title, string message, Gdk.Pixbuf image, params (string, string)[] actions)
         {
@@ -108,6 +108,10 @@ namespace Daldevel.RemoteDesktopManager.Managers
             catch (DBusException ex)
             {
                 LogManager.LogSilentError(ex.ErrorMessage, true);
+            }
+            catch (ConnectException ex)
+            {
+                LogManager.LogSilentError(ex.Message, true);
             }
         }
 

@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Net;
+using System.Runtime.InteropServices;
 using System.Threading;
 using Daldevel.NativeSessions;
 using Daldevel.RemoteDesktopManager.Business.Connectors.Results;
@@ -34,6 +35,7 @@ namespace Daldevel.RemoteDesktopManager.Business.Connectors
         private string name;
         private string password;
         private int regions;
+        private int desktopWidth, desktopHeight;
 
         public RdpConnector(ConnectionConnectorDescriptor connectorDescriptor) : base(connectorDescriptor)
         {
@@ -89,6 +91,8 @@ namespace Daldevel.RemoteDesktopManager.Business.Connectors
                 Width = width,
                 Height = height
             };
+            desktopWidth = width;
+            desktopHeight = height;
             rdp.Width = width;
             rdp.Height = height;
 
@@ -141,7 +145,17 @@ namespace Daldevel.RemoteDesktopManager.Business.Connectors
             Console.WriteLine($"{name}: authentication asked for user {username}");
             if (string.IsNullOrEmpty(this.password))
             {
-                return false;
+                // No password is stored: the user is asked, as the RDP client's login prompt does.
+                IUserLoginResult login = UIService.ShowUserLogin(username, domain, null);
+                if (login == null || login.Cancel)
+                {
+                    return false;
+                }
+
+                username = login.UserName;
+                domain = login.Domain;
+                password = login.Password;
+                return true;
             }
 
             password = this.password;
@@ -152,12 +166,18 @@ namespace Daldevel.RemoteDesktopManager.Business.Connectors
         {
             if (Interlocked.Increment(ref regions) == 1)
             {
-                Console.WriteLine($"{name}: first frame {x},{y} {width}x{height}");
+                // The sandbox draws into the shared frame; its centre pixel shows what was drawn.
+                IMemoryBuffer frame = SharedMemoryBuffer.NewInstanceRead(ipcId, desktopWidth * desktopHeight * 4);
+                uint pixel = (uint)Marshal.ReadInt32(frame.Handle, ((y + height / 2) * desktopWidth + x + width / 2) * 4);
+                frame.Dispose();
+                Console.WriteLine($"{name}: first frame {x},{y} {width}x{height}, centre pixel {pixel:X8}");
             }
         }
 
         public void OnDesktopSizeChanged(int width, int height)
         {
+            desktopWidth = width;
+            desktopHeight = height;
             Console.WriteLine($"{name}: desktop size {width}x{height}");
         }
 
@@ -196,6 +216,8 @@ namespace Daldevel.RemoteDesktopManager.Business.Connectors
             Console.WriteLine($"{name}: disconnected");
             new Thread(() =>
             {
+                // The reply to this call goes out before the server closes.
+                Thread.Sleep(200);
                 Close();
                 pump?.End();
             }) { IsBackground = false }.Start();

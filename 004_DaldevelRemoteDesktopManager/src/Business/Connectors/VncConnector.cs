@@ -82,7 +82,7 @@ namespace Daldevel.RemoteDesktopManager.Business.Connectors
                 }
                 Console.WriteLine($"{name}: disconnected");
                 pump.End();
-            }) { IsBackground = true }.Start();
+            }) { IsBackground = false }.Start();
 
             return CreateResult(connection, mode);
         }
