@@ -23,6 +23,9 @@ namespace Tests.App
         /// <summary>More environment variables for the program (stand-in settings, PATH, DISPLAY, …).</summary>
         public System.Collections.Generic.Dictionary<string, string> Environment { get; } = new System.Collections.Generic.Dictionary<string, string>();
 
+        /// <summary>When set, standard input stays open until the output shows this text (at most 60 s), so an open session is not ended by the end of input before it is seen.</summary>
+        public string CloseInputOn { get; set; }
+
         /// <summary>The program's settings folder in that user folder.</summary>
         public string ConfigDirectory => Path.Combine(Home, ".config");
 
@@ -54,17 +57,22 @@ namespace Tests.App
 
             using (var process = Process.Start(start))
             {
-                var output = process.StandardOutput.ReadToEndAsync();
+                var output = new System.Text.StringBuilder();
+                process.OutputDataReceived += (sender, e) => { lock (output) output.Append(e.Data == null ? string.Empty : e.Data + "\n"); };
+                process.BeginOutputReadLine();
                 var error = process.StandardError.ReadToEndAsync();
                 process.StandardInput.Write(input ?? string.Empty);
+                process.StandardInput.Flush();
+                System.Threading.SpinWait.SpinUntil(() => { lock (output) return CloseInputOn == null || process.HasExited || output.ToString().Contains(CloseInputOn); }, 60000);
                 process.StandardInput.Close();
                 if (!process.WaitForExit(120000))
                 {
                     process.Kill(true);
-                    throw new TimeoutException("the program did not end: " + output.Result + error.Result);
+                    throw new TimeoutException("the program did not end: " + output + error.Result);
                 }
 
-                return (process.ExitCode, output.Result, error.Result);
+                process.WaitForExit();
+                return (process.ExitCode, output.ToString(), error.Result);
             }
         }
 

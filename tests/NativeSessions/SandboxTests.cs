@@ -28,16 +28,24 @@ namespace Tests.NativeSessions
             return (process.ExitCode, output.Result + error.Result);
         }
 
+        /// <summary>
+        /// The RDP connector of the program is the sandbox's host: a quick connect without a
+        /// password has the sandbox ask for the login, which the user answers on the console.
+        /// </summary>
         [Fact]
-        public void HostDrivesTheSandboxedSessionEndToEnd()
+        public void ConnectorHostsTheSandboxedSession()
         {
-            var (code, output) = Run("RdpSandboxHost.dll", "localhost demo secret");
+            using (var runner = new Tests.App.ProgramRunner { CloseInputOn = "first frame" })
+            {
+                runner.Environment["RDP_STANDIN_ACCOUNT"] = "demo:secret";
+                var result = runner.Run("\n\nsecret\n", "/host:127.0.0.1", "/username:demo");
+                string output = result.Output + result.Error;
 
-            Assert.True(code == 0, output);
-            Assert.Contains("authentication asked for user demo", output);
-            Assert.Contains("cursor new 32x32 hotspot 0,0 first pixel FF000000", output);
-            Assert.Contains("desktop size 800x600", output);
-            Assert.Contains("sandbox exit code: 0", output);
+                Assert.True(result.ExitCode == 0, output);
+                Assert.Contains("authentication asked for user demo", output);
+                Assert.Contains("first frame 0,0 1024x768, centre pixel FF7F7F40", output);
+                Assert.Contains("127.0.0.1: disconnected", output);
+            }
         }
 
         [Fact]
