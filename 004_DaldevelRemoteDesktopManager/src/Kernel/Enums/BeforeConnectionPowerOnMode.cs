@@ -2,7 +2,7 @@ namespace Daldevel.RemoteDesktopManager.Kernel
 {
     public enum BeforeConnectionPowerOnMode
     {
-        // An entry wakes its host (and waits for its port) before opening only when this is set.
+        // An entry wakes its host and waits for its port before opening only when asked.
         Disabled,
         Enabled
     }
