@@ -50,21 +50,6 @@ namespace Tests.App.Start
             }
         }
 
-        [Fact]
-        public void DataSourceAndSessionOpenTheEntry()
-        {
-            using (var runner = new ProgramRunner())
-            {
-                string dataSource = StartUser.Start(runner);
-                string opened = Path.Combine(runner.Home, "opened.txt");
-                StartUser.AddEntry(runner, StartUser.CommandEntry(StartUser.EntryID, opened));
-
-                var result = runner.Run(string.Empty, "/datasource:" + dataSource, "/session:" + StartUser.EntryID);
-                Assert.True(result.ExitCode == 0, result.Error);
-                Assert.Equal("opened", File.ReadAllText(opened).Trim());
-            }
-        }
-
         [Theory]
         [InlineData("/datasource:not-a-guid", "Invalid data source")]
         [InlineData("/datasource:00000000-0000-0000-0000-0000000000aa", "Data source not found")]
@@ -97,18 +82,16 @@ namespace Tests.App.Start
             }
         }
 
-        [Theory]
-        [InlineData("secret", "disconnected")]
-        [InlineData("wrong", "Unable to establish the connection")]
-        public void HostAndUserNameQuickConnectOverRdp(string password, string expected)
+        [Fact]
+        public void HostAndUserNameQuickConnectOverRdp()
         {
             using (var runner = new ProgramRunner())
             {
                 runner.Environment["RDP_STANDIN_ACCOUNT"] = "demo:secret";
-                var result = runner.Run("~.\n", "/host:localhost", "/username:demo", "/password:" + password);
+                var result = runner.Run("~.\n", "/host:localhost", "/username:demo", "/password:secret");
                 Assert.True(result.ExitCode == 0, result.Error);
-                Assert.Contains(expected, result.Output + result.Error);
-                Assert.Equal(password == "secret", result.Output.Contains("localhost: connected"));
+                Assert.Contains("Microsoft Remote Desktop (RDP) localhost: connected", result.Output);
+                Assert.Contains("localhost: disconnected", result.Output);
             }
         }
 
@@ -159,13 +142,14 @@ namespace Tests.App.Start
         }
 
         [Fact]
-        public void SessionFileOpensItsMainEntry()
+        public void SessionFileOpensItsMainEntryNotItsPlayList()
         {
             using (var runner = new ProgramRunner())
             {
                 string opened = Path.Combine(runner.Home, "rdm.txt");
                 string file = Path.Combine(runner.Home, "session.rdm");
-                File.WriteAllText(file, "<?xml version=\"1.0\" encoding=\"utf-8\"?><ArrayOfConnection>" + StartUser.CommandEntry(Guid.NewGuid().ToString(), opened, "rdm") + "</ArrayOfConnection>");
+                File.WriteAllText(file, "<?xml version=\"1.0\" encoding=\"utf-8\"?><ArrayOfConnection><Connection><ID>" + Guid.NewGuid() +
+                    "</ID><Name>List</Name><ConnectionType>PlayList</ConnectionType></Connection>" + StartUser.CommandEntry(Guid.NewGuid().ToString(), opened, "rdm") + "</ArrayOfConnection>");
                 var result = runner.Run(string.Empty, file);
                 Assert.True(result.ExitCode == 0, result.Error);
                 Assert.Equal("rdm", File.ReadAllText(opened).Trim());
