@@ -645,11 +645,11 @@ namespace Daldevel.RemoteDesktopManager.Managers
 
             string[] GetOldGroup(Connection connection, string parent)
             {
-                // Old groups can only be read from a Gtk tree selection; any other source gives
-                // null, and then no group is replaced.
+                // Old groups are read from a Gtk tree selection; without one (no main window) the
+                // entry moves from its main group.
                 if (!(source is Gtk.TreeView tv))
                 {
-                    return null;
+                    return new[] { connection.GroupMain };
                 }
                 var preparedModel = tv.PrepareModel();
                 return tv.Selection.GetSelectedRows(out _).Where(x =>
