@@ -1073,9 +1073,17 @@ namespace Daldevel.RemoteDesktopManager.Managers
                     LogManager.LogDebug($"RDMJump: {fileName}");
                 }
                 
-                // ".rdd" files are accepted and return 0 without being loaded.
+                // A ".rdd" file defines data sources: those the user lacks join the options.
                 if (ext == ".rdd".ToUpper())
                 {
+                    var dataSources = ImportExportManager.ImportDataSource(fileName);
+                    if (dataSources == null)
+                    {
+                        return -1;
+                    }
+
+                    OptionManager.OptionSensitive.DataSourceList.AddRange(dataSources.Where(d => DataSourceManager.FindDataSource(d.ID) == null));
+                    OptionManager.SaveOptionsSensitive();
                     return 0;
                 }
 

@@ -35,8 +35,11 @@ namespace Tests.App.Entries
                 }
 
                 var service = ServiceRegistry.Get<IConnectionService>();
+                // A new SQLite file or an empty database gets its schema on the first load.
+                Assert.Equal(kind != "Xml", DataSourceManager.IsDatabaseUpgradeRequired(dataSource));
                 ConnectionManager.DataSource = dataSource;
                 Assert.True(ConnectionManager.RefreshConnections());
+                Assert.False(DataSourceManager.IsDatabaseUpgradeRequired(dataSource));
 
                 var entry = ConnectionManager.CreateNewConnection(string.Empty, null, ConnectionType.RDP);
                 entry.Name = "build01";

@@ -66,15 +66,7 @@ namespace Daldevel.RemoteDesktopManager.Business.DataSources
                 return false;
             }
 
-            if (IsUpgradeRequired())
-            {
-                if (!Upgrade())
-                {
-                    IsReady = false;
-                    return false;
-                }
-            }
-
+            // The schema is created or upgraded next, by DataSourceManager.UpgradeDatabase.
             return base.Initialize();
         }
 
