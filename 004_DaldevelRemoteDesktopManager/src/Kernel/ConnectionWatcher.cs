@@ -64,6 +64,7 @@ namespace Daldevel.RemoteDesktopManager.Kernel
             ThreadManager.Invoke(() =>
             {
                 ConnectionResult.MarkClosed();
+                LogManager.LogConnectionClosed(ConnectionResult.ID);
                 ConnectionTypeManager.AfterClose(ConnectionResult);
 
                 if (Connection != null)

@@ -90,6 +90,9 @@ namespace Daldevel.RemoteDesktopManager.Managers
 
         public static void LogConnectionOpened(LogConnectionOpenedInfo info) => LoggingDataSource?.Log.LogConnectionOpened(info);
 
+        /// <summary>Ends the log line of the session opened under sessionId.</summary>
+        public static void LogConnectionClosed(Guid sessionId) => LoggingDataSource?.Log.LogConnectionClosed(sessionId);
+
         public static void LogConnectionPasswordChanged(Connection connection) => LoggingDataSource?.Log.LogConnectionPasswordChanged(connection);
 
         public static void LogConnectionPermissionsChanged(Connection connection) => LoggingDataSource?.Log.LogConnectionPermissionsChanged(connection);
