@@ -283,6 +283,9 @@ namespace Daldevel.RemoteDesktopManager
             {
                 CloseSessions();
             }
+
+            // The ends of the sessions that ended meanwhile are processed (log, events) before the program ends.
+            Array.ForEach(OpenedConnectionManager.OpenedConnections, watcher => watcher.Check());
         }
 
         private static void CloseSessions()

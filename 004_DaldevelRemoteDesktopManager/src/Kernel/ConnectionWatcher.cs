@@ -59,12 +59,12 @@ namespace Daldevel.RemoteDesktopManager.Kernel
             timer?.Dispose();
             timer = null;
             OpenedConnectionManager.RemoveOpenedConnection(this);
+            LogManager.LogConnectionClosed(ConnectionResult.ID);
 
             // The end is processed on the main thread: its events may ask the user.
             ThreadManager.Invoke(() =>
             {
                 ConnectionResult.MarkClosed();
-                LogManager.LogConnectionClosed(ConnectionResult.ID);
                 ConnectionTypeManager.AfterClose(ConnectionResult);
 
                 if (Connection != null)

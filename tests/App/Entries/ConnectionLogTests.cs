@@ -11,7 +11,7 @@ namespace Tests.App.Entries
     {
         /// <summary>
         /// A command-line entry opened with /datasource:&lt;id&gt; /session:&lt;id&gt; runs its
-        /// command, and the open is in the connection log of its data source, read back from it.
+        /// command; its data source's connection log holds the open, ended when the command ended.
         /// </summary>
         [Theory]
         [InlineData("Xml")]
@@ -30,7 +30,7 @@ namespace Tests.App.Entries
                 (dataSource as BaseDatabaseConnectionDataSource)?.Upgrade();
                 string marker = Path.Combine(runner.Home, "ran.txt");
                 var entry = new Connection { Name = "tool01", ConnectionType = ConnectionType.Cmd };
-                entry.Cmd.CommandLine = "echo ran > '" + marker + "'";
+                entry.Cmd.CommandLine = "echo ran > '" + marker + "'; sleep 1";
                 dataSource.SaveConnection(entry);
                 string definition = Path.Combine(runner.Home, "team.rdd");
                 Assert.True(ImportExportManager.ExportDataSource(definition, dataSource));
@@ -39,7 +39,7 @@ namespace Tests.App.Entries
                 runner.Run(string.Empty, "/datasource:" + dataSource.ID, "/session:" + entry.ID);
 
                 Assert.Equal("ran", File.ReadAllText(marker).Trim());
-                Assert.Contains(((IConnectionLogStore)dataSource).GetLogs(entry.ID), r => r.Action == ConnectionLogAction.Opened && r.ConnectionName == "tool01");
+                Assert.Contains(((IConnectionLogStore)dataSource).GetLogs(entry.ID), r => r.Action == ConnectionLogAction.Opened && r.ConnectionName == "tool01" && r.EndDateTime != null);
             }
         }
     }
