@@ -1,4 +1,6 @@
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
 using Daldevel.RemoteDesktopManager.Business.DataSources;
 using Daldevel.RemoteDesktopManager.Managers;
 using Xunit;
@@ -30,11 +32,33 @@ namespace Tests.App.Entries
                 Assert.True(ImportExportManager.ExportDataSource(definition, dataSource));
 
                 runner.Run(string.Empty, definition);
+                runner.Run(string.Empty, definition);
                 Assert.True(dataSource.IsUpgradeRequired());
 
                 var opened = runner.Run(string.Empty, "/datasource:" + dataSource.ID);
                 Assert.Contains("* " + dataSource.Name + " (" + dataSource.ID + ")", opened.Output);
+                Assert.Single(opened.Output.Split('\n'), line => line.Contains(dataSource.ID.ToString()));
                 Assert.False(dataSource.IsUpgradeRequired());
+            }
+        }
+
+        /// <summary>A database that does not answer is reported, and nothing of it is loaded.</summary>
+        [Fact]
+        public void UnreachableDatabaseIsReported()
+        {
+            using (var runner = new ProgramRunner())
+            {
+                var listener = new TcpListener(IPAddress.Loopback, 0);
+                listener.Start();
+                int closedPort = ((IPEndPoint)listener.LocalEndpoint).Port;
+                listener.Stop();
+                var dataSource = new MariaDBConnectionDataSource { Name = "Gone", Server = "127.0.0.1", Port = closedPort, Database = "none", UserName = "none", Password = "none" };
+                string definition = Path.Combine(runner.Home, "gone.rdd");
+                Assert.True(ImportExportManager.ExportDataSource(definition, dataSource));
+                runner.Run(string.Empty, definition);
+
+                var result = runner.Run(string.Empty, "/datasource:" + dataSource.ID);
+                Assert.Contains("Unable to connect to the data source Gone (none@127.0.0.1:" + closedPort + "/none)", result.Error);
             }
         }
     }
