@@ -49,7 +49,7 @@ namespace Tests.App.Entries
 
                 var edited = entry.Clone();
                 edited.Host = "build02.example.test";
-                ConnectionManager.SaveConnection(dataSource, edited, entry);
+                service.SaveConnection(dataSource, edited, entry);
                 Assert.Equal("build02.example.test", Reload(kind, dataSource).Single(c => c.ID == entry.ID).Host);
 
                 var copy = service.CloneConnection(edited, false);
@@ -64,7 +64,7 @@ namespace Tests.App.Entries
                 GroupConnectionManager.MoveConnections(dataSource, null, "Servers", new[] { edited }, new string[0], 0);
                 Assert.Equal("Servers", Reload(kind, dataSource).Single(c => c.ID == entry.ID).Group);
 
-                Assert.True(ConnectionManager.DeleteConnection(dataSource, copy));
+                Assert.True(service.DeleteConnection(dataSource, copy));
                 Assert.DoesNotContain(Reload(kind, dataSource), c => c.ID == copy.ID);
             }
             finally

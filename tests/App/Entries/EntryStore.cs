@@ -3,10 +3,8 @@ using System.IO;
 using System.Reflection;
 using Daldevel.RemoteDesktopManager;
 using Daldevel.RemoteDesktopManager.Business.DataSources;
-using Daldevel.RemoteDesktopManager.Kernel;
 using Daldevel.RemoteDesktopManager.Managers;
 using MySqlConnector;
-using Xunit;
 
 namespace Tests.App.Entries
 {
@@ -30,6 +28,13 @@ namespace Tests.App.Entries
             string home = Path.Combine(Path.GetTempPath(), "rdm-entries-" + Guid.NewGuid().ToString("N"));
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(home, ".config"));
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(home, ".local", "share"));
+            AppDomain.CurrentDomain.ProcessExit += (sender, e) =>
+            {
+                if (Directory.Exists(home))
+                {
+                    Directory.Delete(home, true);
+                }
+            };
             typeof(Program).GetMethod("RegisterServices", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
             registered = true;
         }
