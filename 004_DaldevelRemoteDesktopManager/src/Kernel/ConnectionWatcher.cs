@@ -59,6 +59,7 @@ namespace Daldevel.RemoteDesktopManager.Kernel
             timer?.Dispose();
             timer = null;
             OpenedConnectionManager.RemoveOpenedConnection(this);
+            LogManager.LogConnectionClosed(ConnectionResult.ID);
 
             // The end is processed on the main thread: its events may ask the user.
             ThreadManager.Invoke(() =>
