@@ -5,6 +5,8 @@ namespace Daldevel.RemoteDesktopManager.Business
 {
     public class RemoteDesktopManagerDescriptor : ApplicationDescriptor
     {
+        public const string UpdateFeedUrlVariable = "RDM_UPDATE_FEED_URL";
+
         private const string Site = "https://vendor.example";
 
         public override ApplicationType ApplicationType => ApplicationType.RemoteDesktopManager;
@@ -23,7 +25,11 @@ namespace Daldevel.RemoteDesktopManager.Business
 
         public override string WebSiteBuy => Site + "/pricing";
 
-        public override string UpdateFeedUrl => Site + "/productInfo.htm";
+        /// <summary>
+        /// The update feed: the address the setting RDM_UPDATE_FEED_URL (environment) names, else
+        /// the vendor's feed.
+        /// </summary>
+        public override string UpdateFeedUrl => string.IsNullOrWhiteSpace(System.Environment.GetEnvironmentVariable(UpdateFeedUrlVariable)) ? Site + "/productInfo.htm" : System.Environment.GetEnvironmentVariable(UpdateFeedUrlVariable).Trim();
 
         public override string UpdateProgramVersion => "RDMLinux{0}.Version=";
 
