@@ -25,7 +25,7 @@ public static class MigrationConnectionManager
         Connection[] connections = engine.Connections;
         var hasChanged = false;
 
-        UIService.ShowWaitProgress(string.Format(MsgResources.MigratingDataContentToVersionX, 1), actions.Count - 1,
+        UIService.ShowWaitProgress(string.Format(MsgResources.MigratingDataContentToVersionX, 1), actions.Count,
             delegate(IWaitProgressWindow progressWindow)
             {
                 try

@@ -836,7 +836,7 @@ namespace Daldevel.RemoteDesktopManager.Business
             return new Connection
             {
                 ID = repositoryID == Guid.Empty ? Guid.NewGuid() : repositoryID,
-                ConnectionType = ConnectionType.DataEntry,
+                ConnectionType = ConnectionType.AppConfig,
                 ConnectionSubType = "Root",
                 Name = "Root",
                 RepositoryID = repositoryID.ToString(),
