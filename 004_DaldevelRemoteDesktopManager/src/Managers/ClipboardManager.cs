@@ -233,7 +233,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
                 ClipboardData.Enqueue(value);
             });
 
-            ThreadManager.Invoke(() => Gtk.Clipboard.Get(Gdk.Atom.Intern("CLIPBOARD", false)).SetWithData(
+            Gtk.Clipboard.Get(Gdk.Atom.Intern("CLIPBOARD", false)).SetWithData(
                 new[] { new Gtk.TargetEntry("UTF8_STRING", Gtk.TargetFlags.App | Gtk.TargetFlags.OtherApp, 0) },
                 (clipboard, data, info) =>
                 {
@@ -255,7 +255,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
                     // Runs when another owner takes the clipboard, dropping any values that were
                     // not served.
                     ClipboardData.Clear();
-                }), false);
+                });
 
             return true;
         }
