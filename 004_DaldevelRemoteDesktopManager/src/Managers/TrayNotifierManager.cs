@@ -61,8 +61,9 @@ namespace Daldevel.RemoteDesktopManager.Managers
         }
 
         /// <summary>
-        /// Uses async void, so callers cannot await the call and only DBus errors are caught and
-        /// logged; any other exception escapes to the synchronization context.
+        /// Uses async void, so callers cannot await the call; DBus errors and a session bus that
+        /// cannot be reached are caught and logged; any other exception escapes to the
+        /// synchronization context.
         /// </summary>
         private static async void ShowNotification(string title, string message, Gdk.Pixbuf image, params (string, string)[] actions)
         {
@@ -108,6 +109,11 @@ namespace Daldevel.RemoteDesktopManager.Managers
             catch (DBusException ex)
             {
                 LogManager.LogSilentError(ex.ErrorMessage, true);
+            }
+            catch (Exception ex) when (ex is ConnectException || ex is DisconnectedException)
+            {
+                // No session bus, or none that answers: the notification is not shown.
+                LogManager.LogSilentError(ex.Message, false);
             }
         }
 

@@ -2,6 +2,7 @@ namespace Daldevel.RemoteDesktopManager.Kernel
 {
     public enum BeforeConnectionPowerOnMode
     {
+        Disabled,
         Enabled
     }
 }
