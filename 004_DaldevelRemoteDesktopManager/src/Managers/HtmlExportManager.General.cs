@@ -25,7 +25,8 @@ namespace Daldevel.RemoteDesktopManager.Managers
             string host = connection.Host;
             rows.Add(new OverviewRow { ClassName = OverviewRow.ClassNames.Host, Label = Properties.UIResources.lblHost, Value = host });
 
-            string url = connection.Url;
+            // A Remote Desktop entry's Url is its host, shown once.
+            string url = connection.Url == host ? null : connection.Url;
             rows.Add(GetUrlRow(url, mode));
 
             AddDescriptionRows(rows, connection);

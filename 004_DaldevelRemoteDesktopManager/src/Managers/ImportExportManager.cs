@@ -858,7 +858,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
         {
             parameters = parameters ?? new ImportParameter();
 
-            var connections = export.Connections;
+            var connections = export?.Connections;
 
             if (connections.IsNullOrEmpty())
             {
@@ -3229,7 +3229,8 @@ namespace Daldevel.RemoteDesktopManager.Managers
             document.LoadXml(xml.ToString());
 
             var xmlFileName = Path.ChangeExtension(Path.GetFileName(fileName), "xml");
-            using (var writer = new StringWriter())
+            // The zip holds the text as UTF-8, so the declaration says UTF-8.
+            using (var writer = new SerializationManager.Utf8StringWriter())
             {
                 document.Save(writer);
                 ZipHelper.CreateZipFileFromString(fileName, xmlFileName, writer.GetStringBuilder().ToString(), password, OptionManager.Options.UseZipCryptoCompression);
@@ -3994,6 +3995,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
                         var fileName = FileManager.GetFullPath(rawFileName);
                         var connection = new Connection
                         {
+                            ConnectionType = ConnectionType.RDP,
                             Group = currentGroup,
                             Name = Path.GetFileNameWithoutExtension(fileName)
                         };

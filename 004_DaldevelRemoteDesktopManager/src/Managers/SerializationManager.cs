@@ -122,7 +122,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
         }
 
         /// <summary>Makes the XML declaration of a string say UTF-8, the encoding the files use.</summary>
-        private sealed class Utf8StringWriter : StringWriter
+        internal sealed class Utf8StringWriter : StringWriter
         {
             public override Encoding Encoding => Encoding.UTF8;
         }

@@ -180,9 +180,16 @@ namespace Daldevel.RemoteDesktopManager.Shell
             return index < 0 ? null : dataSources[index];
         }
 
+        /// <summary>
+        /// There is no list to pick from: every entry of the import is added to the data source,
+        /// as when the user keeps them all, and the counts are told.
+        /// </summary>
         public void SelectImportSessionList(RDMImport rdmImport)
         {
             Console.Error.WriteLine("All the entries of the import are kept.");
+            var export = new RDMExport { Connections = rdmImport.Connections, AttachmentItems = rdmImport.AttachmentItems, ConnectionHandbookPages = rdmImport.ConnectionHandbookPages };
+            var result = ImportExportManager.ImportFromRDMFile(null, export, true, new ImportParameter { AutomaticallySaveToDataSource = true });
+            ImportExportManager.ShowImportStatus(result, ImportMode.Import);
         }
 
         public int ShowActionsMessageWithInformativeText(Image largeImage, string message, string informativeText, string[] actions)

@@ -35,7 +35,8 @@ namespace Daldevel.RemoteDesktopManager.Business
         }
 
         /// <summary>
-        /// The type's fields for the HTML export, the password left out.
+        /// The type's fields for the HTML export; the password only when the export asks for it,
+        /// protected (encrypted with the export's password, masked without one).
         /// </summary>
         public virtual IEnumerable<OverviewRow> ExportToHtml(Connection connection, HtmlExportParameters parameters)
         {
@@ -47,6 +48,10 @@ namespace Daldevel.RemoteDesktopManager.Business
                 if (columns[i] != "Password")
                 {
                     rows.Add(new OverviewRow { Label = columns[i], Value = values[i] });
+                }
+                else if (parameters.IncludeConnectionPassword)
+                {
+                    rows.Add(new OverviewRowPassword(columns[i], Descriptor.GetHostPassword(connection), parameters.Password, parameters.Mode != HtmlExportMode.Internal));
                 }
             }
 

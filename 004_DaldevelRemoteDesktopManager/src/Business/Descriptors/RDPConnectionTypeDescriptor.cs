@@ -25,6 +25,9 @@ namespace Daldevel.RemoteDesktopManager.Business
         public override string DefaultOS => "Windows";
 
         public override string ProgramName => "FreeRDPSandboxed.dll";
+
+        // Its Url holds its host: it has no web address of its own.
+        public override string GetUrl(Connection connection) => string.Empty;
     }
 
     public class RDPConnectionConnectorDescriptor : ConnectionConnectorDescriptor

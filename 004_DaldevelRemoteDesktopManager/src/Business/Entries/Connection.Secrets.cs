@@ -17,7 +17,9 @@ namespace Daldevel.RemoteDesktopManager.Business
         /// <summary>The entry's password, clear text in memory.</summary>
         [XmlIgnore]
         [JsonIgnore]
-        public string HostPassword { get; set; }
+        public string HostPassword { get => ConnectionType == ConnectionType.RDP ? RDP.Password : hostPassword; set { if (ConnectionType == ConnectionType.RDP) RDP.Password = value; else hostPassword = value; } }
+
+        private string hostPassword;
 
         /// <summary>The stored form of HostPassword.</summary>
         public string SafePassword
@@ -159,7 +161,7 @@ namespace Daldevel.RemoteDesktopManager.Business
         /// <summary>Every password the entry holds.</summary>
         private IEnumerable<SecretField> PasswordFields()
         {
-            yield return new SecretField(() => HostPassword, v => HostPassword = v);
+            yield return new SecretField(() => hostPassword, v => hostPassword = v);
             yield return new SecretField(() => ClearTextPassword, v => ClearTextPassword = v);
             yield return new SecretField(() => OldPassword, v => OldPassword = v);
             yield return new SecretField(() => RDP.Password, v => RDP.Password = v);

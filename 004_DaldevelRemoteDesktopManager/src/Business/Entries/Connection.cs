@@ -352,16 +352,20 @@ namespace Daldevel.RemoteDesktopManager.Business
 
         #region Host and credentials
 
-        public string Host { get; set; }
+        // A Remote Desktop entry keeps its host in Url and its user, domain and password in RDP
+        // (as .rdp files and the RDP code read them): the Host* members are those for it.
+        private string host, hostUserName, hostDomain;
+
+        public string Host { get => ConnectionType == ConnectionType.RDP ? Url : host; set { if (ConnectionType == ConnectionType.RDP) Url = value; else host = value; } }
 
         public int HostPort { get; set; }
 
         /// <summary>A port given as text (it may hold variables); when set it replaces HostPort at opening.</summary>
         public string CustomPort { get; set; }
 
-        public string HostUserName { get; set; }
+        public string HostUserName { get => ConnectionType == ConnectionType.RDP ? RDP.UserName : hostUserName; set { if (ConnectionType == ConnectionType.RDP) RDP.UserName = value; else hostUserName = value; } }
 
-        public string HostDomain { get; set; }
+        public string HostDomain { get => ConnectionType == ConnectionType.RDP ? RDP.Domain : hostDomain; set { if (ConnectionType == ConnectionType.RDP) RDP.Domain = value; else hostDomain = value; } }
 
         public HostSourceMode HostSourceMode { get; set; }
 
@@ -577,9 +581,14 @@ namespace Daldevel.RemoteDesktopManager.Business
 
         public ScreenColor ScreenColor { get; set; }
 
-        public int RdpScreenWidth { get; set; }
+        /// <summary>The width and height of a fixed screen size (X1024x768: 1024 and 768); 0 for the others.</summary>
+        [XmlIgnore]
+        [JsonIgnore]
+        public int RdpScreenWidth => ScreenSize.ToString().StartsWith("X") ? int.Parse(ScreenSize.ToString().Substring(1).Split('x')[0]) : 0;
 
-        public int RdpScreenHeight { get; set; }
+        [XmlIgnore]
+        [JsonIgnore]
+        public int RdpScreenHeight => ScreenSize.ToString().StartsWith("X") ? int.Parse(ScreenSize.ToString().Split('x')[1]) : 0;
 
         public KeyboardHook KeyboardHook { get; set; }
 
