@@ -1074,7 +1074,9 @@ namespace Daldevel.RemoteDesktopManager.Managers
 
         private static void ProcessRTFSecureNote(Connection importedConnection)
         {
-            importedConnection.DataEntry.ClearTextSecureNote = string.Empty;
+            // The entry keeps its note in ClearTextSecureNote: the imported note stays there, an
+            // RTF one as its text (as the data migration makes it).
+            importedConnection.DataEntry.ClearTextSecureNote = RtfHelper.ToText(importedConnection.DataEntry.ClearTextSecureNote);
         }
 
         private static void SaveImportedConnections(RDMImport rdmImport)

@@ -1,5 +1,6 @@
 using System.IO;
 using System.Linq;
+using Daldevel.RemoteDesktopManager.Business;
 using Daldevel.RemoteDesktopManager.Business.DataSources;
 using Daldevel.RemoteDesktopManager.Kernel;
 using Daldevel.RemoteDesktopManager.Managers;
@@ -20,9 +21,13 @@ namespace Tests.App.ImportExport
             {
                 var service = ServiceRegistry.Get<IImportExportService>();
                 var entry = ImportExportProgram.Rdp("db01", "db01.example.test", "carol", "Pa55-word!");
+                var note = ConnectionManager.CreateConnectionInstance(ConnectionType.DataEntry, false);
+                note.Name = "note01";
+                note.DataEntry.ConnectionTypes.Add(new DataEntryConnectionTypeInfo(DataEntryConnectionType.SecureNote, null));
+                note.DataEntry.ClearTextSecureNote = "the safe's code";
                 string file = program.File("export.rdm");
 
-                service.ExportToRDMFile(file, new[] { entry }, new ConnectionExportSettings { IncludeCredentials = true, MasterKey = "k3y!".ToSecureString() });
+                service.ExportToRDMFile(file, new[] { entry, note }, new ConnectionExportSettings { IncludeCredentials = true, MasterKey = "k3y!".ToSecureString() });
 
                 string content = File.ReadAllText(file);
                 Assert.DoesNotContain("Pa55-word!", content);
@@ -33,9 +38,11 @@ namespace Tests.App.ImportExport
 
                 var result = ImportExportManager.ImportFromRDMFile(null, file, save, "k3y!");
 
-                Assert.Equal(1, result.AddCount);
-                var back = ConnectionManager.DataSource.GetConnections().Single(c => c.Name == "db01");
-                Assert.Equal(("db01.example.test", "carol", "Pa55-word!"), (back.Host, back.HostUserName, back.HostPassword));
+                Assert.Equal(2, result.AddCount);
+                var back = ConnectionManager.DataSource.GetConnections();
+                var server = back.Single(c => c.Name == "db01");
+                Assert.Equal(("db01.example.test", "carol", "Pa55-word!"), (server.Host, server.HostUserName, server.HostPassword));
+                Assert.Equal("the safe's code", back.Single(c => c.Name == "note01").DataEntry.ClearTextSecureNote);
             }
         }
 
