@@ -18,12 +18,14 @@ namespace Tests.App.ImportExport
     /// </summary>
     internal sealed class ImportExportProgram : IDisposable
     {
+        private static string home;
+
         public ImportExportProgram()
         {
             if (!ServiceRegistry.IsRegistered<IUIService>())
             {
                 // The program's folders (options, logs, …) go to a folder of the tests, not the user's.
-                string home = Path.Combine(Path.GetTempPath(), "rdm-impexp-" + Guid.NewGuid().ToString("N"));
+                home = Path.Combine(Path.GetTempPath(), "rdm-impexp-" + Guid.NewGuid().ToString("N"));
                 Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(home, ".config"));
                 Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(home, ".local", "share"));
                 typeof(Program).GetMethod("RegisterServices", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
@@ -57,6 +59,11 @@ namespace Tests.App.ImportExport
         {
             ConnectionManager.DataSource = null;
             Directory.Delete(Folder, true);
+            if (home != null && Directory.Exists(home))
+            {
+                // The program makes its folders again when it needs them.
+                Directory.Delete(home, true);
+            }
         }
     }
 }
