@@ -858,7 +858,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
         {
             parameters = parameters ?? new ImportParameter();
 
-            var connections = export.Connections;
+            var connections = export?.Connections;
 
             if (connections.IsNullOrEmpty())
             {
@@ -1074,7 +1074,9 @@ namespace Daldevel.RemoteDesktopManager.Managers
 
         private static void ProcessRTFSecureNote(Connection importedConnection)
         {
-            importedConnection.DataEntry.ClearTextSecureNote = string.Empty;
+            // The entry keeps its note in ClearTextSecureNote: the imported note stays there, an
+            // RTF one as its text (as the data migration makes it).
+            importedConnection.DataEntry.ClearTextSecureNote = RtfHelper.ToText(importedConnection.DataEntry.ClearTextSecureNote);
         }
 
         private static void SaveImportedConnections(RDMImport rdmImport)
@@ -3229,7 +3231,8 @@ namespace Daldevel.RemoteDesktopManager.Managers
             document.LoadXml(xml.ToString());
 
             var xmlFileName = Path.ChangeExtension(Path.GetFileName(fileName), "xml");
-            using (var writer = new StringWriter())
+            // The zip holds the text as UTF-8, so the declaration says UTF-8.
+            using (var writer = new SerializationManager.Utf8StringWriter())
             {
                 document.Save(writer);
                 ZipHelper.CreateZipFileFromString(fileName, xmlFileName, writer.GetStringBuilder().ToString(), password, OptionManager.Options.UseZipCryptoCompression);
@@ -3994,6 +3997,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
                         var fileName = FileManager.GetFullPath(rawFileName);
                         var connection = new Connection
                         {
+                            ConnectionType = ConnectionType.RDP,
                             Group = currentGroup,
                             Name = Path.GetFileNameWithoutExtension(fileName)
                         };
