@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Text;
 
 namespace Daldevel.RemoteDesktopManager.Shell
@@ -12,7 +13,8 @@ namespace Daldevel.RemoteDesktopManager.Shell
     public static class ConsoleInput
     {
         private static readonly object SyncRoot = new object();
-        private static bool inputEnded;
+        // The input that has ended (input given anew, e.g. by Console.SetIn, is read again).
+        private static TextReader endedInput;
 
         /// <summary>
         /// True once standard input has ended.
@@ -23,7 +25,7 @@ namespace Daldevel.RemoteDesktopManager.Shell
             {
                 lock (SyncRoot)
                 {
-                    return inputEnded;
+                    return endedInput == Console.In;
                 }
             }
         }
@@ -35,7 +37,7 @@ namespace Daldevel.RemoteDesktopManager.Shell
         {
             lock (SyncRoot)
             {
-                if (inputEnded)
+                if (endedInput == Console.In)
                 {
                     return null;
                 }
@@ -49,7 +51,7 @@ namespace Daldevel.RemoteDesktopManager.Shell
                 string line = Console.In.ReadLine();
                 if (line == null)
                 {
-                    inputEnded = true;
+                    endedInput = Console.In;
                     if (!string.IsNullOrEmpty(prompt))
                     {
                         Console.Error.WriteLine();
@@ -73,7 +75,7 @@ namespace Daldevel.RemoteDesktopManager.Shell
 
             lock (SyncRoot)
             {
-                if (inputEnded)
+                if (endedInput == Console.In)
                 {
                     return null;
                 }
@@ -100,7 +102,7 @@ namespace Daldevel.RemoteDesktopManager.Shell
 
                     if ((key.Modifiers & ConsoleModifiers.Control) != 0 && key.Key == ConsoleKey.D)
                     {
-                        inputEnded = true;
+                        endedInput = Console.In;
                         Console.Error.WriteLine();
                         return null;
                     }
