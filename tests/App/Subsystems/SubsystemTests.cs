@@ -69,8 +69,9 @@ namespace Tests.App.Subsystems
             using (var runner = new ProgramRunner())
             {
                 runner.Environment["DISPLAY"] = display.Address;
-                string read = "echo \"[$(xclip -o -selection clipboard -t UTF8_STRING 2&gt;/dev/null)]\" &gt;&gt; \"$HOME/clip.txt\"";
-                string session = WriteSessionFile(runner, "sleep 1; " + read + "; " + read + "; " + read,
+                // Pastes until the value comes (at most 10 s), then once more.
+                string read = "v=$(xclip -o -selection clipboard -t UTF8_STRING 2&gt;/dev/null); echo \"[$v]\" &gt;&gt; \"$HOME/clip.txt\"";
+                string session = WriteSessionFile(runner, "for i in $(seq 100); do " + read + "; [ -n \"$v\" ] &amp;&amp; break; sleep 0.1; done; " + read,
                     "<Events><AfterConnectionEvent>CopyToClipboard</AfterConnectionEvent><AfterConnectionEventInfo>" +
                     "<CopyToClipboard>copied-by-event</CopyToClipboard></AfterConnectionEventInfo></Events>");
 
@@ -84,16 +85,20 @@ namespace Tests.App.Subsystems
         }
 
         [Fact]
-        public async Task TrialNotificationArrivesOnTheSessionBus()
+        public void TrialNotificationArrivesOnTheSessionBus()
         {
             using (var bus = new PrivateProcess("dbus-daemon", "--session --nofork --print-address=1", line => line))
             using (var connection = new Connection(bus.Address))
             using (var runner = new ProgramRunner())
             {
-                await connection.ConnectAsync();
+                // Set up off the test's synchronization context, so the listener answers while the test waits.
                 var listener = new NotificationListener();
-                await connection.RegisterObjectAsync(listener);
-                await connection.RegisterServiceAsync("org.freedesktop.Notifications");
+                Task.Run(async () =>
+                {
+                    await connection.ConnectAsync();
+                    await connection.RegisterObjectAsync(listener);
+                    await connection.RegisterServiceAsync("org.freedesktop.Notifications");
+                }).Wait();
                 runner.Environment["DBUS_SESSION_BUS_ADDRESS"] = bus.Address;
 
                 var result = runner.Run(string.Empty);
