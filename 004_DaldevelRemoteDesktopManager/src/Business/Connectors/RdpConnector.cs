@@ -99,8 +99,8 @@ namespace Daldevel.RemoteDesktopManager.Business.Connectors
             }
 
             Console.WriteLine($"{name}: connected, desktop {width}x{height}");
-            pump = ConsoleSessionPump.Start(connection, name, Type, () => rdp.Disconnect());
             rdp.StartUpdateProcess();
+            pump = ConsoleSessionPump.Start(connection, name, Type, () => rdp.Disconnect());
             return CreateResult(connection, mode, sandbox);
         }
 

@@ -4,7 +4,7 @@ namespace Daldevel.RemoteDesktopManager.Business
 {
     public class CommandLineConnectionTypeDescriptor : ConnectionTypeDescriptor
     {
-        public override ConnectionType ConnectionType => ConnectionType.Custom;
+        public override ConnectionType ConnectionType => ConnectionType.Cmd;
 
         public override string Name => "Command Line";
 

@@ -109,6 +109,7 @@ namespace Daldevel.RemoteDesktopManager.Business
         Repository,
         AzureBlobStorage,
         FileExplorer,
-        VMwareVmrc
+        VMwareVmrc,
+        Cmd
     }
 }
