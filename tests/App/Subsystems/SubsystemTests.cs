@@ -140,7 +140,7 @@ namespace Tests.App.Subsystems
         {
             string file = Path.Combine(runner.Home, "target.rdm");
             File.WriteAllText(file, "<?xml version=\"1.0\" encoding=\"utf-8\"?><ArrayOfConnection><Connection><ID>" + Guid.NewGuid() +
-                "</ID><Name>Target</Name><ConnectionType>Custom</ConnectionType><Cmd><CommandLine>" + commandLine +
+                "</ID><Name>Target</Name><ConnectionType>Cmd</ConnectionType><Cmd><CommandLine>" + commandLine +
                 "</CommandLine></Cmd>" + more + "</Connection></ArrayOfConnection>");
             return file;
         }
