@@ -101,7 +101,8 @@ namespace Tests.App.Subsystems
                 }).Wait();
                 runner.Environment["DBUS_SESSION_BUS_ADDRESS"] = bus.Address;
 
-                var result = runner.Run(string.Empty);
+                // The notice is sent beside the start: a session keeps the program up while it is.
+                var result = runner.Run(string.Empty, WriteSessionFile(runner, "sleep 2", string.Empty));
 
                 Assert.Equal(0, result.ExitCode);
                 Assert.True(listener.Received.Wait(TimeSpan.FromSeconds(10)), "no notification arrived: " + result.Error);
@@ -127,7 +128,8 @@ namespace Tests.App.Subsystems
                     feed.Dispose();
                 }
 
-                var result = runner.Run(string.Empty);
+                // The check runs beside the start: a session keeps the program up while it does.
+                var result = runner.Run(string.Empty, WriteSessionFile(runner, "sleep 2", string.Empty));
 
                 Assert.Equal(0, result.ExitCode);
                 Assert.Equal(announced, result.Output.Contains("A new version is available"));
