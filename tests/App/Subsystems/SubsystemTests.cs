@@ -102,7 +102,7 @@ namespace Tests.App.Subsystems
                 runner.Environment["DBUS_SESSION_BUS_ADDRESS"] = bus.Address;
 
                 // The notice is sent beside the start: a session keeps the program up while it is.
-                var result = runner.Run(string.Empty, WriteSessionFile(runner, "sleep 2", string.Empty));
+                var result = runner.Run(string.Empty, WriteSessionFile(runner, "sleep 5", string.Empty));
 
                 Assert.Equal(0, result.ExitCode);
                 Assert.True(listener.Received.Wait(TimeSpan.FromSeconds(10)), "no notification arrived: " + result.Error);
@@ -129,7 +129,7 @@ namespace Tests.App.Subsystems
                 }
 
                 // The check runs beside the start: a session keeps the program up while it does.
-                var result = runner.Run(string.Empty, WriteSessionFile(runner, "sleep 2", string.Empty));
+                var result = runner.Run(string.Empty, WriteSessionFile(runner, "sleep 5", string.Empty));
 
                 Assert.Equal(0, result.ExitCode);
                 Assert.Equal(announced, result.Output.Contains("A new version is available"));
