@@ -43,7 +43,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
 
         public static string BrowserExtensionWebMenu => EXTERNAL_ADDON_MENU;
 
-        public static string ChromeExtensionFullPath => FileUtils.Combine(DEFAULT_CHROME_EXTENSION_PATH, CHROME_EXTENSION_ID);
+        public static string ChromeExtensionFullPath => FileUtils.Combine(InHome(DEFAULT_CHROME_EXTENSION_PATH), CHROME_EXTENSION_ID);
 
         public static string ChromeExtensionName => CHROME_EXTENSION_NAME;
 
@@ -64,19 +64,19 @@ namespace Daldevel.RemoteDesktopManager.Managers
             }
         }
 
-        public static string FirefoxExtensionDefaultPath => DEFAULT_FIREFOX_EXTENSION_PATH;
+        public static string FirefoxExtensionDefaultPath => InHome(DEFAULT_FIREFOX_EXTENSION_PATH);
 
         public static string FirefoxExtensionName => FIREFOX_EXTENSION_NAME;
 
         public static string FirefoxHelpUrl => FIREFOX_HELP;
 
-        public static string OperaExtensionFullPath => FileUtils.Combine(DEFAULT_OPERA_EXTENSION_PATH, OPERA_EXTENSION_ID);
+        public static string OperaExtensionFullPath => FileUtils.Combine(InHome(DEFAULT_OPERA_EXTENSION_PATH), OPERA_EXTENSION_ID);
 
         public static string OperaExtensionName => OPERA_EXTENSION_NAME;
 
         public static string OperaHelpUrl => OPERA_HELP;
 
-        public static string SafariExtensionFullPath => FileUtils.Combine(DEFAULT_SAFARI_EXTENSION_PATH, $"{SAFARI_EXTENSION_ID}.safariextz");
+        public static string SafariExtensionFullPath => FileUtils.Combine(InHome(DEFAULT_SAFARI_EXTENSION_PATH), $"{SAFARI_EXTENSION_ID}.safariextz");
         public static string SafariExtensionName => SAFARI_EXTENSION_NAME;
 
         /// <summary>
@@ -362,6 +362,9 @@ namespace Daldevel.RemoteDesktopManager.Managers
                 return ArrayUtils.Empty;
             }
         }
+
+        /// <summary>The paths start with "~", which the file system does not expand: it is the user's home folder.</summary>
+        private static string InHome(string path) => Environment.GetFolderPath(Environment.SpecialFolder.UserProfile) + path.Substring(1);
 
         private static Version GetVersion(string version)
         {
