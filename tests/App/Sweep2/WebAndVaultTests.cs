@@ -63,7 +63,11 @@ namespace Tests.App.Sweep2
                     context.Response.Close();
                 });
 
-                string[,] item = new TeamPassService().GetItem($"http://127.0.0.1:{port}", "key", "7");
+                string[,] item = null;
+                using (var runner = new ProgramRunner())
+                {
+                    InUserFolder(runner, () => item = ServiceRegistry.Get<ITeamPassService>().GetItem($"http://127.0.0.1:{port}", "key", "7"));
+                }
                 serve.Wait(10000);
                 Assert.Equal("/api/index.php/read/items/7?apikey=key", asked);
                 Assert.Equal("admin", item[0, 0]);
@@ -97,8 +101,7 @@ namespace Tests.App.Sweep2
                     Environment.SetEnvironmentVariable("PATH", path);
                 }
 
-                string opened = File.ReadAllText(record).Trim();
-                Assert.Matches(@"^https://site\.example/page\?a=1&utm_source=[^&#]+&utm_medium=native&utm_campaign=help#top$", opened);
+                Assert.Contains(File.ReadAllLines(record), opened => System.Text.RegularExpressions.Regex.IsMatch(opened, @"^https://site\.example/page\?a=1&utm_source=[^&#]+&utm_medium=native&utm_campaign=help#top$"));
             }
         }
 
@@ -184,6 +187,11 @@ namespace Tests.App.Sweep2
                     cached.SetValue(null, null);
                     OptionManager.LoadOptions();
                     Assert.Equal(id, ApplicationManager.ApplicationInstallUniqueID);
+
+                    // An ID whose hash does not match this machine (copied from another) is replaced.
+                    cached.SetValue(null, null);
+                    OptionManager.OptionExtension.InstallationIDHash = "copied";
+                    Assert.NotEqual(id, ApplicationManager.ApplicationInstallUniqueID);
                     cached.SetValue(null, null);
                     leftover = Path.Combine(FileManager.TempDirectory, "left.txt");
                     File.WriteAllText(leftover, "x");
