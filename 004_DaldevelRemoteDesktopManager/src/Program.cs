@@ -152,6 +152,9 @@ namespace Daldevel.RemoteDesktopManager
                 OptionManager.LoadSensitiveOptions();
             }
 
+            AnalyticsManager.Initialize();
+            AnalyticsManager.AddApplicationStartEvent();
+
             if (!SelectDefaultDataSource())
             {
                 return ExitNoDataSource;

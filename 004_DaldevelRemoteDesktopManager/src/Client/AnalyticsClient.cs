@@ -7,9 +7,10 @@ using DataSourceEventInfo = Daldevel.Analytics.EventInfos.DataSource.DataSourceE
 namespace Daldevel.RemoteDesktopManager.Client
 {
     /// <summary>
-    /// The client of the maker's analytics service. That service cannot be reached from here, so
-    /// no event is ever sent: every call reports a failure through HasError, and the caller keeps
-    /// its stored events.
+    /// The client of the analytics service: each batch is posted as JSON to the configured
+    /// loopback endpoint (AnalyticsConfiguration.Endpoint). With no endpoint, or when the post
+    /// fails, nothing leaves: the failure is reported through HasError and the caller keeps its
+    /// stored events.
     /// </summary>
     public class AnalyticsClient
     {
@@ -24,28 +25,47 @@ namespace Daldevel.RemoteDesktopManager.Client
 
         public void AddCredentialConnectionEvents(CredentialConnectionEventInfo[] events)
         {
-            NotSent(events?.Length ?? 0);
+            Send("CredentialConnectionEvents", events);
         }
 
         public void AddDataSourceEvents(DataSourceEventInfo[] events)
         {
-            NotSent(events?.Length ?? 0);
+            Send("DataSourceEvents", events);
         }
 
         public void AddGeneralEvent(GeneralEventInfo generalEvent)
         {
-            NotSent(generalEvent == null ? 0 : 1);
+            Send("GeneralEvent", generalEvent);
         }
 
         public void AddOpenedConnectionEvents(OpenedConnectionEventInfo[] events)
         {
-            NotSent(events?.Length ?? 0);
+            Send("OpenedConnectionEvents", events);
         }
 
-        private void NotSent(int count)
+        private void Send(string kind, object events)
         {
-            HasError = true;
-            LogManager.LogDebug($"Analytics service not available here: {count} event(s) kept, not sent.");
+            if (configuration?.Endpoint == null)
+            {
+                HasError = true;
+                LogManager.LogDebug($"Analytics: no endpoint set ({AnalyticsConfiguration.EndpointVariable}); {kind} kept, not sent.");
+                return;
+            }
+
+            try
+            {
+                string body = System.Text.Json.JsonSerializer.Serialize(new { ApplicationId = configuration.ApplicationId, Kind = kind, Events = events });
+                using (var http = new System.Net.Http.HttpClient { Timeout = System.TimeSpan.FromSeconds(10) })
+                using (var content = new System.Net.Http.StringContent(body, System.Text.Encoding.UTF8, "application/json"))
+                {
+                    http.PostAsync(configuration.Endpoint, content).GetAwaiter().GetResult().EnsureSuccessStatusCode();
+                }
+            }
+            catch (System.Exception exception)
+            {
+                HasError = true;
+                Daldevel.Analytics.ErrorHandling.AnalyticsErrorReporter.Report(configuration, exception);
+            }
         }
     }
 }
