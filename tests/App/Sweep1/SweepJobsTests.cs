@@ -130,10 +130,14 @@ namespace Tests.App.Sweep1
                 InUserFolder(runner, () =>
                 {
                     Assert.Single(OptionManager.OptionExtension.AnalyticsDataSourceEvents);
+                    var ssh = ConnectionManager.CreateConnectionInstance(ConnectionType.SSHShell, false);
                     AnalyticsManager.AddFeatureEvent("Gateway", "RDP");
                     AnalyticsManager.AddFeatureEvent("Gateway", "RDP");
+                    AnalyticsManager.AddOpenedConnectionEvent(ssh);
+                    AnalyticsManager.AddOpenedConnectionEvent(ssh);
                     OptionManager.LoadOptions();
                     Assert.Single(OptionManager.OptionExtension.AnalyticsFeatureEvents);
+                    Assert.Equal(ConnectionType.SSHShell + "/Putty", OptionManager.OptionExtension.AnalyticsOpenedConnectionEvents.Select(e => e.ConnectionType + "/" + e.ConnectionSubType).Single());
 
                     OptionManager.OptionExtension.AnalyticsLastSendDate = DateTime.UtcNow.AddDays(-5).ToString(System.Globalization.CultureInfo.InvariantCulture);
                     OptionManager.SaveOptionExtension();
