@@ -152,6 +152,13 @@ namespace Daldevel.RemoteDesktopManager
                 OptionManager.LoadSensitiveOptions();
             }
 
+            // Migrated files are left as they are: the program ends before saving its options.
+            EditionMigrationManager.AttemptToMigrate(false);
+            if (Services.Application.IsShuttingDown)
+            {
+                return 0;
+            }
+
             if (!SelectDefaultDataSource())
             {
                 return ExitNoDataSource;
