@@ -5,6 +5,7 @@ using Daldevel.RemoteDesktopManager;
 using Daldevel.RemoteDesktopManager.Business;
 using Daldevel.RemoteDesktopManager.Kernel;
 using Daldevel.RemoteDesktopManager.Managers;
+using Daldevel.RemoteDesktopManager.Services.Managers;
 using Daldevel.Utils;
 using Tests.App.Entries;
 using Tests.App.ImportExport;
@@ -57,6 +58,62 @@ namespace Tests.App.Sweep3
         }
 
         [Fact]
+        public void TheEC2SynchronizerSaysItIsNotAvailableOnAnEnterpriseDataSourceOnly()
+        {
+            using (new ImportExportProgram())
+            {
+                var source = Entry(ConnectionType.Synchronizer, "EC2 sync", null);
+                source.Sync.SyncType = SyncConnectionType.EC2;
+                TextWriter output = Console.Out, error = Console.Error;
+                var said = new StringWriter();
+                Console.SetOut(TextWriter.Synchronized(said));
+                Console.SetError(Console.Out);
+                try
+                {
+                    SyncTypeManager.Synchronize(source);
+                    Assert.Contains("The synchronization is only supported in the Enterprise edition.", said.ToString());
+
+                    ConnectionManager.DataSource = EntryStore.MariaDB();
+                    if (ConnectionManager.DataSource == null || !ConnectionManager.RefreshConnections())
+                    {
+                        return;
+                    }
+
+                    SyncTypeManager.Synchronize(source);
+                    for (int i = 0; i < 100 && !said.ToString().Contains("not available"); i++)
+                    {
+                        System.Threading.Thread.Sleep(100);
+                    }
+
+                    Assert.Contains("EC2 sync: the Amazon EC2 synchronizer is not available here.", said.ToString());
+                }
+                finally
+                {
+                    Console.SetOut(output);
+                    Console.SetError(error);
+                }
+            }
+        }
+
+        [Fact]
+        public void AWindowLayoutIsSavedAndLoadedBack()
+        {
+            using (new ImportExportProgram())
+            {
+                File.Delete(FileManager.CurrentOptionLayoutFileName);
+                Assert.Null(LayoutManager.LoadLayout<WindowLayout>());
+
+                LayoutManager.SaveLayout(new WindowLayout { Width = 1280, Panel = "Tree" });
+
+                var back = LayoutManager.LoadLayout<WindowLayout>();
+                Assert.Equal((1280, "Tree"), (back.Width, back.Panel));
+                File.WriteAllText(FileManager.CurrentOptionLayoutFileName, "<WindowLayout><Width>x");
+                Assert.Null(LayoutManager.LoadLayout<WindowLayout>());
+                File.Delete(FileManager.CurrentOptionLayoutFileName);
+            }
+        }
+
+        [Fact]
         public void AutofillBatchActionSetsTheWebFieldsOfWebEntriesOnly()
         {
             using (new ImportExportProgram())
@@ -103,6 +160,13 @@ namespace Tests.App.Sweep3
             entry.Name = name;
             entry.Group = group;
             return entry;
+        }
+
+        public class WindowLayout
+        {
+            public int Width { get; set; }
+
+            public string Panel { get; set; }
         }
 
         private sealed class ExportMode : IExportModeResult
