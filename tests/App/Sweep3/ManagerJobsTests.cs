@@ -86,6 +86,9 @@ namespace Tests.App.Sweep3
                     }
 
                     Assert.Contains("EC2 sync: the Amazon EC2 synchronizer is not available here.", said.ToString());
+
+                    // The synchronizer's continuation (it applies the empty result) ends before the next test empties the database.
+                    System.Threading.Thread.Sleep(1000);
                 }
                 finally
                 {
