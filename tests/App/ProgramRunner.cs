@@ -1,6 +1,9 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Reflection;
+using Daldevel.RemoteDesktopManager;
+using Daldevel.RemoteDesktopManager.Kernel;
 using Daldevel.RemoteDesktopManager.Managers;
 
 namespace Tests.App
@@ -73,6 +76,34 @@ namespace Tests.App
 
                 process.WaitForExit();
                 return (process.ExitCode, output.ToString(), error.Result);
+            }
+        }
+
+        /// <summary>
+        /// Runs the action in this process with the program's services registered and its options
+        /// loaded from this user folder; the folder the process had before is restored after.
+        /// </summary>
+        public void InProcess(Action action)
+        {
+            string before = System.Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
+            System.Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", ConfigDirectory);
+            try
+            {
+                if (!ServiceRegistry.IsRegistered<IUIService>())
+                {
+                    typeof(Program).GetMethod("RegisterServices", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+                }
+
+                OptionManager.LoadOptions();
+                action();
+            }
+            finally
+            {
+                System.Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", before);
+                if (before != null)
+                {
+                    OptionManager.LoadOptions();
+                }
             }
         }
 

@@ -89,33 +89,9 @@ namespace Tests.App.Start
                 });
             }
         }
-
-        /// <summary>
-        /// The program's services registered and its options loaded from the runner's user
-        /// folder while the action runs; the folder the process had before is restored after.
-        /// </summary>
         private static void InUserFolder(ProgramRunner runner, Action action)
         {
-            string before = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
-            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", runner.ConfigDirectory);
-            try
-            {
-                if (!ServiceRegistry.IsRegistered<IUIService>())
-                {
-                    typeof(Program).GetMethod("RegisterServices", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
-                }
-
-                OptionManager.LoadOptions();
-                action();
-            }
-            finally
-            {
-                Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", before);
-                if (before != null)
-                {
-                    OptionManager.LoadOptions();
-                }
-            }
+            runner.InProcess(action);
         }
     }
 }

@@ -268,31 +268,14 @@ namespace Tests.App.Sweep1
 
             return said.ToString();
         }
-
-        /// <summary>The program's services and its options from the runner's user folder while the action runs.</summary>
+        /// <summary>The program's services, options and sensitive options from the runner's user folder while the action runs.</summary>
         private static void InUserFolder(ProgramRunner runner, Action action)
         {
-            string before = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
-            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", runner.ConfigDirectory);
-            try
+            runner.InProcess(() =>
             {
-                if (!ServiceRegistry.IsRegistered<IUIService>())
-                {
-                    typeof(Program).GetMethod("RegisterServices", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
-                }
-
-                OptionManager.LoadOptions();
                 OptionManager.LoadSensitiveOptions();
                 action();
-            }
-            finally
-            {
-                Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", before);
-                if (before != null)
-                {
-                    OptionManager.LoadOptions();
-                }
-            }
+            });
         }
     }
 }

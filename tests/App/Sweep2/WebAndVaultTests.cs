@@ -211,37 +211,26 @@ namespace Tests.App.Sweep2
             probe.Stop();
             return port;
         }
-
         /// <summary>
-        /// Runs the action with the program's services registered and its options loaded from the
-        /// runner's user folder; gives what the program said on standard error meanwhile.
+        /// Runs the action in the program's services on the runner's user folder; gives what the
+        /// program said on standard error meanwhile.
         /// </summary>
         private static string InUserFolder(ProgramRunner runner, Action action)
         {
-            string before = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
             TextWriter error = Console.Error;
             var said = new StringWriter();
-            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", runner.ConfigDirectory);
-            try
+            runner.InProcess(() =>
             {
-                if (!ServiceRegistry.IsRegistered<IUIService>())
-                {
-                    typeof(Program).GetMethod("RegisterServices", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
-                }
-
-                OptionManager.LoadOptions();
                 Console.SetError(said);
-                action();
-            }
-            finally
-            {
-                Console.SetError(error);
-                Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", before);
-                if (before != null)
+                try
                 {
-                    OptionManager.LoadOptions();
+                    action();
                 }
-            }
+                finally
+                {
+                    Console.SetError(error);
+                }
+            });
 
             return said.ToString();
         }
