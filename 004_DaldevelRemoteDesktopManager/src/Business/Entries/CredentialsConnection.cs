@@ -4,7 +4,7 @@ using Newtonsoft.Json;
 namespace Daldevel.RemoteDesktopManager.Business
 {
     /// <summary>What a credential entry holds: a user and password, a private key, an OTP secret, a connection string, ...</summary>
-    public class CredentialsConnection
+    public class CredentialsConnection : IPrivateKeySettings
     {
         public CredentialResolverConnectionType CredentialType { get; set; }
 
@@ -70,16 +70,10 @@ namespace Daldevel.RemoteDesktopManager.Business
 
         public DataPrivateKey ToPrivateKey()
         {
-            return new DataPrivateKey
-            {
-                PrivateKeyType = PrivateKeyType,
-                PrivateKeyFileName = PrivateKeyFileName,
-                PrivateKeyData = PrivateKeyData,
-                PrivateKeyPassPhrase = PrivateKeyPassPhrase,
-                PrivateKeyPromptForPassPhrase = PrivateKeyPromptForPassPhrase,
-                PrivateKeyOverrideUsername = PrivateKeyOverrideUsername,
-                PrivateKeyOverridePassword = PrivateKeyOverridePassword,
-            };
+            DataPrivateKey privateKey = DataPrivateKey.From(this);
+            privateKey.PrivateKeyOverrideUsername = PrivateKeyOverrideUsername;
+            privateKey.PrivateKeyOverridePassword = PrivateKeyOverridePassword;
+            return privateKey;
         }
     }
 }

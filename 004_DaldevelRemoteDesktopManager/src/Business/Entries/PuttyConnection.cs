@@ -5,7 +5,7 @@ using Newtonsoft.Json;
 namespace Daldevel.RemoteDesktopManager.Business
 {
     /// <summary>The settings of a PuTTY session, as imported from and exported to PuTTY.</summary>
-    public class PuttyConnection
+    public class PuttyConnection : IPrivateKeySettings
     {
         public bool UseSession { get; set; }
 
@@ -123,28 +123,12 @@ namespace Daldevel.RemoteDesktopManager.Business
 
         public DataPrivateKey ToPrivateKey()
         {
-            return new DataPrivateKey
-            {
-                PrivateKeyType = PrivateKeyType,
-                PrivateKeyFileName = PrivateKeyFileName,
-                PrivateKeyData = PrivateKeyData,
-                PrivateKeyPassPhrase = PrivateKeyPassPhrase,
-                PrivateKeyPromptForPassPhrase = PrivateKeyPromptForPassPhrase,
-            };
+            return DataPrivateKey.From(this);
         }
 
         public void SetPrivateKey(DataPrivateKey privateKey)
         {
-            if (privateKey == null)
-            {
-                return;
-            }
-
-            PrivateKeyType = privateKey.PrivateKeyType;
-            PrivateKeyFileName = privateKey.PrivateKeyFileName;
-            PrivateKeyData = privateKey.PrivateKeyData;
-            PrivateKeyPassPhrase = privateKey.PrivateKeyPassPhrase;
-            PrivateKeyPromptForPassPhrase = privateKey.PrivateKeyPromptForPassPhrase;
+            privateKey?.CopyTo(this);
         }
     }
 }

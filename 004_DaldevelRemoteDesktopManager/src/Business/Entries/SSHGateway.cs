@@ -5,7 +5,7 @@ using Newtonsoft.Json;
 namespace Daldevel.RemoteDesktopManager.Business
 {
     /// <summary>One SSH jump host of a terminal entry, with its credentials and key.</summary>
-    public class SSHGateway
+    public class SSHGateway : IPrivateKeySettings
     {
         public string Host { get; set; }
 
@@ -65,14 +65,7 @@ namespace Daldevel.RemoteDesktopManager.Business
 
         public DataPrivateKey ToPrivateKey()
         {
-            return new DataPrivateKey
-            {
-                PrivateKeyType = PrivateKeyType,
-                PrivateKeyFileName = PrivateKeyFileName,
-                PrivateKeyData = PrivateKeyData,
-                PrivateKeyPassPhrase = PrivateKeyPassPhrase,
-                PrivateKeyPromptForPassPhrase = PrivateKeyPromptForPassPhrase,
-            };
+            return DataPrivateKey.From(this);
         }
     }
 }

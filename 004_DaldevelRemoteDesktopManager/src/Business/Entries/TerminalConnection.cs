@@ -6,7 +6,7 @@ using Newtonsoft.Json;
 namespace Daldevel.RemoteDesktopManager.Business
 {
     /// <summary>The settings of the built-in terminal (SSH, Telnet, serial, ...) of an entry.</summary>
-    public class TerminalConnection
+    public class TerminalConnection : IPrivateKeySettings
     {
         public string Host { get; set; }
 
@@ -67,28 +67,12 @@ namespace Daldevel.RemoteDesktopManager.Business
 
         public DataPrivateKey ToPrivateKey()
         {
-            return new DataPrivateKey
-            {
-                PrivateKeyType = PrivateKeyType,
-                PrivateKeyFileName = PrivateKeyFileName,
-                PrivateKeyData = PrivateKeyData,
-                PrivateKeyPassPhrase = PrivateKeyPassPhrase,
-                PrivateKeyPromptForPassPhrase = PrivateKeyPromptForPassPhrase,
-            };
+            return DataPrivateKey.From(this);
         }
 
         public void SetPrivateKey(DataPrivateKey privateKey)
         {
-            if (privateKey == null)
-            {
-                return;
-            }
-
-            PrivateKeyType = privateKey.PrivateKeyType;
-            PrivateKeyFileName = privateKey.PrivateKeyFileName;
-            PrivateKeyData = privateKey.PrivateKeyData;
-            PrivateKeyPassPhrase = privateKey.PrivateKeyPassPhrase;
-            PrivateKeyPromptForPassPhrase = privateKey.PrivateKeyPromptForPassPhrase;
+            privateKey?.CopyTo(this);
         }
 
         #endregion
