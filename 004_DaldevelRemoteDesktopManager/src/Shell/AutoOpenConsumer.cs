@@ -82,9 +82,10 @@ namespace Daldevel.RemoteDesktopManager.Shell
                 return true;
             }
 
+            // The data source the command line named counts when its entries could be loaded.
             if (ConnectionManager.DataSource != null && string.Equals(ConnectionManager.DataSource.ID.ToString(), dataSourceID, StringComparison.OrdinalIgnoreCase))
             {
-                return true;
+                return ConnectionManager.IsReady;
             }
 
             BaseConnectionDataSource dataSource = DataSourceManager.FindDataSource(dataSourceID);
@@ -97,7 +98,7 @@ namespace Daldevel.RemoteDesktopManager.Shell
             ConnectionManager.DataSource = dataSource;
             ConnectionManager.LoadConnections(dataSource);
             mainForm.RefreshDataSources();
-            return true;
+            return ConnectionManager.IsReady;
         }
 
         private void SwitchRepository()

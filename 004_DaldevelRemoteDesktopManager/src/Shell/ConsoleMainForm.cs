@@ -80,7 +80,7 @@ namespace Daldevel.RemoteDesktopManager.Shell
         public void RefreshRepositories()
         {
             var dataSource = ConnectionManager.DataSource;
-            if (dataSource != null)
+            if (!string.IsNullOrEmpty(dataSource?.RepositoryID))
             {
                 output.WriteLine($"Repository: {dataSource.RepositoryID}");
             }

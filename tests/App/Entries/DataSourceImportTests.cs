@@ -42,7 +42,7 @@ namespace Tests.App.Entries
             }
         }
 
-        /// <summary>A database that does not answer is reported, and nothing of it is loaded.</summary>
+        /// <summary>A database that does not answer is reported, nothing of it is loaded, and the program ends with 1.</summary>
         [Fact]
         public void UnreachableDatabaseIsReported()
         {
@@ -59,6 +59,7 @@ namespace Tests.App.Entries
 
                 var result = runner.Run(string.Empty, "/datasource:" + dataSource.ID);
                 Assert.Contains("Unable to connect to the data source Gone (none@127.0.0.1:" + closedPort + "/none)", result.Error);
+                Assert.Equal(1, result.ExitCode);
             }
         }
     }
