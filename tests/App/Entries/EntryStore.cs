@@ -86,7 +86,7 @@ namespace Tests.App.Entries
             return dataSource;
         }
 
-        private static string Variable(string name, string fallback)
+        public static string Variable(string name, string fallback)
         {
             var value = Environment.GetEnvironmentVariable(name);
             return string.IsNullOrEmpty(value) ? fallback : value;
