@@ -17,7 +17,7 @@ namespace Daldevel.RemoteDesktopManager.Business
         /// <summary>The entry's password, clear text in memory.</summary>
         [XmlIgnore]
         [JsonIgnore]
-        public string HostPassword { get => ConnectionType == ConnectionType.RDP ? RDP.Password : hostPassword; set { if (ConnectionType == ConnectionType.RDP) RDP.Password = value; else hostPassword = value; } }
+        public string HostPassword { get => ConnectionType == ConnectionType.RDP ? RDP.Password : IsHostInTerminal ? Terminal.Password : hostPassword; set { if (ConnectionType == ConnectionType.RDP) RDP.Password = value; else if (IsHostInTerminal) Terminal.Password = value; else hostPassword = value; } }
 
         private string hostPassword;
 

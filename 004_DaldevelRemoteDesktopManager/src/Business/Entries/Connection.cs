@@ -353,17 +353,25 @@ namespace Daldevel.RemoteDesktopManager.Business
         #region Host and credentials
 
         // A Remote Desktop entry keeps its host in Url and its user, domain and password in RDP
-        // (as .rdp files and the RDP code read them): the Host* members are those for it.
+        // (as .rdp files and the RDP code read them), a web entry its host in Url, and the types
+        // TerminalConnector opens their host, port, user and password in Terminal (as
+        // DaldevelTerminalManager reads them): the Host* members are those for them.
         private string host, hostUserName, hostDomain;
 
-        public string Host { get => ConnectionType == ConnectionType.RDP ? Url : host; set { if (ConnectionType == ConnectionType.RDP) Url = value; else host = value; } }
+        private int hostPort;
 
-        public int HostPort { get; set; }
+        private bool IsHostInUrl => ConnectionType == ConnectionType.RDP || ConnectionType == ConnectionType.WebBrowser;
+
+        private bool IsHostInTerminal => ConnectionType == ConnectionType.SSHShell || ConnectionType == ConnectionType.Telnet || ConnectionType == ConnectionType.TerminalServices || ConnectionType == ConnectionType.SSHTunnel || ConnectionType == ConnectionType.Terminal;
+
+        public string Host { get => IsHostInUrl ? Url : IsHostInTerminal ? Terminal.Host : host; set { if (IsHostInUrl) Url = value; else if (IsHostInTerminal) Terminal.Host = value; else host = value; } }
+
+        public int HostPort { get => IsHostInTerminal ? Terminal.HostPort : hostPort; set { if (IsHostInTerminal) Terminal.HostPort = value; else hostPort = value; } }
 
         /// <summary>A port given as text (it may hold variables); when set it replaces HostPort at opening.</summary>
         public string CustomPort { get; set; }
 
-        public string HostUserName { get => ConnectionType == ConnectionType.RDP ? RDP.UserName : hostUserName; set { if (ConnectionType == ConnectionType.RDP) RDP.UserName = value; else hostUserName = value; } }
+        public string HostUserName { get => ConnectionType == ConnectionType.RDP ? RDP.UserName : IsHostInTerminal ? Terminal.Username : hostUserName; set { if (ConnectionType == ConnectionType.RDP) RDP.UserName = value; else if (IsHostInTerminal) Terminal.Username = value; else hostUserName = value; } }
 
         public string HostDomain { get => ConnectionType == ConnectionType.RDP ? RDP.Domain : hostDomain; set { if (ConnectionType == ConnectionType.RDP) RDP.Domain = value; else hostDomain = value; } }
 
