@@ -32,6 +32,7 @@ namespace Daldevel.Rpc.Rpc
             {
                 Close();
                 HandleError("Handshake failure");
+                return;
             }
 
             State = ClientState.Connected;
