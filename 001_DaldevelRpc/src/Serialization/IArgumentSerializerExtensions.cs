@@ -70,14 +70,24 @@ namespace Daldevel.Rpc.Serialization
             {
                 var methodParameters = method.GetParameters();
 
+                var returnType = method.ReturnType;
+
                 if (typeof(Task).IsAssignableFrom(method.ReturnType))
                 {
-                    result = ((dynamic)result).Result;
-
-                    serializer.Serialize(result, method.ReturnType, stream);
+                    if (method.ReturnType.IsGenericType)
+                    {
+                        result = ((dynamic)result).Result;
+                        returnType = method.ReturnType.GetGenericArguments()[0];
+                    }
+                    else
+                    {
+                        ((Task)result).Wait();
+                        result = null;
+                        returnType = typeof(void);
+                    }
                 }
 
-                serializer.Serialize(result, method.ReturnType, stream);
+                serializer.Serialize(result, returnType, stream);
 
                 // Only include out / ref parameters.
 
