@@ -75,7 +75,9 @@ namespace Daldevel.Rpc.Structures
             {
                 foreach (var baseType in interfaceType.GetInterfaces())
                 {
-                    var recursiveResult = GetInterfaceName(baseType);
+                    var recursiveResult = interfaceType.GetTypeInfo().IsInterface
+                        ? baseType.GetTypeInfo().GetCustomAttribute<RpcAttribute>()?.GetName(baseType.GetTypeInfo())
+                        : GetInterfaceName(baseType);
 
                     if (recursiveResult != null)
                     {
@@ -104,7 +106,7 @@ namespace Daldevel.Rpc.Structures
         {
             var procedures = new System.Collections.Generic.List<Procedure>();
 
-            foreach (var method in interfaceType.GetMethods())
+            foreach (var method in interfaceType.GetMethods().Concat(interfaceType.GetInterfaces().SelectMany(i => i.GetMethods())))
             {
                 procedures.Add(CreateProcedureFromMethod(method, (ushort)procedures.Count));
             }
