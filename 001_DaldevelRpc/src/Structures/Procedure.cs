@@ -49,7 +49,7 @@ namespace Daldevel.Rpc.Structures
 
             var candidates = declaringType?.GetMethods().Where(m => !m.IsStatic && GetParameterStrings(m) == parameters);
 
-            MethodInfo = candidates?.FirstOrDefault();
+            MethodInfo = candidates?.FirstOrDefault(m => m.Name == Name) ?? candidates?.FirstOrDefault();
         }
 
         public override string ToString()
