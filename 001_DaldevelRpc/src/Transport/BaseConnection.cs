@@ -65,7 +65,7 @@ namespace Daldevel.Rpc.Transport
 
             Send(handshake);
 
-            if (!intercept.Wait())
+            if (!intercept.Wait() || intercept.Result == null)
             {
                 Logger.Error("Handshake failed");
                 return false;
@@ -78,7 +78,7 @@ namespace Daldevel.Rpc.Transport
         {
             var intercept = InterceptHandshakeMessage();
 
-            if (!intercept.Wait())
+            if (!intercept.Wait() || intercept.Result == null)
             {
                 Logger.Error("Handshake failed");
                 return false;
