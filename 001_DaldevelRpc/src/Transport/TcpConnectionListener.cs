@@ -45,11 +45,23 @@ namespace Daldevel.Rpc.Transport
             {
                 TcpClient client = await TcpListener.AcceptTcpClientAsync();
 
-                TcpConnection connection = Certificate == null
-                    ? TcpConnection.Connect(client)
-                    : TcpConnection.ConnectSecure(client, Certificate);
+                Task.Run(() =>
+                {
+                    TcpConnection connection;
+                    try
+                    {
+                        connection = Certificate == null
+                            ? TcpConnection.Connect(client)
+                            : TcpConnection.ConnectSecure(client, Certificate);
+                    }
+                    catch (Exception)
+                    {
+                        client.Close();
+                        return;
+                    }
 
-                HandleConnection(connection);
+                    HandleConnection(connection);
+                });
             }
         }
     }
