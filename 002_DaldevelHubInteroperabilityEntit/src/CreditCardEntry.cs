@@ -202,9 +202,9 @@ namespace Daldevel.Hub.Interoperability.Entities.Entries
                 return Description = "";
             }
 
-            // Masks the last four characters, keeping the rest: "4111222233334444" becomes
-            // "411122223333****". Four or fewer characters show only "****".
-            return Description = CardNumber.Length > 4 ? CardNumber.Remove(CardNumber.Length - 4, 4) + "****" : "****";
+            // Masks all but the last four characters: "4111222233334444" becomes
+            // "************4444". Four or fewer characters show only "****".
+            return Description = CardNumber.Length > 4 ? new string('*', CardNumber.Length - 4) + CardNumber.Substring(CardNumber.Length - 4) : "****";
         }
     }
 }

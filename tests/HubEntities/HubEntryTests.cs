@@ -62,7 +62,7 @@ namespace Tests.HubEntities
             { new TelnetEntry { Host = "box", HostPort = 23 }, "box" },
             { new VNCEntry { Host = "srv", Port = 5900 }, "srv" },
             { new VNCEntry { Host = "srv", Port = 22 }, "srv:22" },
-            { new CreditCardEntry { CardNumber = "4111222233334444" }, "411122223333****" },
+            { new CreditCardEntry { CardNumber = "4111222233334444" }, "************4444" },
             { new DriverLicenseEntry { LicenseNumber = "D1234567890" }, "D12********" },
             { new PassportEntry { PassportNumber = "X1234567" }, "****4567" },
             { new SINEntry { SIN = "123456789" }, "***-***-789" },
