@@ -22,7 +22,7 @@ namespace Daldevel.Hub.Interoperability.Entities.Entries
         [PropertyDefinitionKey(PropertyDefinitionKey = "!HostPort")]
         public long HostPort { get; set; }
 
-        [PropertyDefinitionKey(PropertyDefinitionKey = "!PortForwards")]
+        [PropertyDefinitionKey(PropertyDefinitionKey = "!AlwaysAskForPas")]
         public bool AlwaysAskForPassword { get; set; }
 
         public List<PropPortForward> PortForwards { get; set; } = new List<PropPortForward>();
@@ -213,8 +213,7 @@ namespace Daldevel.Hub.Interoperability.Entities.Entries
         }
 
         /// <summary>
-        /// Writes the credentials and eight properties, Host through PKType. The other settings
-        /// read by the constructor are not written here.
+        /// Writes the credentials and every property read by the constructor.
         /// </summary>
         public override AssetEntry ToAsset()
         {
@@ -258,7 +257,22 @@ namespace Daldevel.Hub.Interoperability.Entities.Entries
                 new AssetProperty("!PKData", AssetPropertyType.String, new string[] { PrivateKeyData }),
                 new AssetProperty("!PKPP", AssetPropertyType.String | AssetPropertyType.Masked, new string[] { PrivateKeyPassPhrase }),
                 new AssetProperty("!PKPromptForPP", AssetPropertyType.Boolean, new bool[] { PrivateKeyPromptForPassPhrase }),
-                new AssetProperty("!PKType", AssetPropertyType.Integer, new long[] { PrivateKeyType })
+                new AssetProperty("!PKType", AssetPropertyType.Integer, new long[] { PrivateKeyType }),
+                new AssetProperty("!InternetProtoco", AssetPropertyType.Integer, new long[] { InternetProtoco }),
+                new AssetProperty("!DcAction", AssetPropertyType.Integer, new long[] { TerminalDisconnectAction }),
+                new AssetProperty("!ReconnectDelay", AssetPropertyType.Integer, new long[] { ReconnectDelay }),
+                new AssetProperty("!EnableLogging", AssetPropertyType.Boolean, new bool[] { EnableLogging }),
+                new AssetProperty("!LogPath", AssetPropertyType.String, new string[] { LogPath }),
+                new AssetProperty("!Verbose", AssetPropertyType.Boolean, new bool[] { Verbose }),
+                new AssetProperty("!ShowLogs", AssetPropertyType.Boolean, new bool[] { ShowLogs }),
+                new AssetProperty("!HideOnCon", AssetPropertyType.Boolean, new bool[] { HideOnCon }),
+                new AssetProperty("!GssApiAuth", AssetPropertyType.Boolean, new bool[] { GssApiAuth }),
+                new AssetProperty("!TCPKeepaliveInt", AssetPropertyType.Integer, new long[] { TCPKeepaliveInt }),
+                new AssetProperty("!EnableTCPKeepal", AssetPropertyType.Boolean, new bool[] { EnableTCPKeepal }),
+                new AssetProperty("!AlwaysAcceptFin", AssetPropertyType.Integer, new long[] { AlwaysAcceptFin }),
+                new AssetProperty("!TryAgent", AssetPropertyType.Boolean, new bool[] { TryAgent }),
+                new AssetProperty("!AllowAgentForwa", AssetPropertyType.Boolean, new bool[] { AllowAgentForwa }),
+                new AssetProperty("!NoShell", AssetPropertyType.Boolean, new bool[] { NoShell })
             };
             asset.Properties = propertyList.ToArray();
 
