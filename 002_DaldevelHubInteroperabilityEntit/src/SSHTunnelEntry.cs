@@ -206,9 +206,8 @@ namespace Daldevel.Hub.Interoperability.Entities.Entries
         }
 
         /// <summary>
-        /// Only host, port, the password prompt, the port forward and the private key settings are
-        /// written back. The other settings read by the asset constructor are not part of the
-        /// property list built here.
+        /// Every setting read by the asset constructor is written back, including the port forward
+        /// and the private key settings.
         /// </summary>
         public override AssetEntry ToAsset()
         {
@@ -249,6 +248,21 @@ namespace Daldevel.Hub.Interoperability.Entities.Entries
                 new AssetProperty("!PKPP", AssetPropertyType.String | AssetPropertyType.Password, new []{this.PrivateKeyPassPhrase}),
                 new AssetProperty("!PKPromptForPP", AssetPropertyType.Boolean, new []{this.PrivateKeyPromptForPassPhrase}),
                 new AssetProperty("!PKType", AssetPropertyType.Integer | AssetPropertyType.Flags, new [] {this.PrivateKeyType}),
+                new AssetProperty("!AllowAgentForwa", AssetPropertyType.Boolean, new []{this.AllowAgentForwa}),
+                new AssetProperty("!AlwaysAcceptFin", AssetPropertyType.Integer, new [] {this.AlwaysAcceptFin}),
+                new AssetProperty("!DcAction", AssetPropertyType.Integer, new [] {this.DcAction}),
+                new AssetProperty("!GssApiAuthentic", AssetPropertyType.Boolean, new []{this.GssApiAuthentic}),
+                new AssetProperty("!EnableLogging", AssetPropertyType.Boolean, new []{this.EnableLogging}),
+                new AssetProperty("!EnableTCPKeepal", AssetPropertyType.Boolean, new []{this.EnableTCPKeepal}),
+                new AssetProperty("!HideOnCon", AssetPropertyType.Boolean, new []{this.HideOnCon}),
+                new AssetProperty("!InternetProtoco", AssetPropertyType.Integer, new [] {this.InternetProtoco}),
+                new AssetProperty("!TCPKeepaliveInt", AssetPropertyType.Integer, new [] {this.TCPKeepaliveInt}),
+                new AssetProperty("!LogPath", AssetPropertyType.String, new []{this.LogPath}),
+                new AssetProperty("!NoShell", AssetPropertyType.Boolean, new []{this.NoShell}),
+                new AssetProperty("!ReconnectDelay", AssetPropertyType.Integer, new [] {this.ReconnectDelay}),
+                new AssetProperty("!ShowLogs", AssetPropertyType.Boolean, new []{this.ShowLogs}),
+                new AssetProperty("!TryAgent", AssetPropertyType.Boolean, new []{this.TryAgent}),
+                new AssetProperty("!Verbose", AssetPropertyType.Boolean, new []{this.Verbose}),
 
             };
 
