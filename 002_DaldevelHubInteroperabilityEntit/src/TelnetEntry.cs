@@ -154,7 +154,7 @@ namespace Daldevel.Hub.Interoperability.Entities.Entries
 
         /// <summary>
         /// The written property list covers host, port, the password prompt and the proxy settings.
-        /// The internet protocol, TCP keepalive and verbose values read by the constructor are not
+        /// The internet protocol, TCP keepalive and verbose values read by the constructor are also
         /// part of it.
         /// </summary>
         public override AssetEntry ToAsset()
@@ -193,6 +193,9 @@ namespace Daldevel.Hub.Interoperability.Entities.Entries
                 new AssetProperty("!ProxyIncludeLoc", AssetPropertyType.Boolean, new[] {this.ProxyIncludeLocaleHostConnection}),
                 new AssetProperty("!ProxyDnsLookup", AssetPropertyType.Integer | AssetPropertyType.Enum | AssetPropertyType.ProxyDnsLookup, new[] {this.ProxyDnsLookup}),
                 new AssetProperty("!ProxyConCmd", AssetPropertyType.String, new[] {this.ProxyCommand}),
+                new AssetProperty("!InternetProt", AssetPropertyType.Integer, new[] {this.InternetProt}),
+                new AssetProperty("!TcpKeepAlive", AssetPropertyType.Boolean, new[] {this.TcpKeepAlive}),
+                new AssetProperty("!Verbose", AssetPropertyType.Boolean, new[] {this.Verbose}),
             };
 
             assetEntry.Properties = ConnectionProperties.ToArray();
