@@ -172,6 +172,28 @@ namespace Daldevel.Hub.Interoperability.Entities.Entries
                 new AssetProperty("!Host", AssetPropertyType.String | AssetPropertyType.MultiString, new string[] { Host }),
                 new AssetProperty("!Port", AssetPropertyType.Integer | AssetPropertyType.MultiInteger | AssetPropertyType.Port, new long[] { Port }),
                 new AssetProperty("!UseVNCPwd", AssetPropertyType.Boolean | AssetPropertyType.MultiBoolean, new bool[] { UseVNCPwd }),
+
+                new AssetProperty("!Fullscreen", AssetPropertyType.Boolean | AssetPropertyType.MultiBoolean, new bool[] { Fullscreen }),
+                new AssetProperty("!Scaled", AssetPropertyType.Boolean | AssetPropertyType.MultiBoolean, new bool[] { Scaled }),
+                new AssetProperty("!ColorDepth", AssetPropertyType.Integer | AssetPropertyType.MultiInteger, new long[] { ColorDepth }),
+                new AssetProperty("!ViewOnly", AssetPropertyType.Boolean | AssetPropertyType.MultiBoolean, new bool[] { ViewOnly }),
+                new AssetProperty("!ReqSSession", AssetPropertyType.Boolean | AssetPropertyType.MultiBoolean, new bool[] { ReqSSession }),
+
+                new AssetProperty("!DisClip", AssetPropertyType.Boolean | AssetPropertyType.MultiBoolean, new bool[] { DisClip }),
+                new AssetProperty("!ShowStatWd", AssetPropertyType.Boolean | AssetPropertyType.MultiBoolean, new bool[] { ShowStatWd }),
+                new AssetProperty("!HideToolStrip", AssetPropertyType.Boolean | AssetPropertyType.MultiBoolean, new bool[] { HideToolStrip }),
+                new AssetProperty("!CursorMode", AssetPropertyType.Integer | AssetPropertyType.MultiInteger, new long[] { CursorMode }),
+                new AssetProperty("!Emul3BTN", AssetPropertyType.Boolean | AssetPropertyType.MultiBoolean, new bool[] { Emul3BTN }),
+                new AssetProperty("!SwapButtons", AssetPropertyType.Boolean | AssetPropertyType.MultiBoolean, new bool[] { SwapButtons }),
+                new AssetProperty("!TrMouseMove", AssetPropertyType.Boolean | AssetPropertyType.MultiBoolean, new bool[] { TrMouseMove }),
+
+                new AssetProperty("!Encoding", AssetPropertyType.Integer | AssetPropertyType.MultiInteger, new long[] { Encoding }),
+                new AssetProperty("!CusCompLvl", AssetPropertyType.Integer | AssetPropertyType.MultiInteger, new long[] { CusCompLvl }),
+                new AssetProperty("!JpegCompLvl", AssetPropertyType.Integer | AssetPropertyType.MultiInteger, new long[] { JpegCompLvl }),
+
+                new AssetProperty("!ProxyHost", AssetPropertyType.String | AssetPropertyType.MultiString, new string[] { ProxyHost }),
+
+                new AssetProperty("!Keyboard", AssetPropertyType.Integer | AssetPropertyType.MultiInteger, new long[] { Keyboard }),
             };
 
             assetEntry.Properties = properties.ToArray();
