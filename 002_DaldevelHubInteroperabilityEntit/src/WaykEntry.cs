@@ -83,7 +83,9 @@ namespace Daldevel.Hub.Interoperability.Entities.Entries
             {
                 new AssetProperty("!Target", AssetPropertyType.String | AssetPropertyType.MultiString, new string[] { Target }),
 
-                new AssetProperty("!PrefAuthType", AssetPropertyType.Integer | AssetPropertyType.MultiInteger, new long[] { PrefAuthType })
+                new AssetProperty("!PrefAuthType", AssetPropertyType.Integer | AssetPropertyType.MultiInteger, new long[] { PrefAuthType }),
+
+                new AssetProperty("!Scaled", AssetPropertyType.Boolean | AssetPropertyType.MultiBoolean, new bool[] { Scaled })
             };
 
             assetEntry.Properties = properties.ToArray();
