@@ -95,7 +95,8 @@ namespace Daldevel.NativeSessions
                     Succesful = false
                 };
 
-            SessionsByInstance.Add(Instance, this);
+            lock (SessionsByInstance)
+                SessionsByInstance.Add(Instance, this);
 
             NativeRdp.SetGlyphCache(Instance, NativeRdp.GLYPH_SUPPORT_FULL);
             NativeRdp.SetRelaxOrderChecks(Instance, true);
@@ -196,7 +197,8 @@ namespace Daldevel.NativeSessions
             {
                 int code = GetLastError();
 
-                SessionsByInstance.Remove(Instance);
+                lock (SessionsByInstance)
+                    SessionsByInstance.Remove(Instance);
                 NativeRdp.FreeInstance(Instance);
 
                 return new RDPConnectionResult()
@@ -268,6 +270,8 @@ namespace Daldevel.NativeSessions
             uint code = NativeRdp.GetScanCodeFromVK(NativeRdp.GetVKFromKeyCode(hardwareKeycode, 2u), 4u);
             bool extended = ((code & 0x100) != 0);
 
+            code &= 0xFF;
+
             int flags = down ? RDPConstants.KBD_FLAGS_DOWN : RDPConstants.KBD_FLAGS_RELEASE;
 
             if (extended)
@@ -321,10 +325,13 @@ namespace Daldevel.NativeSessions
 
         private bool OnVerifyX509CertificateCallback(IntPtr instance, IntPtr data, nuint length, IntPtr hostname, short port, uint flags)
         {
-            if (!SessionsByInstance.ContainsKey(instance))
-                return false;
+            lock (SessionsByInstance)
+            {
+                if (!SessionsByInstance.ContainsKey(instance))
+                    return false;
 
-            _ = SessionsByInstance[instance];
+                _ = SessionsByInstance[instance];
+            }
 
             var certLevel = Configuration.AuthentificationLevel;
 
@@ -345,10 +352,14 @@ namespace Daldevel.NativeSessions
 
         private static bool OnAuthenticateCallback(IntPtr instance, IntPtr pszUsername, Int32 cchUsername, IntPtr pszPassword, Int32 cchPassword, IntPtr pszDomain, Int32 cchDomain, Int32 reason)
         {
-            if (!SessionsByInstance.ContainsKey(instance))
-                return false;
+            RDPSession session;
+            lock (SessionsByInstance)
+            {
+                if (!SessionsByInstance.ContainsKey(instance))
+                    return false;
 
-            var session = SessionsByInstance[instance];
+                session = SessionsByInstance[instance];
+            }
 
             var username = CStringExtensions.FromCString(pszUsername);
             var password = CStringExtensions.FromCString(pszPassword);
@@ -370,10 +381,14 @@ namespace Daldevel.NativeSessions
 
         private static void OnClipboardUpdateCallback(IntPtr instance, IntPtr buffer, int length)
         {
-            if (!SessionsByInstance.ContainsKey(instance) || buffer == IntPtr.Zero)
-                return;
+            RDPSession session;
+            lock (SessionsByInstance)
+            {
+                if (!SessionsByInstance.ContainsKey(instance) || buffer == IntPtr.Zero)
+                    return;
 
-            var session = SessionsByInstance[instance];
+                session = SessionsByInstance[instance];
+            }
 
             if (session == null)
                 return;
@@ -396,13 +411,17 @@ namespace Daldevel.NativeSessions
 
         private static IntPtr OnDesktopSizeChangedCallback(IntPtr instance, int width, int height)
         {
-            if (!SessionsByInstance.ContainsKey(instance))
-                return IntPtr.Zero;
+            RDPSession session;
+            lock (SessionsByInstance)
+            {
+                if (!SessionsByInstance.ContainsKey(instance))
+                    return IntPtr.Zero;
 
-            var session = SessionsByInstance[instance];
+                session = SessionsByInstance[instance];
+            }
             var newBufferSize = width * height * 4;
 
-            if (session.MemoryBuffer.Size == newBufferSize)
+            if (session.MemoryBuffer.Size == newBufferSize && session.Width == width && session.Height == height)
                 return session.MemoryBuffer.Handle;
 
             session.Width = width;
@@ -418,52 +437,75 @@ namespace Daldevel.NativeSessions
 
         private static void OnErrorCallback(IntPtr instance, int code)
         {
-            SessionsByInstance[instance]?.ErrorCodeReceived?.Invoke(code);
+            RDPSession session;
+            lock (SessionsByInstance)
+                SessionsByInstance.TryGetValue(instance, out session);
+            session?.ErrorCodeReceived?.Invoke(code);
         }
 
         private static void OnRegionUpdatedCallback(IntPtr instance, int x, int y, int width, int height)
         {
-            if (!SessionsByInstance.ContainsKey(instance))
-                return;
+            RDPSession session;
+            lock (SessionsByInstance)
+            {
+                if (!SessionsByInstance.ContainsKey(instance))
+                    return;
 
-            var session = SessionsByInstance[instance];
+                session = SessionsByInstance[instance];
+            }
 
             session.OnRegionUpdated?.Invoke(x, y, width, height);
         }
 
         private static void OnNewCursorCallback(IntPtr instance, IntPtr id, IntPtr data, uint x, uint y, uint w, uint h, uint hotX, uint hotY)
         {
-            if (!SessionsByInstance.ContainsKey(instance))
-                return;
+            RDPSession session;
+            lock (SessionsByInstance)
+            {
+                if (!SessionsByInstance.ContainsKey(instance))
+                    return;
 
-            var session = SessionsByInstance[instance];
+                session = SessionsByInstance[instance];
+            }
 
             session.OnNewCursor?.Invoke(id.ToInt64(), data, x, y, w, h, hotX, hotY);
         }
 
         private static void OnDefaultCursorCallback(IntPtr instance)
         {
-            if (!SessionsByInstance.ContainsKey(instance))
-                return;
-            var session = SessionsByInstance[instance];
+            RDPSession session;
+            lock (SessionsByInstance)
+            {
+                if (!SessionsByInstance.ContainsKey(instance))
+                    return;
+                session = SessionsByInstance[instance];
+            }
 
             session.OnDefaultCursor?.Invoke();
         }
 
         private static void OnSetCursorCallback(IntPtr instance, IntPtr id)
         {
-            if (!SessionsByInstance.ContainsKey(instance))
-                return;
-            var session = SessionsByInstance[instance];
+            RDPSession session;
+            lock (SessionsByInstance)
+            {
+                if (!SessionsByInstance.ContainsKey(instance))
+                    return;
+                session = SessionsByInstance[instance];
+            }
 
             session.OnSetCursor?.Invoke(id.ToInt64());
         }
 
         private static IntPtr OnFreeCursorCallback(IntPtr instance, IntPtr id)
         {
-            if (!SessionsByInstance.ContainsKey(instance))
-                return IntPtr.Zero;
-            var session = SessionsByInstance[instance];
+            RDPSession session;
+            lock (SessionsByInstance)
+            {
+                if (!SessionsByInstance.ContainsKey(instance))
+                    return IntPtr.Zero;
+                session = SessionsByInstance[instance];
+            }
 
             return session.OnFreeCursor?.Invoke(id.ToInt64()) ?? IntPtr.Zero;
         }
@@ -573,12 +615,19 @@ namespace Daldevel.NativeSessions
         private void UpdateProcess(object param)
         {
             IntPtr instanceId = (IntPtr)param;
-            if (SessionsByInstance == null || SessionsByInstance.Count <= 0)
+            RDPSession session;
+            lock (SessionsByInstance)
             {
-                return;
-            }
+                if (SessionsByInstance == null || SessionsByInstance.Count <= 0)
+                {
+                    return;
+                }
 
-            var session = SessionsByInstance[instanceId];
+                if (!SessionsByInstance.TryGetValue(instanceId, out session))
+                {
+                    return;
+                }
+            }
 
             while (session.IsRunning)
             {
@@ -595,8 +644,11 @@ namespace Daldevel.NativeSessions
                 Disconnect();
             }
 
-            if (SessionsByInstance.ContainsKey(session.Instance))
-                SessionsByInstance.Remove(session.Instance);
+            lock (SessionsByInstance)
+            {
+                if (SessionsByInstance.ContainsKey(session.Instance))
+                    SessionsByInstance.Remove(session.Instance);
+            }
 
             try
             {
