@@ -108,7 +108,7 @@ namespace Daldevel.NativeSessions
             inst.Handle = Syscall.mmap(IntPtr.Zero, (ulong)size, MmapProts.PROT_READ | MmapProts.PROT_WRITE, MmapFlags.MAP_SHARED, fileDescriptor, 0);
             
             // If this returns null, fileDescriptor has not been closed.
-            if (inst.Handle == IntPtr.Zero)
+            if (inst.Handle == IntPtr.Zero || inst.Handle == Syscall.MAP_FAILED)
             {
                 return null;
             }
@@ -148,7 +148,7 @@ namespace Daldevel.NativeSessions
             // Size must not be larger than the creator's size.
             inst.Handle = Syscall.mmap(IntPtr.Zero, (ulong)size, MmapProts.PROT_READ, MmapFlags.MAP_SHARED, fd, 0);
 
-            if (inst.Handle == IntPtr.Zero)
+            if (inst.Handle == IntPtr.Zero || inst.Handle == Syscall.MAP_FAILED)
             {
                 return null;
             }
