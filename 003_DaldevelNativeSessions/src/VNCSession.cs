@@ -88,8 +88,8 @@ namespace Daldevel.NativeSessions
 
         /// <summary>
         /// Maps native context pointers to sessions so the static callbacks can find their
-        /// instance. It is not synchronized, and it is read from native callback threads and the
-        /// update thread.
+        /// instance. Access is guarded by locking on the map itself, since it is read from native
+        /// callback threads and the update thread.
         /// </summary>
         private static readonly Dictionary<IntPtr, VNCSession> SessionsByContext = new Dictionary<IntPtr, VNCSession>();
 
@@ -170,12 +170,18 @@ namespace Daldevel.NativeSessions
             //  - OnDisplayInfoCallback()
             //  - ServerClipboardCallback()
             // where these methods will not be called because the session is not yet registered
-            SessionsByContext.Add(Context, this);
+            lock (SessionsByContext)
+            {
+                SessionsByContext.Add(Context, this);
+            }
 
             int error = NativeVnc.Connect(Context);
             if (error < 0)
             {
-                SessionsByContext.Remove(Context);
+                lock (SessionsByContext)
+                {
+                    SessionsByContext.Remove(Context);
+                }
                 NativeVnc.Disconnect(Context);
                 return -1;
             }
@@ -266,20 +272,19 @@ namespace Daldevel.NativeSessions
         /// </summary>
         private static uint OnDisplayInfoCallback(IntPtr context, IntPtr updateRect, IntPtr displayInfo2)
         {
-            if (!SessionsByContext.ContainsKey(context))
+            VNCSession session = FindSession(context);
+            if (session == null)
             {
                 return 0;
             }
-
-            VNCSession session = SessionsByContext[context];
             DisplayInfo2 displayInfo = (DisplayInfo2)Marshal.PtrToStructure(displayInfo2, typeof(DisplayInfo2));
             int selectedDisplayIndex = session.SelectDisplay?.Invoke(displayInfo, session.currentScreenIndex) ?? 0;
             if (selectedDisplayIndex > -1)
             {
-                // With no previous display info the old size counts as 0x0, so the first selection
-                // always flags a resolution change.
-                int oldScreenWidth = session.displayInfo.numberOfDisplays == 0 ? 0 : session.displayInfo.displays[session.currentScreenIndex].Width;
-                int oldScreenHeight = session.displayInfo.numberOfDisplays == 0 ? 0 : session.displayInfo.displays[session.currentScreenIndex].Height;
+                // With no previous display info or selection the old size counts as 0x0, so the
+                // first selection always flags a resolution change.
+                int oldScreenWidth = session.displayInfo.numberOfDisplays == 0 || session.currentScreenIndex < 0 ? 0 : session.displayInfo.displays[session.currentScreenIndex].Width;
+                int oldScreenHeight = session.displayInfo.numberOfDisplays == 0 || session.currentScreenIndex < 0 ? 0 : session.displayInfo.displays[session.currentScreenIndex].Height;
                 // The index is not range-checked. It must be below numberOfDisplays and below 25.
                 Display2 selectedDisplay = displayInfo.displays[selectedDisplayIndex];
                 if (oldScreenWidth != selectedDisplay.Width || oldScreenHeight != selectedDisplay.Height)
@@ -295,21 +300,21 @@ namespace Daldevel.NativeSessions
 
         private static void RegionUpdatedCallback(IntPtr context, int x, int y, int width, int height)
         {
-            if (!SessionsByContext.ContainsKey(context))
+            VNCSession session = FindSession(context);
+            if (session == null)
             {
                 return;
             }
-            SessionsByContext[context].RegionUpdated?.Invoke(x, y, width, height);
+            session.RegionUpdated?.Invoke(x, y, width, height);
         }
 
         private static void ServerClipboardCallback(IntPtr context, IntPtr ptr, int length)
         {
-            if (!SessionsByContext.ContainsKey(context))
+            VNCSession session = FindSession(context);
+            if (session == null)
             {
                 return;
             }
-
-            VNCSession session = SessionsByContext[context];
             if (session.Configuration.DisableClipboard)
             {
                 return;
@@ -342,12 +347,13 @@ namespace Daldevel.NativeSessions
         /// </summary>
         private static int VerifyCertificateCallback(IntPtr context, IntPtr data, int size)
         {
-            if (!SessionsByContext.ContainsKey(context))
+            VNCSession session = FindSession(context);
+            if (session == null)
             {
                 return -1;
             }
 
-            return SessionsByContext[context].VerifyCertificate?.Invoke(data, size) ?? -1;
+            return session.VerifyCertificate?.Invoke(data, size) ?? -1;
         }
 
         /// <summary>
@@ -356,12 +362,11 @@ namespace Daldevel.NativeSessions
         /// </summary>
         private static void VncDisplayChangeCallback(IntPtr context, IntPtr updateRect)
         {
-            if (!SessionsByContext.ContainsKey(context))
+            VNCSession session = FindSession(context);
+            if (session == null)
             {
                 return;
             }
-
-            VNCSession session = SessionsByContext[context];
             session.Width = (int)NativeVnc.GetServerWidth(session.Context);
             session.Height = (int)NativeVnc.GetServerHeight(session.Context);
             session.MemoryBuffer = UnmanagedMemoryBuffer.NewInstance(session.Width * session.Height * 4);
@@ -372,6 +377,14 @@ namespace Daldevel.NativeSessions
         private void SetDisplayBuffer()
         {
             NativeVnc.SetDisplayBuffer(Context, MemoryBuffer.Handle);
+        }
+
+        private static VNCSession FindSession(IntPtr context)
+        {
+            lock (SessionsByContext)
+            {
+                return SessionsByContext.TryGetValue(context, out VNCSession session) ? session : null;
+            }
         }
 
         /// <summary>
@@ -388,7 +401,11 @@ namespace Daldevel.NativeSessions
                 return;
             }
 
-            VNCSession session = SessionsByContext[context];
+            VNCSession session = FindSession(context);
+            if (session == null)
+            {
+                return;
+            }
 
             while (session.IsRunning)
             {
@@ -420,9 +437,12 @@ namespace Daldevel.NativeSessions
             }
 
             // Make sure the session removed since we are not initializing in the NativeObject either.
-            if (SessionsByContext.ContainsKey(Context))
+            lock (SessionsByContext)
             {
-                SessionsByContext.Remove(Context);
+                if (SessionsByContext.ContainsKey(Context))
+                {
+                    SessionsByContext.Remove(Context);
+                }
             }
 
             try
