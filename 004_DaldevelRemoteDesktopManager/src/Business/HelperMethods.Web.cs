@@ -335,8 +335,8 @@ namespace Daldevel.RemoteDesktopManager.Business
                         return true;
                     }}
 
-                    if (document.getElementByName('{formId}')[0] != null) {{
-                        document.getElementByName('{formId}')[0].submit();
+                    if (document.getElementsByName('{formId}')[0] != null) {{
+                        document.getElementsByName('{formId}')[0].submit();
                         return true;
                     }}
                     
@@ -404,7 +404,7 @@ namespace Daldevel.RemoteDesktopManager.Business
                     var elementsByTagName = document.getElementsByTagName(""input"");
 
                     if (elementsByTagName != null) {{
-                        for (var i = 1; i < elementsByTagName.length; i++) {{
+                        for (var i = 0; i < elementsByTagName.length; i++) {{
                             var element = elementsByTagName[i];
             
                             var elementType = element.getAttribute(""type"");
@@ -648,10 +648,7 @@ namespace Daldevel.RemoteDesktopManager.Business
                 stream.Write(base64EncodedBytes, 0, base64EncodedBytes.Length);
             }
             
-            using (var response = (HttpWebResponse)request.GetResponse())
-            {
-                return response;
-            }
+            return (HttpWebResponse)request.GetResponse();
         }
 
         private static HttpWebResponse IsResourceModified(string url, DateTime dateTime)
