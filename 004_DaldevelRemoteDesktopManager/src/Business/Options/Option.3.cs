@@ -50,6 +50,11 @@ namespace Daldevel.RemoteDesktopManager.Business.Options
                     list.Add(text);
                 }
 
+                if (EncryptedDataSourcesPlain != null)
+                {
+                    list.AddRange(EncryptedDataSourcesPlain);
+                }
+
                 return list.ToArray();
             }
             set
@@ -73,6 +78,8 @@ namespace Daldevel.RemoteDesktopManager.Business.Options
                     EncryptedDataSourcesPlain = value;
                     return;
                 }
+
+                EncryptedDataSourcesPlain = null;
 
                 foreach (string encrypted in value)
                 {
@@ -155,11 +162,11 @@ namespace Daldevel.RemoteDesktopManager.Business.Options
                         }
                         catch
                         {
-                            // Both formats failed. The original exception is logged and the whole
-                            // input array is kept raw, as with a missing password. Entries already
+                            // Both formats failed. The original exception is logged and this raw
+                            // entry is kept so a save writes it back. Entries already
                             // parsed stay in the list.
                             LogManager.LogDebug(ex); 
-                            EncryptedDataSourcesPlain = value;
+                            EncryptedDataSourcesPlain = (EncryptedDataSourcesPlain ?? new string[0]).Concat(new[] { encrypted }).ToArray();
                         }
                     }
                 }
