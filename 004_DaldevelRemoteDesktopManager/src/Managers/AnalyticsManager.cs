@@ -42,6 +42,9 @@ namespace Daldevel.RemoteDesktopManager.Managers
                   SystemHelper.OSVersion.ToString(), string.Empty);
 
             EventInfosGlobalSettings.InstallIDString = ApplicationManager.ApplicationInstallUniqueID;
+
+            analyticsTimer.Elapsed += AnalyticsTimer_OnElapsed;
+            analyticsTimer.Start();
         }
 
         public static void AddApplicationStartEvent()
@@ -372,9 +375,9 @@ namespace Daldevel.RemoteDesktopManager.Managers
         #region Trigger
 
         /// <summary>
-        /// Sends in a fixed order and stops the timer at the first batch that fails or is empty.
-        /// Each successful send stamps a new send date, so when a batch succeeds the next check of
-        /// CanSendAnalytics is false, the following send returns false, and the timer stops too.
+        /// Sends every batch in a fixed order on each allowed tick. Each successful send stamps a
+        /// new send date, so the previous date is restored before the next batch and the stamp is
+        /// applied once at the end when any batch was sent.
         /// </summary>
         private static void AnalyticsTimer_OnElapsed(object sender, System.Timers.ElapsedEventArgs e)
         {
@@ -382,23 +385,18 @@ namespace Daldevel.RemoteDesktopManager.Managers
 
             if (!CanAddEvent || !CanSendAnalytics) return;
 
-            if (!SendDataSourceEvents())
-            {
-                analyticsTimer.Stop();
-                return;
-            }
+            var lastSendDate = OptionManager.OptionExtension.AnalyticsLastSendDate;
 
-            if (!SendOpenedConnectionEvents())
-            {
-                analyticsTimer.Stop();
-                return;
-            }
+            var sent = SendDataSourceEvents();
+            OptionManager.OptionExtension.AnalyticsLastSendDate = lastSendDate;
 
-            if (!SendCredentialConnectionEvents())
-            {
-                analyticsTimer.Stop();
-                return;
-            }
+            sent |= SendOpenedConnectionEvents();
+            OptionManager.OptionExtension.AnalyticsLastSendDate = lastSendDate;
+
+            if (SendCredentialConnectionEvents() || !sent) return;
+
+            OptionManager.OptionExtension.AnalyticsLastSendDate = DateTime.UtcNow.ToString(CultureInfo.InvariantCulture);
+            OptionManager.SaveOptionExtension();
         }
 
         #endregion Trigger
