@@ -314,6 +314,8 @@ namespace Daldevel.RemoteDesktopManager.Managers
 
 			lock (certificateLock)
 			{
+				pendingCertificatePrompts.Remove(cert.Thumbprint);
+
 				switch (responseType)
 				{
 					case ResponseType.No:
