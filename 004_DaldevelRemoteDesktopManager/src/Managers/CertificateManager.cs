@@ -28,8 +28,9 @@ namespace Daldevel.RemoteDesktopManager.Managers
             // time.
             lock (certificateCache)
             {
-                if (certificateCache.ContainsKey(thumbprint))
-                    return certificateCache[thumbprint] as X509Certificate2;
+                string cacheKey = storeName + "|" + storeLocation + "|" + thumbprint;
+                if (certificateCache.ContainsKey(cacheKey))
+                    return certificateCache[cacheKey] as X509Certificate2;
 
                 X509Store store = new X509Store(storeName, storeLocation);
                 store.Open(OpenFlags.ReadOnly);
@@ -42,7 +43,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
                 // store.
                 if (certificates.Count > 0)
                 {
-                    certificateCache[thumbprint] = certificates[0];
+                    certificateCache[cacheKey] = certificates[0];
                     return certificates[0];
                 }
 
