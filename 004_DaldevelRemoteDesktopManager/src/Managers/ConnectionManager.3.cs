@@ -459,6 +459,8 @@ namespace Daldevel.RemoteDesktopManager.Managers
 
             if (isOffline)
             {
+                if (connection.OfflineEmbeddedDataInfo == null)
+                    connection.OfflineEmbeddedDataInfo = new EmbeddedDataInfo();
                 connection.OfflineEmbeddedDataInfo.Path = embeddedDataInfo.Path;
                 connection.OfflineEmbeddedDataInfo.SubType = subType;
                 // While offline the data is kept on the entry; when only a path is given, the file
