@@ -76,8 +76,9 @@ namespace Daldevel.RemoteDesktopManager.Managers
             client.UserCanceled = false;
 
             RDMOLoginEntity entity = null;
-            if (!IsLogged)
-                entity = Login(client, forcePrompt, source);
+            if (IsLogged)
+                return client;
+            entity = Login(client, forcePrompt, source);
 
             RDMOManager.ProcessMessages(entity);
 
