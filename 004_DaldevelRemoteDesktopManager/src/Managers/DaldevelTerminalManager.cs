@@ -224,7 +224,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
             // Values given directly on the PuTTY connection take priority over the session values.
             // Empty or non-positive direct values fall back to the session values.
             terminalConnection.Host = !string.IsNullOrEmpty(puttyConnection.Host) ? puttyConnection.Host : puttyConnection.SessionHost;
-            terminalConnection.HostPort = puttyConnection.SessionPort > 0 ? puttyConnection.SessionPort : puttyConnection.Port;
+            terminalConnection.HostPort = puttyConnection.Port > 0 ? puttyConnection.Port : puttyConnection.SessionPort;
             terminalConnection.InternetProtocol = puttyConnection.InternetProtocol;
             terminalConnection.Password = !string.IsNullOrEmpty(puttyConnection.Password) ? puttyConnection.Password : puttyConnection.SessionPassword;
             terminalConnection.AlwaysAskForPassword = puttyConnection.AlwaysAskForPassword;
