@@ -456,7 +456,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
 
                 // Skips a group that lies inside a folder already queued, because moving that
                 // folder already carries its contents.
-                if (connections2.Any(x => group.StartsWith(x.Group)))
+                if (connections2.Any(x => group == x.Group || DetectUnmovable(group, x.Group)))
                 {
                     continue;
                 }
@@ -637,7 +637,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
                     // Virtual folders are group entries created only for this operation or merged
                     // into an existing folder; they are never saved themselves, only their
                     // children are.
-                    if (entry.Tag as string != virtualFolderTag)
+                    if (entry.Tag as string != virtualFolderTag && clone.Tag as string != virtualFolderTag)
                         connectionsToSave.Add(clone);
 
                 }
