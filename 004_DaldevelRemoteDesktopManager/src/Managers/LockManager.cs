@@ -320,6 +320,9 @@ namespace Daldevel.RemoteDesktopManager.Managers
 
             OptionManager.OptionEncryption.Hash = integratedHashed;
             OptionManager.SaveOptionsEncryption();
+
+            canLockWithApplicationPassword = null;
+            canLockWithWindowsPassword = null;
         }
 
         public static void ClearApplicationLogon()
