@@ -353,7 +353,7 @@ public static class RDPManager
         }
         else
         {
-            url = "https://" + urlParts[0] + ":" + urlParts[1] + "/" + urlParts[2];
+            url = "https://" + urlParts[1] + ":" + urlParts[2];
         }
 
         return url;
