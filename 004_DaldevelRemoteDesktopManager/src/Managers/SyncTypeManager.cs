@@ -167,7 +167,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
             foreach (SyncTypeDescriptor info in descriptors)
             {
                 // The subtype match ignores case, and null counts as empty.
-                if (info.ConnectionType == connection.Sync.SyncType && StringUtils.NullToEmpty(info.SubType).ToUpper() == StringUtils.NullToEmpty(connection.Document.ConnectionSubType).ToUpper())
+                if (info.ConnectionType == connection.Sync.SyncType && StringUtils.NullToEmpty(info.SubType).ToUpper() == StringUtils.NullToEmpty(connection.Sync.ConnectionSubType).ToUpper())
                 {
                     return info;
                 }
@@ -314,7 +314,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
                             // that created it. The same is done for expired entries.
                             entry.CreationSource = string.Empty;
                             ConnectionManager.SaveConnection(datasource, entry, null, isPrivate ? ConnectionDataSourceDestination.Private : ConnectionDataSourceDestination.Connection);
-                            string message = string.Format(string.Format(BusinessResources.LogMessage_SyncMovedConnectionXToY, entry.NameExpanded, action.Source.Sync.EntryMismatchDestinationGroup), entry.NameExpanded);
+                            string message = string.Format(BusinessResources.LogMessage_SyncMovedConnectionXToY, entry.NameExpanded, action.Source.Sync.EntryMismatchDestinationGroup);
 
                             LogManager.LogConnectionInformation(new LogConnectionInformationInfo(action.Source, ConnectionManager.DataSourceID, action.Source.RepositoryID, message), true);
                             log.AddMessage(message);
