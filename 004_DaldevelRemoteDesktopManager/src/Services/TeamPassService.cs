@@ -21,8 +21,11 @@ namespace Daldevel.RemoteDesktopManager.Services
 
 
             // Blocks the caller on the async lookup; only the first returned item is used, and an
-            // empty list throws on indexing.
+            // empty list yields null.
             List<TeamPassItem> items = Task<List<TeamPassItem>>.Run(() => TeamPassHelper.GetItemInformation(id)).Result;
+
+            if (items == null || items.Count == 0)
+                return null;
 
             return new string[,] { { items[0].Login, items[0].Password }};
         }
