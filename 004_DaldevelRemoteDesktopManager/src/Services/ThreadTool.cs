@@ -29,9 +29,15 @@ namespace Daldevel.RemoteDesktopManager.Services
             ManualResetEvent ev = new ManualResetEvent(false);
             Gtk.Application.Invoke(delegate (object sender, EventArgs e)
             {
-                // If the action throws, Set is never reached and the waiting caller stays blocked.
-                action();
-                ev.Set();
+                // Set runs even if the action throws, so the waiting caller is released.
+                try
+                {
+                    action();
+                }
+                finally
+                {
+                    ev.Set();
+                }
             });
 
             ev.WaitOne();
