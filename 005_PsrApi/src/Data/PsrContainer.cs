@@ -102,7 +102,7 @@ namespace PsrApi.Data
         public override Expression<Func<T, bool>> ContentSearchExpression<T>(string search, bool exactSearch)
 
         {
-            return this.ContentSearchExpressionByField<T>(search, exactSearch, "", Guid.Empty, null);
+            return this.ContentSearchExpressionByField<T>(search, exactSearch, "", Guid.Empty, new List<Guid>());
         }
 
         /// <summary>
