@@ -12,9 +12,8 @@ namespace PsrApi.Data
         public PsrLogbookEvent LogbookEvent
         {
             get { return _logbookEvent; }
-            // This setter builds Ident from the unit id and event only, until another setter calls
-            // SetIdent again.
-            set { _logbookEvent = value; Ident = _organisationUnitId.ToString() + _logbookEvent; }
+            // This setter builds Ident from all settings through SetIdent, like the other setters.
+            set { _logbookEvent = value; SetIdent(); }
         }
 
         private Guid? _organisationUnitId;
