@@ -31,7 +31,7 @@ namespace PsrApi.Internals.ServiceClients
             this._baseUrl = baseUrl + "/";
             if (!baseUrl.StartsWith("https://"))
             {
-                this._baseUrl = "https://" + baseUrl;
+                this._baseUrl = "https://" + this._baseUrl;
             }
 
             this._httpClient = new PsrHttp(this._baseUrl);
@@ -76,6 +76,8 @@ namespace PsrApi.Internals.ServiceClients
                     this.ParseResponseForServiceException(responseString);
                     break;
             }
+
+            throw new Exception("Error while parsing the response from Password Safe Server");
         }
 
         protected async Task<T> Get<T>([CallerMemberName]string caller = null)
@@ -113,6 +115,8 @@ namespace PsrApi.Internals.ServiceClients
                     this.ParseResponseForServiceException(responseString);
                     break;
             }
+
+            throw new Exception("Error while parsing the response from Password Safe Server");
         }
 
         private string SerializeObject(object o, bool addType = false)
