@@ -4,6 +4,7 @@ using System.Linq;
 using System.Reflection;
 using System.Security.Cryptography;
 using Daldevel.Cryptography;
+using Daldevel.Hub.Interoperability.Attributes;
 using Daldevel.Hub.Interoperability.Common;
 using Daldevel.Hub.Interoperability.Entities.Entries;
 using Daldevel.Hub.Interoperability.Entities.Entries.Property;
@@ -50,6 +51,20 @@ namespace Tests.HubEntities
 
             HubEntry back = (HubEntry)Activator.CreateInstance(type, asset);
             Assert.Equal(JsonConvert.SerializeObject(asset), JsonConvert.SerializeObject(back.ToAsset()));
+        }
+
+        [Theory]
+        [InlineData(typeof(SSHPortForwardEntry))]
+        [InlineData(typeof(SSHTunnelEntry))]
+        [InlineData(typeof(TelnetEntry))]
+        [InlineData(typeof(VNCEntry))]
+        [InlineData(typeof(WaykEntry))]
+        public void SavingKeepsEverySettingTheEntryReads(Type type)
+        {
+            HubEntry entry = Filled((HubEntry)Activator.CreateInstance(type));
+            HubEntry back = (HubEntry)Activator.CreateInstance(type, entry.ToAsset());
+            foreach (PropertyInfo p in type.GetProperties().Where(p => p.GetCustomAttribute<PropertyDefinitionKeyAttribute>() != null))
+                Assert.True(JsonConvert.SerializeObject(p.GetValue(entry)) == JsonConvert.SerializeObject(p.GetValue(back)), $"{p.Name} is lost on save");
         }
 
         public static TheoryData<HubEntry, string> Descriptions => new TheoryData<HubEntry, string>
