@@ -7,6 +7,7 @@ using System.Net.Sockets;
 using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
 using System.Threading;
+using Daldevel.Rpc.Enums;
 using Daldevel.Rpc.Rpc;
 using Daldevel.Rpc.Utils;
 using Xunit;
@@ -201,6 +202,20 @@ namespace Tests.Rpc
             var watch = Stopwatch.StartNew();
             Assert.ThrowsAny<Exception>(() => new Client(new TcpClientSettings("127.0.0.1", port)));
             Assert.True(watch.Elapsed < TimeSpan.FromSeconds(5));
+
+            // A peer that closes before the handshake leaves the client disconnected.
+            listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            listener.AcceptTcpClientAsync().ContinueWith(accepted => accepted.Result.Close());
+            try
+            {
+                var client = new Client(new TcpClientSettings("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port));
+                Assert.Equal(ClientState.Disconnected, client.State);
+            }
+            finally
+            {
+                listener.Stop();
+            }
         }
 
         [Fact]
