@@ -4,6 +4,7 @@ using System.Linq;
 using System.Reflection;
 using System.Security.Cryptography;
 using Daldevel.Cryptography;
+using Daldevel.Hub.Interoperability.Attributes;
 using Daldevel.Hub.Interoperability.Common;
 using Daldevel.Hub.Interoperability.Entities.Entries;
 using Daldevel.Hub.Interoperability.Entities.Entries.Property;
@@ -52,6 +53,20 @@ namespace Tests.HubEntities
             Assert.Equal(JsonConvert.SerializeObject(asset), JsonConvert.SerializeObject(back.ToAsset()));
         }
 
+        [Theory]
+        [InlineData(typeof(SSHPortForwardEntry))]
+        [InlineData(typeof(SSHTunnelEntry))]
+        [InlineData(typeof(TelnetEntry))]
+        [InlineData(typeof(VNCEntry))]
+        [InlineData(typeof(WaykEntry))]
+        public void SavingKeepsEverySettingTheEntryReads(Type type)
+        {
+            HubEntry entry = Filled((HubEntry)Activator.CreateInstance(type));
+            HubEntry back = (HubEntry)Activator.CreateInstance(type, entry.ToAsset());
+            foreach (PropertyInfo p in type.GetProperties().Where(p => p.GetCustomAttribute<PropertyDefinitionKeyAttribute>() != null))
+                Assert.True(JsonConvert.SerializeObject(p.GetValue(entry)) == JsonConvert.SerializeObject(p.GetValue(back)), $"{p.Name} is lost on save");
+        }
+
         public static TheoryData<HubEntry, string> Descriptions => new TheoryData<HubEntry, string>
         {
             { new RDPEntry { HostName = "srv", Port = 3389 }, "srv" },
@@ -62,7 +77,7 @@ namespace Tests.HubEntities
             { new TelnetEntry { Host = "box", HostPort = 23 }, "box" },
             { new VNCEntry { Host = "srv", Port = 5900 }, "srv" },
             { new VNCEntry { Host = "srv", Port = 22 }, "srv:22" },
-            { new CreditCardEntry { CardNumber = "4111222233334444" }, "411122223333****" },
+            { new CreditCardEntry { CardNumber = "4111222233334444" }, "************4444" },
             { new DriverLicenseEntry { LicenseNumber = "D1234567890" }, "D12********" },
             { new PassportEntry { PassportNumber = "X1234567" }, "****4567" },
             { new SINEntry { SIN = "123456789" }, "***-***-789" },
