@@ -21,14 +21,14 @@ using OtpNet;
 using Tests.App.Start;
 using Xunit;
 
-namespace Tests.App.Sweep1
+namespace Tests.App.Subsystems
 {
     /// <summary>
     /// Error handling, usage analytics, the authenticator lock and certificates, run through the
     /// program (its own process) where its start reaches them, else through its managers here.
     /// </summary>
     [Collection("Program")]
-    public class SweepJobsTests
+    public class ErrorsUsageLockAndCertificateTests
     {
         [Fact]
         public void ErrorsAreIgnoredLoggedShownOrOfferedAsConnectionFailures()

@@ -2,10 +2,9 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
-using Tests.App.Start;
 using Xunit;
 
-namespace Tests.App.Sweep3
+namespace Tests.App.Start
 {
     /// <summary>Start-up jobs of the program run as a user runs it: its history, its data migration, the older edition's files.</summary>
     public class ProgramJobsTests

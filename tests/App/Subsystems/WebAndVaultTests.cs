@@ -14,7 +14,7 @@ using Daldevel.RemoteDesktopManager.Managers;
 using Daldevel.RemoteDesktopManager.Services;
 using Xunit;
 
-namespace Tests.App.Sweep2
+namespace Tests.App.Subsystems
 {
     /// <summary>
     /// Password-manager, web-link and application-information jobs the console has no command

@@ -11,7 +11,7 @@ using Tests.App.Entries;
 using Tests.App.ImportExport;
 using Xunit;
 
-namespace Tests.App.Sweep3
+namespace Tests.App.Subsystems
 {
     /// <summary>
     /// Synchronizer results, batch actions and .rdx vault files, run in this process through the
