@@ -538,7 +538,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
                 CredentialTypeManager.PrepareCredentials(connection, connection.Putty.ProxyCredentialConnectionID, CredentialRepositoryDestination.SSHGateway);
             }
 
-            // Issue #19760 -  Resolve before applying alternate host and VPN because it may have dynamic port as variable
+            // Resolve before applying alternate host and VPN because it may have dynamic port as variable
             if (!string.IsNullOrEmpty(connection.CustomPort) && !connection.IsTemplate && int.TryParse(VariableManager.ReplaceVariables(connection.CustomPort, connection), out int port))
             {
                 connection.HostPort = port;

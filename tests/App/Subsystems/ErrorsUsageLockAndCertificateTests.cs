@@ -193,7 +193,7 @@ namespace Tests.App.Subsystems
             using (var runner = new ProgramRunner())
             using (var rsa = RSA.Create(2048))
             {
-                var request = new CertificateRequest("CN=sweep1-" + Guid.NewGuid().ToString("N"), rsa, HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1);
+                var request = new CertificateRequest("CN=certificate-test-" + Guid.NewGuid().ToString("N"), rsa, HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1);
                 using (var made = request.CreateSelfSigned(DateTimeOffset.UtcNow.AddDays(-1), DateTimeOffset.UtcNow.AddDays(1)))
                 {
                     string thumbprint = made.Thumbprint;
