@@ -75,10 +75,9 @@ namespace Daldevel.RemoteDesktopManager.Managers
             // this one.
             client.UserCanceled = false;
 
-            RDMOLoginEntity entity = null;
             if (IsLogged)
                 return client;
-            entity = Login(client, forcePrompt, source);
+            RDMOLoginEntity entity = Login(client, forcePrompt, source);
 
             RDMOManager.ProcessMessages(entity);
 
