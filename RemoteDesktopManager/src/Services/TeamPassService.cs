@@ -24,7 +24,7 @@ namespace Daldevel.RemoteDesktopManager.Services
             // empty list yields null.
             List<TeamPassItem> items = Task<List<TeamPassItem>>.Run(() => TeamPassHelper.GetItemInformation(id)).Result;
 
-            if (items == null || items.Count == 0)
+            if (items.Count == 0)
                 return null;
 
             return new string[,] { { items[0].Login, items[0].Password }};
