@@ -73,7 +73,8 @@ namespace Daldevel.RemoteDesktopManager.Business.Connectors
                 OpenedTerminals[key] = terminal;
             }
 
-            ConsoleSessionPump pump = ConsoleSessionPump.Start(connection, name, terminal.Send, terminal.Disconnect);
+            // Watched before the pump sends typed lines, so an exit typed at once still shows the end.
+            ConsoleSessionPump pump = null;
             terminal.Disconnected += (sender, e) =>
             {
                 lock (OpenedTerminals)
@@ -82,8 +83,9 @@ namespace Daldevel.RemoteDesktopManager.Business.Connectors
                 }
                 Console.WriteLine();
                 Console.WriteLine($"{name}: disconnected");
-                pump.End();
+                pump?.End();
             };
+            pump = ConsoleSessionPump.Start(connection, name, terminal.Send, terminal.Disconnect);
             if (!terminal.Connected)
             {
                 pump.End();
