@@ -325,13 +325,8 @@ namespace Daldevel.NativeSessions
 
         private bool OnVerifyX509CertificateCallback(IntPtr instance, IntPtr data, nuint length, IntPtr hostname, short port, uint flags)
         {
-            lock (SessionsByInstance)
-            {
-                if (!SessionsByInstance.ContainsKey(instance))
-                    return false;
-
-                _ = SessionsByInstance[instance];
-            }
+            if (FindSession(instance) == null)
+                return false;
 
             var certLevel = Configuration.AuthentificationLevel;
 
@@ -352,14 +347,9 @@ namespace Daldevel.NativeSessions
 
         private static bool OnAuthenticateCallback(IntPtr instance, IntPtr pszUsername, Int32 cchUsername, IntPtr pszPassword, Int32 cchPassword, IntPtr pszDomain, Int32 cchDomain, Int32 reason)
         {
-            RDPSession session;
-            lock (SessionsByInstance)
-            {
-                if (!SessionsByInstance.ContainsKey(instance))
-                    return false;
-
-                session = SessionsByInstance[instance];
-            }
+            var session = FindSession(instance);
+            if (session == null)
+                return false;
 
             var username = CStringExtensions.FromCString(pszUsername);
             var password = CStringExtensions.FromCString(pszPassword);
@@ -381,16 +371,9 @@ namespace Daldevel.NativeSessions
 
         private static void OnClipboardUpdateCallback(IntPtr instance, IntPtr buffer, int length)
         {
-            RDPSession session;
-            lock (SessionsByInstance)
-            {
-                if (!SessionsByInstance.ContainsKey(instance) || buffer == IntPtr.Zero)
-                    return;
+            var session = FindSession(instance);
 
-                session = SessionsByInstance[instance];
-            }
-
-            if (session == null)
+            if (session == null || buffer == IntPtr.Zero)
                 return;
 
             try
@@ -411,14 +394,9 @@ namespace Daldevel.NativeSessions
 
         private static IntPtr OnDesktopSizeChangedCallback(IntPtr instance, int width, int height)
         {
-            RDPSession session;
-            lock (SessionsByInstance)
-            {
-                if (!SessionsByInstance.ContainsKey(instance))
-                    return IntPtr.Zero;
-
-                session = SessionsByInstance[instance];
-            }
+            var session = FindSession(instance);
+            if (session == null)
+                return IntPtr.Zero;
             var newBufferSize = width * height * 4;
 
             if (session.MemoryBuffer.Size == newBufferSize && session.Width == width && session.Height == height)
@@ -435,77 +413,60 @@ namespace Daldevel.NativeSessions
             return session.MemoryBuffer.Handle;
         }
 
+        private static RDPSession FindSession(IntPtr instance)
+        {
+            lock (SessionsByInstance)
+            {
+                return SessionsByInstance.TryGetValue(instance, out RDPSession session) ? session : null;
+            }
+        }
+
         private static void OnErrorCallback(IntPtr instance, int code)
         {
-            RDPSession session;
-            lock (SessionsByInstance)
-                SessionsByInstance.TryGetValue(instance, out session);
-            session?.ErrorCodeReceived?.Invoke(code);
+            FindSession(instance)?.ErrorCodeReceived?.Invoke(code);
         }
 
         private static void OnRegionUpdatedCallback(IntPtr instance, int x, int y, int width, int height)
         {
-            RDPSession session;
-            lock (SessionsByInstance)
-            {
-                if (!SessionsByInstance.ContainsKey(instance))
-                    return;
-
-                session = SessionsByInstance[instance];
-            }
+            var session = FindSession(instance);
+            if (session == null)
+                return;
 
             session.OnRegionUpdated?.Invoke(x, y, width, height);
         }
 
         private static void OnNewCursorCallback(IntPtr instance, IntPtr id, IntPtr data, uint x, uint y, uint w, uint h, uint hotX, uint hotY)
         {
-            RDPSession session;
-            lock (SessionsByInstance)
-            {
-                if (!SessionsByInstance.ContainsKey(instance))
-                    return;
-
-                session = SessionsByInstance[instance];
-            }
+            var session = FindSession(instance);
+            if (session == null)
+                return;
 
             session.OnNewCursor?.Invoke(id.ToInt64(), data, x, y, w, h, hotX, hotY);
         }
 
         private static void OnDefaultCursorCallback(IntPtr instance)
         {
-            RDPSession session;
-            lock (SessionsByInstance)
-            {
-                if (!SessionsByInstance.ContainsKey(instance))
-                    return;
-                session = SessionsByInstance[instance];
-            }
+            var session = FindSession(instance);
+            if (session == null)
+                return;
 
             session.OnDefaultCursor?.Invoke();
         }
 
         private static void OnSetCursorCallback(IntPtr instance, IntPtr id)
         {
-            RDPSession session;
-            lock (SessionsByInstance)
-            {
-                if (!SessionsByInstance.ContainsKey(instance))
-                    return;
-                session = SessionsByInstance[instance];
-            }
+            var session = FindSession(instance);
+            if (session == null)
+                return;
 
             session.OnSetCursor?.Invoke(id.ToInt64());
         }
 
         private static IntPtr OnFreeCursorCallback(IntPtr instance, IntPtr id)
         {
-            RDPSession session;
-            lock (SessionsByInstance)
-            {
-                if (!SessionsByInstance.ContainsKey(instance))
-                    return IntPtr.Zero;
-                session = SessionsByInstance[instance];
-            }
+            var session = FindSession(instance);
+            if (session == null)
+                return IntPtr.Zero;
 
             return session.OnFreeCursor?.Invoke(id.ToInt64()) ?? IntPtr.Zero;
         }
@@ -615,18 +576,10 @@ namespace Daldevel.NativeSessions
         private void UpdateProcess(object param)
         {
             IntPtr instanceId = (IntPtr)param;
-            RDPSession session;
-            lock (SessionsByInstance)
+            var session = FindSession(instanceId);
+            if (session == null)
             {
-                if (SessionsByInstance == null || SessionsByInstance.Count <= 0)
-                {
-                    return;
-                }
-
-                if (!SessionsByInstance.TryGetValue(instanceId, out session))
-                {
-                    return;
-                }
+                return;
             }
 
             while (session.IsRunning)

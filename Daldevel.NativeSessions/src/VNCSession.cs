@@ -396,11 +396,6 @@ namespace Daldevel.NativeSessions
             IntPtr context = (IntPtr)param;
             // Returns without disconnecting if nothing is registered, for example after a failed
             // Connect.
-            if (SessionsByContext == null || SessionsByContext.Count <= 0)
-            {
-                return;
-            }
-
             VNCSession session = FindSession(context);
             if (session == null)
             {
