@@ -9,6 +9,7 @@ namespace Daldevel.NativeSessions
         void OnDisconnectionCompleted();
         void OnRegionUpdated(int x, int y, int width, int height);
         bool OnAuthentication(ref string username, ref string password, ref string domain);
+        bool OnVerifyCertificate(string certificate);
         void OnDesktopSizeChanged(int width, int height);
         void OnErrorCodeReceived(int code);
         void OnServerClipboard(string text);

@@ -59,6 +59,8 @@ namespace Daldevel.NativeSessions
 
         public ErrorCodeReceived ErrorCodeReceived { get; set; }
 
+        public VerifyCertificate VerifyCertificate { get; set; }
+
         public int Height
         {
             get => height;
@@ -337,7 +339,9 @@ namespace Daldevel.NativeSessions
 
             if (certLevel == AuthentificationLevel.Warn)
             {
-                return true;
+                // The user is asked through the handler (1: connect anyway); without one the
+                // session connects.
+                return VerifyCertificate == null || VerifyCertificate(data, (int)length) == 1;
             }
             else
             {

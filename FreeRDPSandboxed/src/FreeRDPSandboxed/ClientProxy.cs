@@ -37,6 +37,7 @@ namespace FreeRDPSandboxed
             this.rpcClient = client;
 
             this.rdpSession.OnAuthentication = new OnAuthentication(OnAuthenticateCallback);
+            this.rdpSession.VerifyCertificate = new VerifyCertificate(VerifyCertificateCallback);
             this.rdpSession.OnDisconnectionCompleted = new OnDisconnectionCompleted(DisconnectionCompletedCallback);
             this.rdpSession.OnRegionUpdated = new RegionUpdated(RegionUpdatedCallback);
             this.rdpSession.OnDesktopSizeChanged = new DesktopSizeChanged(DesktopSizeChangedCallback);
@@ -206,6 +207,11 @@ namespace FreeRDPSandboxed
         private bool OnAuthenticateCallback(ref string username, ref string password, ref string domain)
         {
             return ServerProxy.OnAuthentication(ref username, ref password, ref domain);
+        }
+
+        private int VerifyCertificateCallback(IntPtr data, int size)
+        {
+            return ServerProxy.OnVerifyCertificate(Marshal.PtrToStringUTF8(data, size)) ? 1 : 0;
         }
     }
 }

@@ -56,6 +56,14 @@ namespace Daldevel.NativeSessions
             return (bool)result;
         }
 
+        public bool OnVerifyCertificate(string certificate)
+        {
+            object[] parameters = new object[] { certificate };
+            var method = MethodBase.GetCurrentMethod();
+
+            return (bool)Task.Factory.StartNew(() => { return (object)this.handler.HandleProxyCallback("IRDPServerProxy", "OnVerifyCertificate", parameters, method); }).Result;
+        }
+
         public void OnDesktopSizeChanged(int width, int height)
         {
             object[] parameters = new object[] { width, height };

@@ -85,6 +85,7 @@ namespace Daldevel.RemoteDesktopManager.Business.Connectors
                 UseNLA = true,
                 UseTLS = true,
                 RedirectClipboard = true,
+                AuthentificationLevel = RDPManager.GetAuthentificationLevel(RDPManager.GetAuthentificationLevelIntValue(connection.AuthentificationLevel)),
                 UseConsoleMode = mode == OpenConnectionMode.RdpConsoleMode || mode == OpenConnectionMode.Console,
                 UseRestrictAdminMode = mode == OpenConnectionMode.RdpAdministrativeMode,
                 ScreenSizingMode = RDPScreenSizingMode.DynamicResolution,
@@ -160,6 +161,11 @@ namespace Daldevel.RemoteDesktopManager.Business.Connectors
 
             password = this.password;
             return true;
+        }
+
+        public bool OnVerifyCertificate(string certificate)
+        {
+            return UIService.ShowConfirmationMessage($"{name}: the server's certificate ({certificate}) could not be verified. Connect anyway?");
         }
 
         public void OnRegionUpdated(int x, int y, int width, int height)
