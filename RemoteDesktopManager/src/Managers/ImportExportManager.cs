@@ -243,12 +243,12 @@ namespace Daldevel.RemoteDesktopManager.Managers
 
             foreach (var connection in list.ToArray())
             {
-               AddLinkedConnection(connection.CredentialConnectionID, list);
-               AddLinkedConnection(connection.RDP.GatewayCredentialConnectionID, list);
+               AddLinkedConnection(connection.CredentialConnectionID, list, includeCredentials);
+               AddLinkedConnection(connection.RDP.GatewayCredentialConnectionID, list, includeCredentials);
 
-               AddLinkedConnection(connection.DataEntry.CredentialConnectionID, list);
-               AddLinkedConnection(connection.Tools.CredentialConnectionID, list);
-               AddLinkedConnection(connection.RunAsConnection.CredentialConnectionID, list);
+               AddLinkedConnection(connection.DataEntry.CredentialConnectionID, list, includeCredentials);
+               AddLinkedConnection(connection.Tools.CredentialConnectionID, list, includeCredentials);
+               AddLinkedConnection(connection.RunAsConnection.CredentialConnectionID, list, includeCredentials);
 
                var connectionID = connection.VPN.ExistingSessionID;
                if (!string.IsNullOrEmpty(connectionID))
@@ -263,7 +263,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
                            ClearCredentials(linkedConnection);
                        }
 
-                       AddLinkedConnection(conn.CredentialConnectionID, list);
+                       AddLinkedConnection(conn.CredentialConnectionID, list, includeCredentials);
                    }
                }
             }
@@ -3565,7 +3565,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
         /// Empty IDs, and IDs not found in the data source, add nothing. A found entry is added
         /// once, as a clone.
         /// </summary>
-        private static void AddLinkedConnection(string credentialConnectionId, List<Connection> list)
+        private static void AddLinkedConnection(string credentialConnectionId, List<Connection> list, bool includeCredentials)
         {
             if (string.IsNullOrEmpty(credentialConnectionId))
             {
@@ -3575,7 +3575,12 @@ namespace Daldevel.RemoteDesktopManager.Managers
             var conn = EngineCurrencyManager.DataSourceEngine.FindConnection(credentialConnectionId);
             if (conn != null && !list.Exists(item => item.ID == conn.ID))
             {
-                list.Add(conn.Clone(true));
+                var linkedConnection = conn.Clone(true);
+                list.Add(linkedConnection);
+                if (!includeCredentials)
+                {
+                    ClearCredentials(linkedConnection);
+                }
             }
         }
 
@@ -3584,12 +3589,12 @@ namespace Daldevel.RemoteDesktopManager.Managers
         /// </summary>
         private static void AddLinkedConnections(Connection c, List<Connection> list, bool includeCredentials)
         {
-            AddLinkedConnection(c.CredentialConnectionID, list);
-            AddLinkedConnection(c.RDP.GatewayCredentialConnectionID, list);
+            AddLinkedConnection(c.CredentialConnectionID, list, includeCredentials);
+            AddLinkedConnection(c.RDP.GatewayCredentialConnectionID, list, includeCredentials);
 
-            AddLinkedConnection(c.DataEntry.CredentialConnectionID, list);
-            AddLinkedConnection(c.Tools.CredentialConnectionID, list);
-            AddLinkedConnection(c.RunAsConnection.CredentialConnectionID, list);
+            AddLinkedConnection(c.DataEntry.CredentialConnectionID, list, includeCredentials);
+            AddLinkedConnection(c.Tools.CredentialConnectionID, list, includeCredentials);
+            AddLinkedConnection(c.RunAsConnection.CredentialConnectionID, list, includeCredentials);
             
             var connectionID = c.VPN.ExistingSessionID;
             if (string.IsNullOrEmpty(connectionID))
@@ -3607,7 +3612,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
                     ClearCredentials(linkedConnection);
                 }
 
-                AddLinkedConnection(conn.CredentialConnectionID, list);
+                AddLinkedConnection(conn.CredentialConnectionID, list, includeCredentials);
             }
         }
 

@@ -64,6 +64,27 @@ namespace Tests.App.ImportExport
         }
 
         [Fact]
+        public void ARelatedCredentialEntryLeavesItsPasswordBehindWhenCredentialsAreExcluded()
+        {
+            using (var program = new ImportExportProgram())
+            {
+                var credential = ConnectionManager.CreateConnectionInstance(ConnectionType.Credential, false);
+                credential.Name = "cred01";
+                credential.Credentials.UserName = "dave";
+                credential.Credentials.Password = "linked-secret";
+                ConnectionManager.AddConnection(ConnectionManager.DataSource, credential, false, false);
+                var entry = ImportExportProgram.Rdp("web01", "web01.example.test", null, null);
+                entry.RDP.GatewayCredentialConnectionID = credential.ID.ToString();
+                string file = program.File("related.rdm");
+
+                ImportExportManager.ExportToRDMFile(file, new[] { entry }, new ConnectionExportSettings { IncludeRelated = true });
+
+                var exported = ImportExportManager.DeserializeRDMFile(file).Connections.Single(c => c.Name == "cred01");
+                Assert.Equal((string.Empty, string.Empty), (exported.Credentials.UserName, exported.Credentials.Password));
+            }
+        }
+
+        [Fact]
         public void AnRdmFileAsTheOnlyArgumentOpensItsEntry()
         {
             string file;
