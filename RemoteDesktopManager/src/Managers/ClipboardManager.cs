@@ -74,25 +74,25 @@ namespace Daldevel.RemoteDesktopManager.Managers
 
             connectionsTocopy.AddRange(copyParameters.ChangeID ? ConnectionManager.ChangeConnectionsIDs(connections) : connections);
 
-            foreach (var connection in connectionsTocopy)
+            foreach (var connection in connectionsTocopy.ToArray())
             {
+                var connectionCopied = connection;
                 if (copyParameters.ResolveVariables)
                 {
-                    // IndexOf uses the element from the enumeration. Replacing an element inside
-                    // the foreach is allowed for List<T>, because setting an item does not
-                    // invalidate the enumerator.
+                    // The loop walks a snapshot: setting an item of the list invalidates its
+                    // enumerator.
                     var index = connectionsTocopy.IndexOf(connection);
                     var connectionCloned = VariableManager.ApplyVariables(false, false, connection, 0);
                     connectionsTocopy[index] = connectionCloned;
+                    connectionCopied = connectionCloned;
                 }
 
-                // These edits act on the enumerated object, not on the clone just stored in the
-                // list.
+                // These edits act on what is copied: the clone just stored in the list, if any.
                 if (!copyParameters.IncludePasswordHistory)
-                    connection.ClearPasswordHistory();
+                    connectionCopied.ClearPasswordHistory();
 
                 if (!copyParameters.IncludeSubConnections)
-                    connection.Children = Array.Empty<Connection>();
+                    connectionCopied.Children = Array.Empty<Connection>();
             }
 
             GroupConnectionTypeManager.TrimGroupsFromSelection(connectionsTocopy.ToArray(), connectionsTocopy.ToArray());

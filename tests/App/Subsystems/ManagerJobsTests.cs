@@ -1,6 +1,8 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using Daldevel.RemoteDesktopManager;
 using Daldevel.RemoteDesktopManager.Business;
 using Daldevel.RemoteDesktopManager.Kernel;
@@ -154,6 +156,33 @@ namespace Tests.App.Subsystems
                 // Read as a user opens it: the key is asked for.
                 Console.SetIn(new StringReader("k3y!\n"));
                 Assert.Equal(vault.VaultID, ImportExportManager.GetRDMVaultExportsFromFile(file).Single().VaultID);
+            }
+        }
+
+        [Fact]
+        public void EntriesCopiedWithTheirVariablesResolvedLeaveHistoryAndSubEntriesBehindOnTheClipboardOnly()
+        {
+            var args = new string[0];
+            if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("DISPLAY")))
+            {
+                // GTK's clipboard needs an X display: an Xvfb of the test's own, ending with its last client.
+                var xvfb = Process.Start(new ProcessStartInfo("Xvfb", "-displayfd 1 -nolisten tcp -terminate") { RedirectStandardOutput = true });
+                Environment.SetEnvironmentVariable("DISPLAY", ":" + xvfb.StandardOutput.ReadLine());
+                args = new[] { "--display", Environment.GetEnvironmentVariable("DISPLAY") };
+            }
+
+            Assert.True((bool)typeof(Program).GetMethod("InitializeGtk", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { args }));
+            using (new ImportExportProgram())
+            {
+                var entry = ImportExportProgram.Rdp("db01", "db01.example.test", "carol", "Pa55-word!");
+                entry.MetaInformation.PasswordHistory = new[] { new PasswordHistory { Password = "old-password" } };
+                entry.Children = new[] { Entry(ConnectionType.RDP, "child", null) };
+
+                ClipboardManager.Copy(new[] { entry }, null, new ConnectionCopyParameters { ResolveVariables = true });
+
+                var copied = ((RDMExport)SerializationManager.LoadObjectFromString(ClipboardManager.GetText(), typeof(RDMExport), false)).Connections.Single();
+                Assert.Equal(("db01", 0, 0), (copied.Name, copied.MetaInformation.PasswordHistory.Length, copied.Children.Length));
+                Assert.Equal((1, 1), (entry.MetaInformation.PasswordHistory.Length, entry.Children.Length));
             }
         }
 
