@@ -21,6 +21,10 @@ namespace Tests.Rpc
         string Echo(string text);
 
         void Fail(string reason);
+
+        bool Split(int value, out int half, ref long rest);
+
+        List<string> Describe(Dictionary<string, int> counts, Environment.SpecialFolder folder);
     }
 
     public interface IGuest
@@ -39,6 +43,16 @@ namespace Tests.Rpc
         public string Echo(string text) => text;
 
         public void Fail(string reason) => throw new InvalidOperationException(reason);
+
+        public bool Split(int value, out int half, ref long rest)
+        {
+            half = value / 2;
+            rest += value % 2;
+            return value > 0;
+        }
+
+        public List<string> Describe(Dictionary<string, int> counts, Environment.SpecialFolder folder) =>
+            new List<string> { folder.ToString(), counts["a"].ToString() };
     }
 
     public class Guest : IGuest
@@ -172,6 +186,22 @@ namespace Tests.Rpc
             {
                 string text = new string('x', 40000) + "end";
                 Assert.Equal(text, pair.Client.InstanciateProxy<IHost>().Echo(text));
+            }
+        }
+
+        [Fact]
+        public void ProxiesPassOutParametersAndGenericOrNestedTypes()
+        {
+            using (var pair = new Pair("tcp"))
+            {
+                IHost host = pair.Client.InstanciateProxy<IHost>();
+                long rest = 10;
+                Assert.True(host.Split(7, out int half, ref rest));
+                Assert.Equal(3, half);
+                Assert.Equal(11, rest);
+                Assert.Equal(new List<string> { "Desktop", "2" },
+                    host.Describe(new Dictionary<string, int> { { "a", 2 } }, Environment.SpecialFolder.Desktop));
+                Assert.Empty(pair.ClientErrors);
             }
         }
 

@@ -177,7 +177,7 @@ namespace " + type.Namespace + @"
                 }
 
                 paramStrBuilder.Add(byRef
-                    ? "ref " + this.GetReturnType(parameter.ParameterType) + " " + parameter.Name
+                    ? (parameter.IsOut ? "out " : "ref ") + this.GetReturnType(parameter.ParameterType) + " " + parameter.Name
                     : this.GetReturnType(parameter.ParameterType) + " " + parameter.Name);
             }
 
@@ -189,7 +189,7 @@ namespace " + type.Namespace + @"
 
             foreach (ParameterInfo parameter in method.GetParameters())
             {
-                paramStrBuilder.Add(parameter.Name ?? "");
+                paramStrBuilder.Add(parameter.IsOut ? "default(" + this.GetReturnType(parameter.ParameterType) + ")" : parameter.Name ?? "");
             }
 
             this.AppendProxyCallback(sb, interfaceName, method.Name, paramStrBuilder);
@@ -197,7 +197,7 @@ namespace " + type.Namespace + @"
             foreach (var outParameter in outParameters)
             {
                 sb.AppendLine(
-                    $"            {outParameter.Name} = @p1[{outParameter.Position}] as {this.GetReturnType(outParameter.ParameterType)};");
+                    $"            {outParameter.Name} = ({this.GetReturnType(outParameter.ParameterType)})@p1[{outParameter.Position}];");
             }
 
             if (method.ReturnType.FullName != "System.Void")
@@ -263,7 +263,10 @@ namespace " + type.Namespace + @"
 
             if (!this.returnTypes.ContainsKey(type.FullName))
             {
-                return type.FullName;
+                return type.IsByRef ? this.GetReturnType(type.GetElementType())
+                    : type.IsArray ? this.GetReturnType(type.GetElementType()) + "[" + new string(',', type.GetArrayRank() - 1) + "]"
+                    : type.IsGenericType ? type.GetGenericTypeDefinition().FullName.Split('`')[0].Replace('+', '.') + "<" + string.Join(", ", type.GetGenericArguments().Select(this.GetReturnType)) + ">"
+                    : type.FullName.Replace('+', '.');
             }
 
             return this.returnTypes[type.FullName];
