@@ -5,6 +5,7 @@ using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
 using System.Threading.Tasks;
+using Newtonsoft.Json;
 using PsrApi;
 using PsrApi.Data;
 using PsrApi.Data.Enums;
@@ -180,6 +181,13 @@ namespace Tests.PsrApi
             container.Name = "Printer 2";
             await bob.ContainerManager.UpdateContainer(container);
             await Assert.ThrowsAsync<PsrServiceException>(() => bob.ContainerManager.DeleteContainer(container));
+        }
+
+        [Fact]
+        public void TriggerAlertKeepsItsTimeStamp()
+        {
+            var alert = JsonConvert.DeserializeObject<PsrNotifyTriggerAlert>("{\"TimeStampUtc\":\"2024-05-01T10:30:00Z\"}");
+            Assert.Equal<object>(new DateTime(2024, 5, 1, 10, 30, 0, DateTimeKind.Utc), alert.TimeStampUtc);
         }
 
         [Fact]

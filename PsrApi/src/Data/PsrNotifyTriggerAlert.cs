@@ -26,7 +26,7 @@ namespace PsrApi.Data
 
         public string DataName { get; set; }
 
-        public Guid TimeStampUtc { get; set; }
+        public DateTime TimeStampUtc { get; set; }
 
         /// <summary>
         /// Two unit ids: the one of the data and the one the trigger belongs to.
