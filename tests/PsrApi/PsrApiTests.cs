@@ -184,6 +184,23 @@ namespace Tests.PsrApi
         }
 
         [Fact]
+        public async Task SaveRightsWithInheritOnAGroupReachesItsChildGroups()
+        {
+            var alice = await Login("alice");
+            var parent = _f.Server.AddGroup(_f.Alice);
+            var child = _f.Server.AddGroup(_f.Alice, parent);
+            var rights = new List<PsrDataRight>
+            {
+                new PsrDataRight { LegitimateId = _f.Alice, Legitimate = alice.CurrentUser, Rights = PsrRights.RightAll, OwnerRight = true },
+                new PsrDataRight { LegitimateId = _f.Bob, Legitimate = new PsrOrganisationUnitUser { Id = _f.Bob, PublicKey = _f.Server.PublicKeyOf(_f.Bob) }, Rights = PsrRights.RightAll }
+            };
+            await alice.GenericRightManager.SaveRights(new List<PsrData> { new PsrOrganisationUnitGroup { Id = parent } }, rights, true, true);
+
+            var bob = await Login("bob");
+            await bob.GenericRightManager.SaveRights(new List<PsrData> { new PsrOrganisationUnitGroup { Id = child } }, rights, false, true);
+        }
+
+        [Fact]
         public void TriggerAlertKeepsItsTimeStamp()
         {
             var alert = JsonConvert.DeserializeObject<PsrNotifyTriggerAlert>("{\"TimeStampUtc\":\"2024-05-01T10:30:00Z\"}");

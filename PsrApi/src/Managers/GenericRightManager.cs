@@ -50,9 +50,9 @@ namespace PsrApi.Managers
                 bool inherit, bool overwrite)
         {
             var tasks = new List<Task>();
-            // The unit structure is fetched only when a group is being saved and inherit is false.
-            // Otherwise it stays null, and the group recursion stops at the check below.
-            var structure = !inherit && datas.Any(d => d is PsrOrganisationUnitGroup)
+            // The unit structure is fetched only when a group is being saved and inherit is true:
+            // the group recursion hands the rights on to the child groups it lists.
+            var structure = inherit && datas.Any(d => d is PsrOrganisationUnitGroup)
                 ? (await _ouManager.GetOrganisationUnitStructure(new PsrListFilter())).ToList() : null;
             foreach (var data in datas)
             {
@@ -106,9 +106,8 @@ namespace PsrApi.Managers
             var tasks = new List<Task>();
             foreach (var child in children.ChildrenOrganisationUnits)
             {
-                // Nested groups are skipped. Only non-group children are visited, and they are
-                // saved with inherit on.
-                if (child is PsrOrganisationUnitGroup) continue;
+                // Only nested groups are visited, and they are saved with inherit on.
+                if (!(child is PsrOrganisationUnitGroup)) continue;
                 tasks.Add(InternalSaveOrganisationGroupRights(child, drc, structure, true, overwrite, activeDirectoryProfileId));
             }
             await Task.WhenAll(tasks);
@@ -255,6 +254,9 @@ namespace PsrApi.Managers
             RightChange currentUserDataRightRemoveChange = null;
             var currentSessionUserId = _psrApi.CurrentUser.Id;
             var items = new List<PsrBatchRightItem>();
+            // The change set is shared with the container and its other items, saved in parallel,
+            // so an item that keeps its own seal works on copies.
+            if (!allowSealChange) rightChanges = rightChanges.Select(c => c.Copy()).ToList();
             foreach (var rc in rightChanges)
             {
                 if (!allowSealChange)
@@ -470,6 +472,7 @@ namespace PsrApi.Managers
             /// </summary>
             public byte[] PublicKey => Seal != null ? Seal.PublicKey : LegitimateData?.PublicKey;
             public RightPropertyUpdates RightPropertyUpdates;
+            public RightChange Copy() => (RightChange)MemberwiseClone();
 
             public override string ToString()
             {

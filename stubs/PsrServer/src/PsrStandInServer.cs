@@ -51,6 +51,7 @@ namespace PsrServer
         private readonly List<Right> _rights = new List<Right>();
         private readonly List<JObject> _bindings = new List<JObject>();
         private readonly Dictionary<Guid, JObject> _rules = new Dictionary<Guid, JObject>();
+        private readonly List<(Guid Id, Guid? Parent)> _groups = new List<(Guid Id, Guid? Parent)>();
         private WebApplication _app;
         private X509Certificate2 _trusted;
 
@@ -113,6 +114,18 @@ namespace PsrServer
             }
             lock (_lock) _users[user.Id] = user;
             return user.Id;
+        }
+
+        /// <summary>Adds an organisation unit group below parent (none: at the top); owner holds every right on it.</summary>
+        public Guid AddGroup(Guid owner, Guid? parent = null)
+        {
+            var id = Guid.NewGuid();
+            lock (_lock)
+            {
+                _groups.Add((id, parent));
+                Grant(id, owner, All, true);
+            }
+            return id;
         }
 
         public byte[] PublicKeyOf(Guid userId)
@@ -199,6 +212,15 @@ namespace PsrServer
                     return null;
                 case "GetOrganisationUnitUser":
                     return UserJson((Guid)q["userId"]);
+                case "GetOrganisationUnitStructure":
+                    {
+                        JObject Group(Guid id) => new JObject { ["$type"] = "JalrotorOrganisationUnitGroup", ["Id"] = id, ["DataStates"] = 1 };
+                        return new JArray(_groups.Select(g => new JObject
+                        {
+                            ["$type"] = "OrganisationUnitStructure", ["OrganisationUnit"] = Group(g.Id),
+                            ["ChildrenOrganisationUnits"] = new JArray(_groups.Where(c => c.Parent == g.Id).Select(c => Group(c.Id)))
+                        }));
+                    }
 
                 case "GetContainerListFilter":
                     return new JObject
