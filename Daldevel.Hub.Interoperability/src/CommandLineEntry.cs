@@ -294,7 +294,20 @@ namespace Daldevel.Hub.Interoperability.Entities.Entries
 				new AssetProperty("!Param2Label", AssetPropertyType.Text, new[] { Param2Label }),
 				new AssetProperty("!Param3Label", AssetPropertyType.Text, new[] { Param3Label }),
 				new AssetProperty("!Param4Label", AssetPropertyType.Text, new[] { Param4Label }),
-				new AssetProperty("!Param5Label", AssetPropertyType.Text, new[] { Param5Label })
+				new AssetProperty("!Param5Label", AssetPropertyType.Text, new[] { Param5Label }),
+
+				new AssetProperty("!CaptureOutMode", AssetPropertyType.Integer, new[] { CaptureOutMode }),
+				new AssetProperty("!ExecMode", AssetPropertyType.Integer, new[] { ExecMode }),
+				new AssetProperty("!CaptureOutFP", AssetPropertyType.Text, new[] { CaptureOutFP }),
+				new AssetProperty("!RunAsAdmin", AssetPropertyType.Boolean, new[] { RunAsAdmin }),
+				new AssetProperty("!Run64Bits", AssetPropertyType.Boolean, new[] { Run64Bits }),
+				new AssetProperty("!UseShellExec", AssetPropertyType.Boolean, new[] { UseShellExec }),
+				new AssetProperty("!CmdLineWaitExit", AssetPropertyType.Boolean, new[] { CmdLineWaitExit }),
+				new AssetProperty("!RunAsUserName", AssetPropertyType.Text, new[] { RunAsUserName }),
+				new AssetProperty("!RunAsDomain", AssetPropertyType.Text, new[] { RunAsDomain }),
+				new AssetProperty("!RunAsPromptCred", AssetPropertyType.Boolean, new[] { RunAsPromptCred }),
+				new AssetProperty("!CredentialSrc", AssetPropertyType.Integer, new[] { CredentialSrc }),
+				new AssetProperty("!NetOnly", AssetPropertyType.Boolean, new[] { NetOnly })
 			};
 
 			// This replaces any properties set by base.ToAsset().

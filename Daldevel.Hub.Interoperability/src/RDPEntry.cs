@@ -343,8 +343,8 @@ namespace Daldevel.Hub.Interoperability.Entities.Entries
                 };
             }
 
-            // Only these seven keys are written back. The Port and RDPType keys use their own
-            // property types rather than plain Integer.
+            // Every key the constructor reads is written back. The Port and RDPType keys use their
+            // own property types rather than plain Integer.
             List<AssetProperty> properties = new List<AssetProperty>
             {
                 new AssetProperty("!Hostname", AssetPropertyType.String, new String[] { HostName }),
@@ -353,7 +353,48 @@ namespace Daldevel.Hub.Interoperability.Entities.Entries
                 new AssetProperty("!AzureRoleName", AssetPropertyType.String, new String[] { AzureRoleName }),
                 new AssetProperty("!AzureInstID", AssetPropertyType.Integer, new Int64[] { AzureInstanceID }),
                 new AssetProperty("!AdminMode", AssetPropertyType.Boolean, new Boolean[] { AdminMode }),
-                new AssetProperty("!NwLvlAuth", AssetPropertyType.Boolean, new Boolean[] { EnableNetworkLevelAuthentication })
+                new AssetProperty("!NwLvlAuth", AssetPropertyType.Boolean, new Boolean[] { EnableNetworkLevelAuthentication }),
+                new AssetProperty("!Animations", AssetPropertyType.Boolean, new Boolean[] { Animations }),
+                new AssetProperty("!CustomHeight", AssetPropertyType.Integer, new Int64[] { CustomHeight }),
+                new AssetProperty("!CustomWidth", AssetPropertyType.Integer, new Int64[] { CustomWidth }),
+                new AssetProperty("!DesktopBackgrou", AssetPropertyType.Boolean, new Boolean[] { DesktopBackgrou }),
+                new AssetProperty("!DesktopComposit", AssetPropertyType.Boolean, new Boolean[] { DesktopComposit }),
+                new AssetProperty("!EnableCredSSPSu", AssetPropertyType.Boolean, new Boolean[] { EnableCredSSPSu }),
+                new AssetProperty("!FontSmoothing", AssetPropertyType.Boolean, new Boolean[] { FontSmoothing }),
+                new AssetProperty("!GwAccessTo", AssetPropertyType.String, new String[] { GwAccessTo }),
+                new AssetProperty("!GwCredSource", AssetPropertyType.Integer, new Int64[] { GwCredSource }),
+                new AssetProperty("!GwHostname", AssetPropertyType.String, new String[] { GwHostname }),
+                new AssetProperty("!KeybrdHook", AssetPropertyType.Integer, new Int64[] { KeybrdHook }),
+                new AssetProperty("!PersBitmapCache", AssetPropertyType.Boolean, new Boolean[] { PersBitmapCache }),
+                new AssetProperty("!PromptCredOnce", AssetPropertyType.Boolean, new Boolean[] { PromptCredOnce }),
+                new AssetProperty("!ScreenColor", AssetPropertyType.Integer, new Int64[] { ScreenColor }),
+                new AssetProperty("!ScrSize", AssetPropertyType.Integer, new Int64[] { ScrSize }),
+                new AssetProperty("!ScrSizingMode", AssetPropertyType.Integer, new Int64[] { ScrSizingMode }),
+                new AssetProperty("!ShowContentDrag", AssetPropertyType.Boolean, new Boolean[] { ShowContentDrag }),
+                new AssetProperty("!SoundHook", AssetPropertyType.Integer, new Int64[] { SoundHook }),
+                new AssetProperty("!UsesClipboard", AssetPropertyType.Boolean, new Boolean[] { UsesClipboard }),
+                new AssetProperty("!UsesDevices", AssetPropertyType.Boolean, new Boolean[] { UsesDevices }),
+                new AssetProperty("!UsesHardDrives", AssetPropertyType.Boolean, new Boolean[] { UsesHardDrives }),
+                new AssetProperty("!UsesPrinters", AssetPropertyType.Boolean, new Boolean[] { UsesPrinters }),
+                new AssetProperty("!UsesSerialPorts", AssetPropertyType.Boolean, new Boolean[] { UsesSerialPorts }),
+                new AssetProperty("!UsesSmartDvcs", AssetPropertyType.Boolean, new Boolean[] { UsesSmartDvcs }),
+                new AssetProperty("!VisualStyles", AssetPropertyType.Boolean, new Boolean[] { VisualStyles }),
+                new AssetProperty("!AuthLevel", AssetPropertyType.Integer, new Int64[] { AuthLevel }),
+                new AssetProperty("!AllowBGInpt", AssetPropertyType.Boolean, new Boolean[] { AllowBGInpt }),
+                new AssetProperty("!AutoRecon", AssetPropertyType.Boolean, new Boolean[] { AutoRecon }),
+                new AssetProperty("!BandWidthAutoDe", AssetPropertyType.Boolean, new Boolean[] { BandWidthAutoDe }),
+                new AssetProperty("!BarPinned", AssetPropertyType.Boolean, new Boolean[] { BarPinned }),
+                new AssetProperty("!Compression", AssetPropertyType.Boolean, new Boolean[] { Compression }),
+                new AssetProperty("!DisplayConnecti", AssetPropertyType.Boolean, new Boolean[] { DisplayConnecti }),
+                new AssetProperty("!EnableSuperPan", AssetPropertyType.Boolean, new Boolean[] { EnableSuperPan }),
+                new AssetProperty("!GwBypassLocal", AssetPropertyType.Boolean, new Boolean[] { GwBypassLocal }),
+                new AssetProperty("!KeepAliveIntern", AssetPropertyType.Integer, new Int64[] { KeepAliveIntern }),
+                new AssetProperty("!LoadBalanceInfo", AssetPropertyType.String, new String[] { LoadBalanceInfo }),
+                new AssetProperty("!MinInputSendInt", AssetPropertyType.Integer, new Int64[] { MinInputSendInt }),
+                new AssetProperty("!PublicMode", AssetPropertyType.Boolean, new Boolean[] { PublicMode }),
+                new AssetProperty("!RestrAdminMode", AssetPropertyType.Boolean, new Boolean[] { RestrAdminMode }),
+                new AssetProperty("!GwProfileUsage", AssetPropertyType.Integer, new Int64[] { GwProfileUsage }),
+                new AssetProperty("!GwUsageMethod", AssetPropertyType.Integer, new Int64[] { GwUsageMethod })
             };
             // This replaces whatever properties the base record had, rather than appending to
             // them.

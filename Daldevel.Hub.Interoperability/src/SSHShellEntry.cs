@@ -307,8 +307,7 @@ public class SSHShellEntry : HubEntry
                     PrivateKeyType = p.IntegerValues.First();
                     break;
                 // The gateway, macro, terminal, X11, logging and keepalive keys below are read
-                // here, but ToAsset does not write them back. A load followed by a save therefore
-                // drops those settings from the written asset.
+                // here, and ToAsset writes them back as well.
                 case "!SSHGwCredSrc":
                     SSHGwCredSrc = p.IntegerValues.First();
                     break;
@@ -510,7 +509,7 @@ public class SSHShellEntry : HubEntry
             };
         }
 
-        // Only the main host, proxy and private key settings are written. Each value goes out as a
+        // Every setting the loading constructor reads is written. Each value goes out as a
         // one-element array, which matches the First() read in the loading constructor. The
         // property type tags, such as port, custom4008 and @string, differ per key, so a new key
         // needs the tag its reader expects, not just a name.
@@ -532,7 +531,60 @@ public class SSHShellEntry : HubEntry
             new AssetProperty("!PKData", AssetPropertyType.@string, new[] { PrivateKeyData }),
             new AssetProperty("!PKPP", AssetPropertyType.@string, new[] { PrivateKeyPassPhrase }),
             new AssetProperty("!PKPromptForPP", AssetPropertyType.boolean, new[] { PrivateKeyPromptForPassPhrase }),
-            new AssetProperty("!PKType", AssetPropertyType.integer, new[] { PrivateKeyType })
+            new AssetProperty("!PKType", AssetPropertyType.integer, new[] { PrivateKeyType }),
+            new AssetProperty("!SSHGwCredSrc", AssetPropertyType.integer, new[] { SSHGwCredSrc }),
+            new AssetProperty("!SSHGwHost", AssetPropertyType.string_value, new[] { SSHGwHost }),
+            new AssetProperty("!SSHGwPort", AssetPropertyType.integer, new[] { SSHGwPort }),
+            new AssetProperty("!SSHGwPKData", AssetPropertyType.string_value, new[] { SSHGwPKData }),
+            new AssetProperty("!SSHGwPKPP", AssetPropertyType.string_value, new[] { SSHGwPKPP }),
+            new AssetProperty("!SSHGwPKPromptFo", AssetPropertyType.boolean, new[] { SSHGwPKPromptFo }),
+            new AssetProperty("!SSHGwPKType", AssetPropertyType.integer, new[] { SSHGwPKType }),
+            new AssetProperty("!SSHGwUsername", AssetPropertyType.string_value, new[] { SSHGwUsername }),
+            new AssetProperty("!UseSSHGw", AssetPropertyType.boolean, new[] { UseSSHGw }),
+            new AssetProperty("!BeforeDcMacroEn", AssetPropertyType.boolean, new[] { BeforeDcMacroEn }),
+            new AssetProperty("!AftConMacroEnte", AssetPropertyType.boolean, new[] { AftConMacroEnte }),
+            new AssetProperty("!AftConMacroDela", AssetPropertyType.integer, new[] { AftConMacroDela }),
+            new AssetProperty("!BeforeDcMacroDe", AssetPropertyType.integer, new[] { BeforeDcMacroDe }),
+            new AssetProperty("!BeforeDcMacros", AssetPropertyType.string_value, new[] { BeforeDcMacros }),
+            new AssetProperty("!AftConMacros", AssetPropertyType.string_value, new[] { AftConMacros }),
+            new AssetProperty("!OverrideTermina", AssetPropertyType.string_value, new[] { OverrideTermina }),
+            new AssetProperty("!Encoding", AssetPropertyType.integer, new[] { Encoding }),
+            new AssetProperty("!AutoWrap", AssetPropertyType.integer, new[] { AutoWrap }),
+            new AssetProperty("!LocalEcho", AssetPropertyType.integer, new[] { LocalEcho }),
+            new AssetProperty("!DisableKeypadMo", AssetPropertyType.integer, new[] { DisableKeypadMo }),
+            new AssetProperty("!CursorBlink", AssetPropertyType.integer, new[] { CursorBlink }),
+            new AssetProperty("!CursorKeyMode", AssetPropertyType.integer, new[] { CursorKeyMode }),
+            new AssetProperty("!CursorType", AssetPropertyType.integer, new[] { CursorType }),
+            new AssetProperty("!ForceNonDestruc", AssetPropertyType.boolean, new[] { ForceNonDestruc }),
+            new AssetProperty("!ImplicitCRinLF", AssetPropertyType.boolean, new[] { ImplicitCRinLF }),
+            new AssetProperty("!ImplicitLFinCR", AssetPropertyType.boolean, new[] { ImplicitLFinCR }),
+            new AssetProperty("!MaxScrollbackLi", AssetPropertyType.integer, new[] { MaxScrollbackLi }),
+            new AssetProperty("!DoubleClickDeli", AssetPropertyType.string_value, new[] { DoubleClickDeli }),
+            new AssetProperty("!FontMode", AssetPropertyType.integer, new[] { FontMode }),
+            new AssetProperty("!BellMode", AssetPropertyType.integer, new[] { BellMode }),
+            new AssetProperty("!RemoteCommand", AssetPropertyType.string_value, new[] { RemoteCommand }),
+            new AssetProperty("!BackspaceKeyMod", AssetPropertyType.integer, new[] { BackspaceKeyMod }),
+            new AssetProperty("!HomeEndKeyMode", AssetPropertyType.integer, new[] { HomeEndKeyMode }),
+            new AssetProperty("!FunctionKeysMod", AssetPropertyType.integer, new[] { FunctionKeysMod }),
+            new AssetProperty("!UseX11Forwardin", AssetPropertyType.boolean, new[] { UseX11Forwardin }),
+            new AssetProperty("!X11AuthorityFil", AssetPropertyType.string_value, new[] { X11AuthorityFil }),
+            new AssetProperty("!X11DisplayLocat", AssetPropertyType.string_value, new[] { X11DisplayLocat }),
+            new AssetProperty("!X11Protocol", AssetPropertyType.integer, new[] { X11Protocol }),
+            new AssetProperty("!InternetProtoco", AssetPropertyType.integer, new[] { InternetProtoco }),
+            new AssetProperty("!EnableLogging", AssetPropertyType.boolean, new[] { EnableLogging }),
+            new AssetProperty("!LogPath", AssetPropertyType.string_value, new[] { LogPath }),
+            new AssetProperty("!LogMode", AssetPropertyType.integer, new[] { LogMode }),
+            new AssetProperty("!LogOverwriteMod", AssetPropertyType.integer, new[] { LogOverwriteMod }),
+            new AssetProperty("!Verbose", AssetPropertyType.boolean, new[] { Verbose }),
+            new AssetProperty("!GssApiAuth", AssetPropertyType.boolean, new[] { GssApiAuth }),
+            new AssetProperty("!CloseOnDc", AssetPropertyType.boolean, new[] { CloseOnDc }),
+            new AssetProperty("!EnableTCPKeepal", AssetPropertyType.boolean, new[] { EnableTCPKeepal }),
+            new AssetProperty("!TCPKeepaliveInt", AssetPropertyType.integer, new[] { TCPKeepaliveInt }),
+            new AssetProperty("!AlwaysAcceptFin", AssetPropertyType.integer, new[] { AlwaysAcceptFin }),
+            new AssetProperty("!MouseClickMode", AssetPropertyType.integer, new[] { MouseClickMode }),
+            new AssetProperty("!TryAgent", AssetPropertyType.boolean, new[] { TryAgent }),
+            new AssetProperty("!AllowAgentForwa", AssetPropertyType.boolean, new[] { AllowAgentForwa }),
+            new AssetProperty("!KeypadMode", AssetPropertyType.integer, new[] { KeypadMode })
         }.ToArray();
 
         return asset;

@@ -54,6 +54,9 @@ namespace Tests.HubEntities
         }
 
         [Theory]
+        [InlineData(typeof(CommandLineEntry))]
+        [InlineData(typeof(RDPEntry))]
+        [InlineData(typeof(SSHShellEntry))]
         [InlineData(typeof(SSHPortForwardEntry))]
         [InlineData(typeof(SSHTunnelEntry))]
         [InlineData(typeof(TelnetEntry))]
