@@ -233,7 +233,7 @@ namespace Daldevel.Hub.Interoperability.Entities.Entries
             // Guid.Empty, no source is set.
             if (Credential.SourceCredentialID != Guid.Empty)
             {
-                asset.Credentials.Source = AssetCredentialsSource.RemoteDesktopGateway;
+                asset.Credentials.Source = AssetCredentialsSource.LinkedCredentials;
                 AssetEntrySummary entry = new AssetEntrySummary() { ID = Credential.SourceCredentialID };
                 asset.Credentials.SourceEntry = entry;
             }

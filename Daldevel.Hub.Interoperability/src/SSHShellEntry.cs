@@ -502,7 +502,7 @@ public class SSHShellEntry : HubEntry
         // AssetCredentials initializer left them.
         if (Credential.SourceCredentialID != Guid.Empty)
         {
-            asset.Credentials.Source = AssetCredentialsSource.directory;
+            asset.Credentials.Source = AssetCredentialsSource.LinkedCredentials;
             asset.Credentials.SourceEntry = new AssetEntrySummary()
             {
                 ID = Credential.SourceCredentialID

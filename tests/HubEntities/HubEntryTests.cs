@@ -70,6 +70,16 @@ namespace Tests.HubEntities
                 Assert.True(JsonConvert.SerializeObject(p.GetValue(entry)) == JsonConvert.SerializeObject(p.GetValue(back)), $"{p.Name} is lost on save");
         }
 
+        [Theory]
+        [InlineData(typeof(SSHPortForwardEntry))]
+        [InlineData(typeof(SSHShellEntry))]
+        public void SavingMarksALinkedCredentialAsLinked(Type type)
+        {
+            HubEntry entry = (HubEntry)Activator.CreateInstance(type);
+            entry.Credential.SourceCredentialID = Guid.NewGuid();
+            Assert.Equal(AssetCredentialsSource.LinkedCredentials, entry.ToAsset().Credentials.Source);
+        }
+
         public static TheoryData<HubEntry, string> Descriptions => new TheoryData<HubEntry, string>
         {
             { new RDPEntry { HostName = "srv", Port = 3389 }, "srv" },
