@@ -54,6 +54,9 @@ namespace Tests.HubEntities
         }
 
         [Theory]
+        [InlineData(typeof(CommandLineEntry))]
+        [InlineData(typeof(RDPEntry))]
+        [InlineData(typeof(SSHShellEntry))]
         [InlineData(typeof(SSHPortForwardEntry))]
         [InlineData(typeof(SSHTunnelEntry))]
         [InlineData(typeof(TelnetEntry))]
@@ -65,6 +68,16 @@ namespace Tests.HubEntities
             HubEntry back = (HubEntry)Activator.CreateInstance(type, entry.ToAsset());
             foreach (PropertyInfo p in type.GetProperties().Where(p => p.GetCustomAttribute<PropertyDefinitionKeyAttribute>() != null))
                 Assert.True(JsonConvert.SerializeObject(p.GetValue(entry)) == JsonConvert.SerializeObject(p.GetValue(back)), $"{p.Name} is lost on save");
+        }
+
+        [Theory]
+        [InlineData(typeof(SSHPortForwardEntry))]
+        [InlineData(typeof(SSHShellEntry))]
+        public void SavingMarksALinkedCredentialAsLinked(Type type)
+        {
+            HubEntry entry = (HubEntry)Activator.CreateInstance(type);
+            entry.Credential.SourceCredentialID = Guid.NewGuid();
+            Assert.Equal(AssetCredentialsSource.LinkedCredentials, entry.ToAsset().Credentials.Source);
         }
 
         public static TheoryData<HubEntry, string> Descriptions => new TheoryData<HubEntry, string>
