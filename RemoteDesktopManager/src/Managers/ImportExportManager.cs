@@ -3136,9 +3136,15 @@ namespace Daldevel.RemoteDesktopManager.Managers
             var htmlFileName = Path.ChangeExtension(Path.GetFileName(fileName), "html");
             var tempFileName = Path.GetTempFileName();
 
-            File.WriteAllText(tempFileName, html);
-            ZipHelper.CreateZipFileFromFile(tempFileName, fileName, htmlFileName, password, OptionManager.Options.UseZipCryptoCompression);
-            File.Delete(tempFileName);
+            try
+            {
+                File.WriteAllText(tempFileName, html);
+                ZipHelper.CreateZipFileFromFile(tempFileName, fileName, htmlFileName, password, OptionManager.Options.UseZipCryptoCompression);
+            }
+            finally
+            {
+                File.Delete(tempFileName);
+            }
 
             connections.ForEach(c =>
             {
@@ -3207,7 +3213,10 @@ namespace Daldevel.RemoteDesktopManager.Managers
                     c.DataEntry.ConnectionTypes.ForEach(connectionTypeInfo =>
                     {
                         var dataEntryDescriptor = DataEntryConnectionTypeManager.Find(connectionTypeInfo.DataEntryConnectionType, connectionTypeInfo.SubConnectionType);
-                        xml.AppendLine(dataEntryDescriptor.ExportToXml(c));
+                        if (dataEntryDescriptor != null)
+                        {
+                            xml.AppendLine(dataEntryDescriptor.ExportToXml(c));
+                        }
                     });
                 }
                 else

@@ -7,6 +7,7 @@ using System.Text.RegularExpressions;
 using System.Xml;
 using Daldevel.RemoteDesktopManager.Business;
 using Daldevel.RemoteDesktopManager.Kernel;
+using Daldevel.RemoteDesktopManager.Managers;
 using Daldevel.RemoteDesktopManager.Services;
 using Daldevel.Utils;
 using ICSharpCode.SharpZipLib.Zip;
@@ -59,7 +60,10 @@ namespace Tests.App.ImportExport
             using (var program = new ImportExportProgram())
             {
                 string file = program.File("entries.zip");
-                ServiceRegistry.Get<IImportExportService>().ExportConnectionToXmlFile(new[] { Entry() }, file, "xml-pw");
+                var otp = ConnectionManager.CreateConnectionInstance(ConnectionType.DataEntry, false);
+                otp.Name = "otp01";
+                otp.DataEntry.ConnectionTypes.Add(new DataEntryConnectionTypeInfo(DataEntryConnectionType.OTP, null));
+                ServiceRegistry.Get<IImportExportService>().ExportConnectionToXmlFile(new[] { Entry(), otp }, file, "xml-pw");
 
                 Assert.ThrowsAny<Exception>(() => ReadZip(file, "bad"));
                 var document = new XmlDocument();
@@ -70,6 +74,19 @@ namespace Tests.App.ImportExport
 
                 Assert.Equal("web01", document.SelectSingleNode("/Connections/RDP/Name").InnerText);
                 Assert.Equal("S3cret-pw", document.SelectSingleNode("/Connections/RDP/RDP/Password").InnerText);
+                Assert.Equal("otp01", document.SelectSingleNode("/Connections/DataEntry/Name").InnerText);
+            }
+        }
+
+        [Fact]
+        public void TheHtmlZipExportLeavesNoPageBehindWhenTheZipCannotBeWritten()
+        {
+            using (var program = new ImportExportProgram())
+            {
+                var start = DateTime.Now.AddSeconds(-1);
+                Assert.ThrowsAny<Exception>(() => ImportExportManager.ExportConnectionToHtmlZipFile(new[] { Entry() }, program.File("missing/entries.zip"), "zip-pw"));
+
+                Assert.DoesNotContain(Directory.GetFiles(Path.GetTempPath(), "tmp*.tmp"), f => File.GetLastWriteTime(f) >= start && File.ReadAllText(f).Contains("web01.example.test"));
             }
         }
 
